@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Defines no members.
+/// </summary>
+public class CutSceneDB : MonoBehaviour 
+{
+}

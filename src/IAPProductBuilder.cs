@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members; only the default constructor exists.
+/// </summary>
+public class IAPProductBuilder {
+
+}

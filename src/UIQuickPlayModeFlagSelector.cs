@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+using Proyecto26;
+using SimpleJSON;
+
+public class UIQuickPlayModeFlagSelector : MonoBehaviour
+{
+    public List<CountryFlagContainer> _countries;
+
+    public Image _BattingTeamFlag;
+    public Image _BowlingTeamFlag;
+
+    private ss.UIGameQPM mUiParent;
+
+    private void Start()
+    {
+
+        // Each pass sets at most one flag and the first match ends the loop, so a batting match
+        // stops the search for the bowling flag.
+        for (int i = 0; i < _countries.Count; i++)
+        {
+            if (_BattingTeamFlag && _countries[i].flagName == mUiParent._RefGamePlayAdapter.pBattingTeam._CountryShortName)
+            {
+                _BattingTeamFlag.sprite = _countries[i].flagImage;
+                break;
+            }
+            else if (_BowlingTeamFlag && _countries[i].flagName == mUiParent._RefGamePlayAdapter.pBowlingTeam._CountryShortName)
+            {
+                _BowlingTeamFlag.sprite = _countries[i].flagImage;
+                break;
+            }
+        }
+    }
+
+    private void OnEnable()
+    {
+        // The parent is looked up once and kept; Start relies on OnEnable having filled it.
+        if(mUiParent == null)
+        {
+            mUiParent = GetComponentInParent<ss.UIGameQPM>();
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using System.Linq;
+
+public class VFXManager : MonoBehaviour {
+    private static VFXManager sInstance;
+
+    [SerializeField] private List<GameObject> _vFXScreensPrefabList = new List<GameObject>();
+    [SerializeField] private List<VFXContainer> _vFXScreensContainerList = new List<VFXContainer>();
+
+    private VFXHandler _currentVFX;
+
+    public enum VFX_E {
+        Four,
+        Six,
+        Wicket,
+        CardUnlock
+    }
+
+    /// <summary>
+    /// Found lazily on first use; stays null while no active VFXManager is in the scene.
+    /// </summary>
+    public static VFXManager Instance {
+        get {
+            if (sInstance == null) {
+                sInstance = FindObjectOfType<VFXManager>();
+            }
+
+            return sInstance;
+        }
+    }
+
+    private void Awake() {
+        // Each prefab's root must carry a VFXHandler, whose trigger becomes the container's key.
+        for (int i = 0; i <= _vFXScreensPrefabList.Count - 1; i++) {
+            GameObject _vfxScreenObj = Instantiate(_vFXScreensPrefabList[i]);
+            // worldPositionStays false keeps the prefab's local layout under this manager rather
+            // than its world pose.
+            _vfxScreenObj.transform.SetParent(transform, false);
+            _vfxScreenObj.transform.localScale = new Vector3(1f, 1f, 1f);
+
+            VFXContainer _animContainer = new VFXContainer(_vfxScreenObj.GetComponent<VFXHandler>().trigger, _vfxScreenObj.GetComponent<VFXHandler>());
+            _vFXScreensContainerList.Add(_animContainer);
+        }
+    }
+
+    void Update() {
+
+    }
+
+    // Callback from stateMachine behaviour
+    public void OnAnimationComplete() {
+        StartCoroutine(OnAnimationComplete_CO());
+    }
+
+    IEnumerator OnAnimationComplete_CO() {
+        // Deferred to end of frame so the object is not deactivated while its Animator is still in
+        // the state-exit callback.
+        yield return new WaitForEndOfFrame();
+        _currentVFX.gameObject.SetActive(false);
+        _currentVFX = null;
+        Debug.Log("OnAnimationComplete");
+    }
+
+    /// <summary>
+    /// Serializable, so entries added in Awake appear in the Inspector list after any assigned
+    /// there.
+    /// </summary>
+    [System.Serializable]
+    public class VFXContainer {
+        [SerializeField] private VFX_E _animName;
+
+        [SerializeField] private VFXHandler _vfxScreen;
+
+        public VFXContainer(VFX_E vfx_, VFXHandler vfxObject_) {
+            _animName = vfx_;
+            _vfxScreen = vfxObject_;
+        }
+
+        public VFX_E VFXName {
+            get { return _animName; }
+            set { _animName = value; }
+        }
+
+        public VFXHandler vfxScreen {
+            get { return _vfxScreen; }
+            set { _vfxScreen = value; }
+        }
+    }
+
+}
