@@ -1,0 +1,156 @@
+// The start: the game server stand-in, the first scene, the frame loop and the typed commands (the device stand-in).
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Player
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string root = FindRepoRoot();
+            Application.persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA_PATH")
+                ?? Path.Combine(root, ".playerdata");
+            Resources.Root = Path.Combine(root, "src", "Resources");
+            using (GameServer.GameServerStandIn server = new GameServer.GameServerStandIn())
+            {
+                server.Start(Path.Combine(root, "cms"), 0);
+                Scenes.Register(server.BaseUrl);
+                Engine.LoadSceneNow(Scenes.First, LoadSceneMode.Single);
+                Commands commands = new Commands(Console.Out);
+                string line;
+                while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+                {
+                    if (!commands.Run(line))
+                    {
+                        break;
+                    }
+                }
+            }
+            return 0;
+        }
+
+        /// <summary>The folder that holds Game.sln (the player runs from its build folder).</summary>
+        public static string FindRepoRoot()
+        {
+            DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Game.sln")))
+            {
+                dir = dir.Parent;
+            }
+            return dir == null ? Directory.GetCurrentDirectory() : dir.FullName;
+        }
+    }
+
+    /// <summary>The typed commands of the device stand-in: wait, click, key, axis, screen, quit.</summary>
+    public sealed class Commands
+    {
+        private readonly TextWriter mOut;
+
+        public Commands(TextWriter output)
+        {
+            mOut = output;
+        }
+
+        /// <summary>Runs one command line; returns false at quit.</summary>
+        public bool Run(string line)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0 || parts[0].StartsWith("#"))
+            {
+                return true;
+            }
+            switch (parts[0])
+            {
+                case "quit":
+                    return false;
+                case "wait":
+                    Engine.Run(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : Engine.FrameTime);
+                    return true;
+                case "key":
+                    KeyCode key = parts[1].Length == 1 && char.IsLetter(parts[1][0])
+                        ? (KeyCode)Enum.Parse(typeof(KeyCode), parts[1].ToUpperInvariant())
+                        : (KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true);
+                    Input.PressKey(key);
+                    Engine.Step();
+                    return true;
+                case "axis":
+                    Input.SetAxis(parts[1], float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture));
+                    return true;
+                case "screen":
+                    Screen();
+                    return true;
+                case "click":
+                    Click(parts[1], parts.Skip(2).ToArray());
+                    Engine.Step();
+                    return true;
+                default:
+                    mOut.WriteLine("unknown command: " + parts[0]);
+                    return true;
+            }
+        }
+
+        private void Screen()
+        {
+            mOut.WriteLine("scenes: " + string.Join(", ", Engine.LoadedSceneNames()));
+            foreach (UnityEngine.UI.Text text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+            {
+                if (text.enabled && !string.IsNullOrEmpty(text.text))
+                {
+                    mOut.WriteLine("  [" + text.name + "] " + text.text);
+                }
+            }
+        }
+
+        /// <summary>What a UI button wired in the scene does: calls that public handler on the live instance of the type.</summary>
+        public void Click(string target, string[] args)
+        {
+            int dot = target.LastIndexOf('.');
+            string typeName = target.Substring(0, dot);
+            string methodName = target.Substring(dot + 1);
+            Type type = FindType(typeName);
+            if (type == null)
+            {
+                mOut.WriteLine("click: no type " + typeName);
+                return;
+            }
+            UnityEngine.Object instance = UnityEngine.Object.FindObjectOfType(type);
+            MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+            if (instance == null || method == null)
+            {
+                mOut.WriteLine("click: no live " + typeName + " with " + methodName + "/" + args.Length);
+                return;
+            }
+            object[] values = method.GetParameters()
+                .Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i])
+                    : Convert.ChangeType(args[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture))
+                .ToArray();
+            try
+            {
+                method.Invoke(instance, values);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException ?? e);
+            }
+        }
+
+        private static Type FindType(string name)
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = assembly.GetType(name) ?? assembly.GetTypes().FirstOrDefault(x => x.Name == name && typeof(UnityEngine.Object).IsAssignableFrom(x));
+                if (t != null)
+                {
+                    return t;
+                }
+            }
+            return null;
+        }
+    }
+}

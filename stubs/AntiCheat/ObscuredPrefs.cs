@@ -1,0 +1,59 @@
+// Stand-in for CodeStage Anti-Cheat Toolkit's ObscuredPrefs (plug-in): stores the plain values through UnityEngine.PlayerPrefs under the same keys.
+using UnityEngine;
+
+namespace CodeStage.AntiCheat.ObscuredTypes
+{
+    /// <summary>PlayerPrefs with the same calls; values are kept unencrypted.</summary>
+    public static class ObscuredPrefs
+    {
+        public static void SetInt(string key, int value)
+        {
+            PlayerPrefs.SetInt(key, value);
+        }
+
+        public static int GetInt(string key, int defaultValue)
+        {
+            return PlayerPrefs.GetInt(key, defaultValue);
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            PlayerPrefs.SetFloat(key, value);
+        }
+
+        public static float GetFloat(string key, float defaultValue)
+        {
+            return PlayerPrefs.GetFloat(key, defaultValue);
+        }
+
+        public static void SetString(string key, string value)
+        {
+            PlayerPrefs.SetString(key, value);
+        }
+
+        public static string GetString(string key)
+        {
+            return PlayerPrefs.GetString(key);
+        }
+
+        public static string GetString(string key, string defaultValue)
+        {
+            return PlayerPrefs.GetString(key, defaultValue);
+        }
+
+        public static bool HasKey(string key)
+        {
+            return PlayerPrefs.HasKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            PlayerPrefs.DeleteKey(key);
+        }
+
+        public static void DeleteAll()
+        {
+            PlayerPrefs.DeleteAll();
+        }
+    }
+}

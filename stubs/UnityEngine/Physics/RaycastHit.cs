@@ -1,0 +1,14 @@
+// Stand-in for UnityEngine.RaycastHit (Unity engine): what Collider.Raycast reports about a hit.
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+
+        public Vector3 normal { get; set; }
+
+        public float distance { get; set; }
+
+        public Collider collider { get; internal set; }
+    }
+}
