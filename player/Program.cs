@@ -34,9 +34,14 @@ namespace Player
             return 0;
         }
 
-        /// <summary>The folder that holds Game.sln (the player runs from its build folder).</summary>
+        /// <summary>The folder that holds Game.sln (the player runs from its build folder); GAME_ROOT names it for a build elsewhere.</summary>
         public static string FindRepoRoot()
         {
+            string named = Environment.GetEnvironmentVariable("GAME_ROOT");
+            if (!string.IsNullOrEmpty(named) && Directory.Exists(named))
+            {
+                return Path.GetFullPath(named);
+            }
             DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
             while (dir != null && !File.Exists(Path.Combine(dir.FullName, "Game.sln")))
             {
@@ -96,7 +101,7 @@ namespace Player
 
         private void Screen()
         {
-            mOut.WriteLine("scenes: " + string.Join(", ", Engine.LoadedSceneNames()));
+            mOut.WriteLine("scenes: " + string.Join(", ", Engine.LoadedSceneNames()) + " (active: " + SceneManager.GetActiveScene().name + ")");
             foreach (UnityEngine.UI.Text text in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
             {
                 if (text.enabled && !string.IsNullOrEmpty(text.text))

@@ -1,5 +1,5 @@
 using UnityEngine;
-using BatsMan;
+using static BatsMan;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>

@@ -146,7 +146,7 @@ public class CamerasHandler : MonoBehaviour {
 			        if (
 			            VRManager.pVRManagerInstance.pGameManager.pGamePlayInstance.pScoreCardData.pBattingLineup
 			                ._BatsManOnStrike.AssignedCricketer._BattingHand ==
-			            Cricketer.BattingHands.LEFT_HAND)
+			            Cricketer.HAND.LEFT)
 			        {
 			            vrMainCamera.transform.parent.SetParent(cameraMountObjectOutSideLefty);
 			        }
@@ -344,7 +344,7 @@ public class CamerasHandler : MonoBehaviour {
     /// </summary>
     void OnPlay()
 	{
-		if (VRManager.pVRManagerInstance.pGameManager.pGamePlayInstance.pScoreCardData.pBattingLineup._BatsManOnStrike.AssignedCricketer._BattingHand == Cricketer.BattingHands.LEFT_HAND)
+		if (VRManager.pVRManagerInstance.pGameManager.pGamePlayInstance.pScoreCardData.pBattingLineup._BatsManOnStrike.AssignedCricketer._BattingHand == Cricketer.HAND.LEFT)
 		{
 			vrMainCamera.transform.parent.SetParent(cameraMountObjectOutSideLefty);
 		}

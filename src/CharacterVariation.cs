@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using ss;
 using System.Collections.Generic;
+using SsCommon.EnumStore;
 
 public class CharacterVariation : MonoBehaviour {
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using SsCommon.EnumStore;
 
 [System.Serializable]
 public class CharacterVariationDB : MonoBehaviour

@@ -54,7 +54,7 @@ public class CoreBattingScript : MonoBehaviour {
     public float[] closestCollidedPointsDist = new float[15];
     /// <summary>
     /// -1 means not looked up yet. getbatsmanCurrentanim caches its result here, and the
-    /// WAITFORBALLREFRESH state puts it back to -1.
+    /// WAITFORSTARTBOWLING state puts it back to -1.
     /// </summary>
     private int animationIndexNumber = -1;
 
@@ -738,7 +738,7 @@ public class CoreBattingScript : MonoBehaviour {
                 }
             }
             return;
-        } else if( coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORBALLREFRESH ) {
+        } else if( coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING ) {
             inputTaken = false;
             doOnceBowledReaction = true;
             doOnceCelebration = true;
@@ -961,7 +961,7 @@ public class CoreBattingScript : MonoBehaviour {
             }
         } else {
             // Only one shot is taken per ball. PlayShot sets inputTaken and only
-            // WAITFORBALLREFRESH clears it.
+            // WAITFORSTARTBOWLING clears it.
             if( inputTaken ) {
                 return;
             }

@@ -96,7 +96,7 @@ public class CoreBowlingScript : MonoBehaviour
             bowlerObj.GetComponent<Animator>().Play("medium_fast_bowler_mirror(R)", 0, 0f);
         if (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_MIRROR)
             bowlerObj.GetComponent<Animator>().Play("l_fast_bowler_mirror(R)", 0, .1f);
-        if (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER)
+        if (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_1)
         {
             if (bowlingSideChange)
                 bowlerObj.GetComponent<Animator>().Play("l_fast_bowler_mirror(R)", 0, .1f);
@@ -268,7 +268,7 @@ public class CoreBowlingScript : MonoBehaviour
             // The clip names checked here must match the names that triggerStartBowling plays for
             // the same bowler type. If the animator is in a state not listed under the current
             // type, nothing fires and startAnimStatus stays true.
-            if ((coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER) || (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_2) || (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_3) || (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_LEFTY))
+            if ((coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_1) || (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_2) || (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_3) || (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_LEFTY))
             {
                 // The mirrored clips are listed in this branch because triggerStartBowling plays
                 // them for fast bowler types when bowlingSideChange is set.
@@ -530,9 +530,9 @@ public class CoreBowlingScript : MonoBehaviour
             lbwOn = false;
         }
 
-        // In WAIT the bowler is re-placed on every frame, which keeps the position and camera in
+        // In WAITFORSTARTBOWLING the bowler is re-placed on every frame, which keeps the position and camera in
         // step with side or type changes before the next ball.
-        if (coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAIT)
+        if (coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
         {
             bowlerObj.GetComponent<Animator>().SetBool("regrettrigger", false);
             bowlerObj.GetComponent<Animator>().SetBool("celebration_bowling", false);
@@ -589,7 +589,7 @@ public class CoreBowlingScript : MonoBehaviour
                 bowlerObj.transform.position = new Vector3(-1f, coreEngineInterfaceRef.getFielderY(), 30.36f);
                 coreFieldingScriptRef.coreCameraObj.GetComponent<CoreCameraScript>().setCamVals(3f, new Vector3(0, 0f, 55f), true);
             }
-            if (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER)
+            if (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_1)
             {
                 bowlerObj.transform.position = new Vector3(-1f, coreEngineInterfaceRef.getFielderY(), 30.36f);
                 coreFieldingScriptRef.coreCameraObj.GetComponent<CoreCameraScript>().setCamVals(3f, new Vector3(0, 0f, 55f), true);
@@ -662,7 +662,7 @@ public class CoreBowlingScript : MonoBehaviour
             if (coreEngineInterfaceRef.CEI_getIsBowlerLefty())
                 xOffset = 0.95f;
             handPos = new Vector3(1f, 2.5f, 12.4f);
-            if (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER)
+            if (coreEngineInterfaceRef.CEI_getBowlerTypeId() == CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.FAST_BOWLER_1)
             {
                 bowlerObj.transform.position = new Vector3(1.23f, coreEngineInterfaceRef.getFielderY(), 28.621f);
                 coreFieldingScriptRef.coreCameraObj.GetComponent<CoreCameraScript>().setCamVals(5f, new Vector3(0, 0f, 57f), true);
@@ -776,7 +776,7 @@ public class CoreBowlingScript : MonoBehaviour
     bool doOnceBowlerRegret;
     /// <summary>
     /// Sets only the animator's regret parameter. The transition is left to the animator
-    /// controller, and Update clears the flag again in BOWLERRUN and WAIT.
+    /// controller, and Update clears the flag again in BOWLERRUN and WAITFORSTARTBOWLING.
     /// </summary>
     public void setRegretBool()
     {

@@ -635,13 +635,13 @@ public class CoreCameraScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Starts ball tracking after contact. It is ignored in PRE_GAME and when following has been
+	/// Starts ball tracking after contact. It is ignored in WAITFORSTARTBOWLING and when following has been
 	/// forcibly stopped. tempBallPosCamera is seeded with the current ball so the smoothed look-at
 	/// starts on the ball.
 	/// </summary>
 	public void triggerfollowCamStatus(Vector3 _ballPos)
 	{
-		if (!_ForceFullyStopFollowingCamAfterBallBatHit && coreEngineInterfaceRef.CEI_GetGAMESTATE() != CoreEngineInterfaceScript.CEI_GAMESTATE.PRE_GAME)
+		if (!_ForceFullyStopFollowingCamAfterBallBatHit && coreEngineInterfaceRef.CEI_GetGAMESTATE() != CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
 		{
 			followCamStatus = true;
 			bowlingCameraOn = true;
@@ -660,9 +660,9 @@ public class CoreCameraScript : MonoBehaviour
 	/// </summary>
 	public void updateCameraSysytem(Vector3 _ballPos)
 	{
-		// Entering PRE_GAME re-arms the one-shot third-umpire, six-camera and replay-bowler
+		// Being in WAITFORSTARTBOWLING re-arms the one-shot third-umpire, six-camera and replay-bowler
 		// setups, and restarts the two-stage run-up lerp.
-		if (coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.PRE_GAME)
+		if (coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
 		{
 			doOnceThirdUmpire = true;
 			doOnceSixCamera = true;
@@ -714,7 +714,7 @@ public class CoreCameraScript : MonoBehaviour
 		{
 			updateBowlingCam();
 		}
-		else if ((!coreEngineInterfaceRef.CEI_IsReplayOn() && coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLERRUN) || coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BALLRELEASE || coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.PRE_GAME)
+		else if ((!coreEngineInterfaceRef.CEI_IsReplayOn() && coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLERRUN) || coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BALLRELEASE || coreEngineInterfaceRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
 		{
 			updateBowlerRunCam();
 		}

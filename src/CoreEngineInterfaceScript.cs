@@ -106,7 +106,11 @@ public class CoreEngineInterfaceScript : MonoBehaviour {
     BOWLER_FIELD_ADJUST,
     BATSMAN_CELEBRATION,
     BATSMAN_SLEDGING,
-    BATSMAN_STRIKER_NONSTRIKER
+    BATSMAN_STRIKER_NONSTRIKER,
+    // No code in this engine sets the three states below; the checks for them stay inert.
+    ALLOUT_STATE,
+    INITIALWAIT,
+    NONE
   };
 
   public enum CEI_RUNSTATE {

@@ -1542,9 +1542,9 @@ public class CoreFieldingScript : MonoBehaviour
                                         if (fieldingAnimId == FIELDINGANIM_L_LONG_BARRIER)
                                         {
                                             timenear = 0.85f;
-                                            float _tempftimeadd = (Time.deltaTime / (timeRequiredToField * 1.0f));
-                                            Debug.Log(_tempftimeadd);
-                                            lerpTimer += _tempftimeadd;
+                                            float _tempftimeaddBarrier = (Time.deltaTime / (timeRequiredToField * 1.0f));
+                                            Debug.Log(_tempftimeaddBarrier);
+                                            lerpTimer += _tempftimeaddBarrier;
                                             fielders[fielderId].transform.localPosition = Vector3.Lerp(calculationPosition, fielderEndPos, lerpTimer);
                                             if (lerpTimer >= timenear || tempRan < 1.5f)
                                             {

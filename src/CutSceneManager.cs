@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using CricketPhysics;
 using UnityEngine.UI;
 using System;
-using com.ootii.Messages;
 
 /// <summary>
 /// Drives cinematic scenes for a match: it builds each scene's cast from the live line-up and

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using EZObjectPools;
-using com.ootii.Messages;
 
 /// <summary>
 /// Scene-side data: which actor types a cinematic needs, how many fielders, and sound hooks called

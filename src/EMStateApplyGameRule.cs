@@ -41,8 +41,8 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
     int mStrikerRunBeforeScoreCalculation, mStrikerRunAfterScoreCalculation;
     List<ScoreCard.BallResultData> _LastSavedProgression = new List<ScoreCard.BallResultData>();
     /// <summary>
-    /// Frames still to skip after a replay reports CONTINUE; set to 1 so the replay ends one frame
-    /// later, not on the first CONTINUE seen.
+    /// Frames still to skip after a replay reports WAITFORSTARTBOWLING; set to 1 so the replay ends one frame
+    /// later, not on the first WAITFORSTARTBOWLING seen.
     /// </summary>
     int mSkipUpdateCnt;
     List<CutSceneType> mCutSceneList = new List<CutSceneType>();
@@ -122,9 +122,9 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
     {
         if (mIsInActionReplay)
         {
-            if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.CONTINUE)
+            if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
             {
-                // Checked before the decrement, so with a count of 1 the first CONTINUE frame only
+                // Checked before the decrement, so with a count of 1 the first WAITFORSTARTBOWLING frame only
                 // decrements and the next one ends the replay.
                 if (mSkipUpdateCnt == 0)
                 {

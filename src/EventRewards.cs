@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TableData;
 
 public class EventRewards : MonoBehaviour
 {

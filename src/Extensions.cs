@@ -16,4 +16,9 @@ public static class Extensions
 	{
 		return go.GetComponent<T>() != null ? go.GetComponent<T>() : go.AddComponent<T>();
 	}
+
+	public static T GetOrAddComponent<T> (this Component component) where T : Component
+	{
+		return component.gameObject.GetOrAddComponent<T>();
+	}
 }

@@ -113,9 +113,10 @@ public class FieldPresetData : ScriptableObject
     }
 
     /// <summary>
-    /// Picks the variation by index instead of at random. Init must have run first.
+    /// Picks the variation by index (the first one when none is given) instead of at random. Init
+    /// must have run first.
     /// </summary>
-    public void LoadPositionForFtue(int aPresetId, int aWhichVariation)
+    public void LoadPositionForFtue(int aPresetId, int aWhichVariation = 0)
     {
         for (int j = 0; j < 9; j++)
         {

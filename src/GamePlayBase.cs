@@ -307,8 +307,8 @@ public abstract class GamePlayBase : MonoBehaviour,IGamePlay {
 
 	public void SetBowlingBattingParamForEachDelivery(bool setField=false){
 		int lBowwlerTeamIndex = (int)mBowlingLineup.GetCurrBowler()._IndexTeam;
-		bool isBowlerLefty = ((mBowlingLineup.GetAssignedCricketerForCurrBowler()._BowlingHand == Cricketer.BOWLING_HAND.LEFT_HAND)?true:false);
-		bool isBatsmanLefty = ((mBattingLineup._BatsManOnStrike.AssignedCricketer._BattingHand == Cricketer.BATTING_HAND.LEFT_HAND)?true:false);
+		bool isBowlerLefty = ((mBowlingLineup.GetAssignedCricketerForCurrBowler()._BowlingHand == Cricketer.HAND.LEFT)?true:false);
+		bool isBatsmanLefty = ((mBattingLineup._BatsManOnStrike.AssignedCricketer._BattingHand == Cricketer.HAND.LEFT)?true:false);
 
 		// Striker and non-striker ids are set before the bowler, because CEI_setBowlerSide and
 		// setBatsmanLefty depend on who is on strike.
@@ -378,7 +378,7 @@ public abstract class GamePlayBase : MonoBehaviour,IGamePlay {
 		}
 
 		FieldPresetData.Hand lH = FieldPresetData.Hand.RIGHT;
-		if (strikerBatsman._BattingHand == Cricketer.BATTING_HAND.LEFT_HAND)	
+		if (strikerBatsman._BattingHand == Cricketer.HAND.LEFT)	
 			lH = FieldPresetData.Hand.LEFT;
 		
 	

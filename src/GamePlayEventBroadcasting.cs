@@ -441,7 +441,7 @@ public class GamePlayEventBroadcasting : MonoBehaviour
             // Both conditions are required, so the event waits until the game is waiting for user
             // input and the engine reports the bowler as ready, in either order.
             if ( (mGamePlayRef.pCurrGamePlayState == GamePlayState.STATE_WAIT_FOR_USER_INPUT) &&
-                 (mCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLERREADY))
+                 (mCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING))
             {               
                 isBOWLER_READYTO_BOWL_Triggered = true;
                 mGamePlayEventCallback(Event.BOWLER_READYTO_BOWL);

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using ss;
+using SsCommon.EnumStore;
 
 /// <summary>
 /// Event-mode match flow: registers the event-specific state machine, loads both teams and the hero
@@ -31,15 +32,15 @@ public class GamePlayEventMode : GamePlayBase
 		mGameMode = GameMode.EVENT;
 
 		mStateController = new StateController();
-		mStateController.RegisterState(new EMStateInitiateGame((int)GAME_STATE.STATE_INITIATE_GAME,this));
-		mStateController.RegisterState(new StateGetBowlerAndBatsmanReady((int)GAME_STATE.STATE_GET_BOWLER_AND_BATSMAN_READY,this));
-		mStateController.RegisterState(new StateWaitForInput((int)GAME_STATE.STATE_WAIT_FOR_INPUT,this));
-		mStateController.RegisterState(new StateInCoreLoop((int)GAME_STATE.STATE_IN_CORE_LOOP,this));
-		mStateController.RegisterState(new EMStateApplyGameRule((int)GAME_STATE.STATE_APPLY_GAME_RULE,this));
-		mStateController.RegisterState(new StateGameOver((int)GAME_STATE.STATE_GAMEOVER,this));
+		mStateController.RegisterState(new EMStateInitiateGame((int)GamePlayState.STATE_INITATE_GAME,this));
+		mStateController.RegisterState(new StateGetBowlerAndBatsmanReady((int)GamePlayState.STATE_GET_BOWLER_BATSMAN_READY,this));
+		mStateController.RegisterState(new StateWaitForInput((int)GamePlayState.STATE_WAIT_FOR_USER_INPUT,this));
+		mStateController.RegisterState(new StateInCoreLoop((int)GamePlayState.STATE_IN_CORE_LOOP,this));
+		mStateController.RegisterState(new EMStateApplyGameRule((int)GamePlayState.STATE_APPLY_GAME_RULE,this));
+		mStateController.RegisterState(new StateGameOver((int)GamePlayState.STATE_GAME_OVER,this));
 
 		// For cutscene
-		mStateController.RegisterState(new StateThirdUmpireDigitalScreen((int)GAME_STATE.STATE_THIRD_UMPIRE_DIGITAL_SCREEN,this));
+		mStateController.RegisterState(new StateThirdUmpireDigitalScreen((int)GamePlayState.STATE_THIRD_UMPIRE_DISPLAY,this));
 
 		// Subscribed here and never removed in this class.
 		QualitySettingHandler.OnQualityUpdated += QualitySettingHandler_OnQualityUpdated;
@@ -113,7 +114,7 @@ public class GamePlayEventMode : GamePlayBase
 		int currOver = (int)pScoreCardData.pScore.Ball / 6 + 1;
 		FieldPresetData.BowlerType bowlerType = FieldPresetData.BowlerType.FAST;
 
-		if (nextBowler._BowlingType == Cricketer.BOWLING_TYPE.FRONT)
+		if (nextBowler._BowlingType == Cricketer.BOWLING_TYPE.FAST)
 			bowlerType = FieldPresetData.BowlerType.FAST;
 		else if (nextBowler._BowlingType == Cricketer.BOWLING_TYPE.FAST_MEDIUM
 					|| nextBowler._BowlingType == Cricketer.BOWLING_TYPE.MEDIUM
@@ -308,6 +309,92 @@ public class GamePlayEventMode : GamePlayBase
 		Debug.LogError("BOWL ID : " + mBallArray[mDeliveryNumber] +":"+mDeliveryNumber);
 			
 			return mBallArray[mDeliveryNumber];
+	}
+
+	/// <summary>
+	/// Writes the balls played so far to the mode's save file, named by GetUniqueMatchID, the way
+	/// the season mode saves its match.
+	/// </summary>
+	public override void SaveMatch()
+	{
+		SaveDataInBinary(GetUniqueMatchID(), ScoreCard.BallResultData.GetDataForBinaryWritter(mScoreCard.pSavedBallList));
+	}
+
+	public override void DeleteSavedMatch()
+	{
+		// The emptied list is written too, so the file no longer holds the old balls.
+		mScoreCard.ClearSavedBallList();
+		SaveDataInBinary(GetUniqueMatchID(), ScoreCard.BallResultData.GetDataForBinaryWritter(mScoreCard.pSavedBallList));
+	}
+
+	/// <summary>
+	/// Rebuilds lineups and score from the saved ball list as it stands (a revive has already put
+	/// back the balls before the dismissal), re-binds the loaded character models and forces the
+	/// manager back to RUNNING without reloading the scene.
+	/// </summary>
+	public override void Replay()
+	{
+		mBattingLineup = new BattingLineup(this, mBattingTeam);
+		mBowlingLineup = new BowlingLineup(this, mBowlingTeam, -1);
+
+		// A fresh scorecard is fed the saved balls, so totals, overs and batsmen are recomputed
+		// rather than edited in place.
+		ScoreCard aPreviousScoreCard = mScoreCard;
+		mScoreCard = new ScoreCard(this);
+		mScoreCard.ResumeSavedMatch(GameMode.EVENT, aPreviousScoreCard.pSavedBallList);
+		mGameManagerRef.InitCommentator(mTotalOvers, pCurrMatchData._TargetScore, mScoreCard);
+
+		mGameManagerRef.pCoreEngineRef.setWKId(this.mBowlingLineup.GetCurrWicketKeeperAbsoluteIndex());
+
+		delaystarttimer = 0.0f;
+		mGameOverFlag = false;
+		mGameResult = GameResult.IN_PROGRESS;
+
+		mGameManagerRef.pCoreEngineRef.setFielderModels(mCharacterLoader.List_FielderGO);
+		mGameManagerRef.pCoreEngineRef.setBatsmanModels(mCharacterLoader.List_BatsmanGO);
+		mGameManagerRef.pCoreEngineRef.setUmpireModels(mCharacterLoader.UmpireGO, mCharacterLoader.LegUmpireGO);
+		mGameManagerRef.pCoreEngineRef.setFielderY(0.0f);
+
+		mCutSceneManager = FindObjectOfType<CutSceneManager>();
+		mCharacterLoader.List_FielderGO[mBowlingLineup.GetCurrBowlerAbsoluteIndex()].GetComponent<CricketCharacter>().SetCap(false);
+		mGameManagerRef.pCoreEngineRef.CEI_setStartBowlingStatus(false);
+
+		mGetNext_BatsmanFlag = false;
+		mGetNext_BowlerFlag = false;
+
+		mGameManagerRef.ForceRestartState(GameManagerStates.RUNNING);
+		mScoreCard.UpdateHud();
+	}
+
+	public override void Restart()
+	{
+		ProfileManager.Instance.resetReviveCount();
+		mGameManagerRef.pCoreEngineRef.CEI_setPauseStatus(false);
+		mGameManagerRef.pCoreEngineRef.ResetGame(true);
+		mGameManagerRef.pCoreEngineRef.CEI_handleReplaySkip();
+		// The save is deleted before Replay, so the match is rebuilt from no balls at all.
+		DeleteSavedMatch();
+		Replay();
+		GamePlayBase.InvokeRestartTriggerCallBack();
+	}
+
+	public override void Revive()
+	{
+		// Revive and cancel only act while the rule state is current, the one state the cast is
+		// valid for.
+		if (GamePlayState.STATE_APPLY_GAME_RULE == pCurrGamePlayState)
+		{
+			((EMStateApplyGameRule)mStateController.GetCurrStateInfo()).Revive();
+			GamePlayBase.InvokeReviveTrigger();
+		}
+	}
+
+	public override void CancelRevive()
+	{
+		if (GamePlayState.STATE_APPLY_GAME_RULE == pCurrGamePlayState)
+		{
+			((EMStateApplyGameRule)mStateController.GetCurrStateInfo()).CancelRevive();
+		}
 	}
 
 	public override string GetUniqueMatchID()

@@ -28,23 +28,23 @@ public class GamePlayLegendaryMode : GamePlayBase
 		// initiate, rule and game-over states are absent.
 		if( true == ProfileManager.Instance.IsLegendaryFtueCompleted() )
 		{
-			this.mStateController.RegisterState(new StateInitiateGame((int)GAME_STATE.STATE_INITIATE_GAME,this));
-			this.mStateController.RegisterState(new StateEmpty((int)GAME_STATE.STATE_PAUSE));
-			this.mStateController.RegisterState(new StateGetBowlerAndBatsmanReady( (int)GAME_STATE.STATE_GET_BOWLER_AND_BATSMAN_READY,this));
-			this.mStateController.RegisterState(new StateWaitForInput( (int)GAME_STATE.STATE_WAIT_FOR_INPUT,this));
-			this.mStateController.RegisterState(new StateInCoreLoop( (int)GAME_STATE.STATE_IN_CORE_LOOP,this));
-			this.mStateController.RegisterState(new StateApplyGameRule( (int)GAME_STATE.STATE_APPLY_GAME_RULE,this));		
-			this.mStateController.RegisterState(new StateGameOver( (int)GAME_STATE.STATE_GAMEOVER,this));
+			this.mStateController.RegisterState(new StateInitiateGame((int)GamePlayState.STATE_INITATE_GAME,this));
+			this.mStateController.RegisterState(new StateEmpty((int)GamePlayState.STATE_IDLE));
+			this.mStateController.RegisterState(new StateGetBowlerAndBatsmanReady( (int)GamePlayState.STATE_GET_BOWLER_BATSMAN_READY,this));
+			this.mStateController.RegisterState(new StateWaitForInput( (int)GamePlayState.STATE_WAIT_FOR_USER_INPUT,this));
+			this.mStateController.RegisterState(new StateInCoreLoop( (int)GamePlayState.STATE_IN_CORE_LOOP,this));
+			this.mStateController.RegisterState(new StateApplyGameRule( (int)GamePlayState.STATE_APPLY_GAME_RULE,this));		
+			this.mStateController.RegisterState(new StateGameOver( (int)GamePlayState.STATE_GAME_OVER,this));
 			//For cutscene
-			this.mStateController.RegisterState(new StateThirdUmpireDigitalScreen( (int)GAME_STATE.STATE_THIRD_UMPIRE_DIGITAL_SCREEN,this));
+			this.mStateController.RegisterState(new StateThirdUmpireDigitalScreen( (int)GamePlayState.STATE_THIRD_UMPIRE_DISPLAY,this));
 		}
 		else
 		{
-			this.mStateController.RegisterState(new StateGetBowlerAndBatsmanReady( (int)GAME_STATE.STATE_GET_BOWLER_AND_BATSMAN_READY,this));
-			this.mStateController.RegisterState(new StateEmpty( (int)GAME_STATE.STATE_WAIT_FOR_INPUT));
-			this.mStateController.RegisterState(new StateFtueInCoreloopFirstBall( (int)GAME_STATE.STATE_TEST_FTUE_CORELOOP_FIRST_BALL,this));
-			this.mStateController.RegisterState(new StateFtueInCoreLoopSecondBall( (int)GAME_STATE.STATE_TEST_FTUE_CORELOOP_SECOND_BALL,this));
-			this.mStateController.RegisterState(new StateFtueIngameFinished( (int)GAME_STATE.STATE_TEST_FTUE_INGAME_FINISHED,this));
+			this.mStateController.RegisterState(new StateGetBowlerAndBatsmanReady( (int)GamePlayState.STATE_GET_BOWLER_BATSMAN_READY,this));
+			this.mStateController.RegisterState(new StateEmpty( (int)GamePlayState.STATE_WAIT_FOR_USER_INPUT));
+			this.mStateController.RegisterState(new StateFtueInCoreloopFirstBall( (int)GamePlayState.STATE_FTUE_IN_CORE_LOOP_FIRST_BALL,this));
+			this.mStateController.RegisterState(new StateFtueInCoreLoopSecondBall( (int)GamePlayState.STATE_FTUE_IN_CORE_LOOP_SECOND_BALL,this));
+			this.mStateController.RegisterState(new StateFtueIngameFinished( (int)GamePlayState.STATE_FTUE_INGAME_FINISHED,this));
 		}
 
 		QualitySettingHandler.OnQualityUpdated += QualitySettingHandler_OnQualityUpdated;

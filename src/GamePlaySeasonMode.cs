@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 using ss;
+using SsCommon.EnumStore;
 
 public class GamePlaySeasonMode : GamePlayBase
 {
@@ -222,7 +223,7 @@ public class GamePlaySeasonMode : GamePlayBase
         }
 
         FieldPresetData.Hand aBatsmanHandType = FieldPresetData.Hand.RIGHT;
-        if (strikerBatsman._BattingHand == Cricketer.BATTING_HAND.LEFT)
+        if (strikerBatsman._BattingHand == Cricketer.HAND.LEFT)
         {
             aBatsmanHandType = FieldPresetData.Hand.LEFT;
         }

@@ -111,7 +111,7 @@ public class InputControllerHandler : MonoBehaviour
 
 
             // A shot is read only once per delivery: inputTaken is set when a shot is played and
-            // cleared once the state returns to BEFORE_BALLRELEASE.
+            // cleared once the state returns to BOWLERRUN.
             if (!inputTaken && VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BALLRELEASE)
             {
                 // An inactive controller pointer means keyboard or gamepad input; otherwise the
@@ -192,7 +192,7 @@ public class InputControllerHandler : MonoBehaviour
             }
 
             // This reset is what lets the next delivery take a shot.
-            if (VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BEFORE_BALLRELEASE)
+            if (VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLERRUN)
                 inputTaken = false;
 
         }

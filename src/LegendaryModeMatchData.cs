@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using SsCommon.EnumStore;
 
 /// <summary>
 /// A legend match that starts partway through, from a set score, wicket count and balls played.

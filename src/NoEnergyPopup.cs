@@ -4,6 +4,20 @@ using UnityEngine.UI;
 
 public class NoEnergyPopup : UiDialog
 {
+	/// <summary>
+	/// What the popup's buttons report: 1 watch an ad, 2 buy with gems, 3 close.
+	/// </summary>
+	public enum Result
+	{
+		WatchAd = 1,
+		ByGems = 2,
+		ClosePopup = 3
+	}
+
+	public UnityEngine.Color _ColorGreen = new UnityEngine.Color(0.3f, 0.85f, 0.3f, 1f);
+
+	public UnityEngine.Color _ColorGray = new UnityEngine.Color(0.5f, 0.5f, 0.5f, 1f);
+
 	public Text _TextEnergyByWatchAd;
 
 	public Text _TextEnergyByGems;

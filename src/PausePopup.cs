@@ -9,7 +9,26 @@ using UnityEngine.UI;
 /// </summary>
 public class PausePopup : UiDialog
 {
+	/// <summary>
+	/// What the pause popup's buttons report: -1 the back key, then resume, the scorecard popup, the
+	/// scorecard, help, exit and forfeit from 0 to 5.
+	/// </summary>
+	public enum PauseResult
+	{
+		BACK = -1,
+		RESUME_GAME,
+		SCORECARD_POPUP,
+		SCORECARD,
+		HELP,
+		EXIT,
+		FORFIET
+	}
+
 	public delegate void OnCameraChangeDelegate(bool swichValue);
+
+	public Color _ColorVibrationOn = new Color(0.3f, 0.85f, 0.3f, 1f);
+
+	public Color _ColorVibrationOff = new Color(0.5f, 0.5f, 0.5f, 1f);
 
 	public Toggle CameraSwicher;
 

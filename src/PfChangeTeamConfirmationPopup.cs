@@ -6,6 +6,10 @@ using Utils;
 
 public class PfChangeTeamConfirmationPopup : UiDialog {
 
+    public const int BUTTON_LEFT_INDEX = 0;
+
+    public const int BUTTON_RIGHT_INDEX = 1;
+
     public UnityEngine.UI.Image _CurrencyHolderImg;
 
     public UnityEngine.UI.Image _CurrencyImg;

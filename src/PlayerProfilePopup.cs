@@ -122,6 +122,14 @@ public class PlayerProfilePopup : ss.UiDialog {
 
     public Image _ImageOfflineMode;
 
+    public Color _ColorSelectedButton = new Color(73f / 255f, 108f / 255f, 190f / 255f, 1f);
+
+    public Color _ColorSelectedText = Color.white;
+
+    public Color _ColorNotSelectedButton = new Color(25f / 255f, 40f / 255f, 90f / 255f, 1f);
+
+    public Color _ColorNotSelectedText = new Color(0.6f, 0.6f, 0.6f, 1f);
+
 
 	// Level progress bar
 	public GameObject _CurrentLevelBar;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ScorecardSchema;
 
 /// <summary>
 /// Result of one eligibility check: the rule type, the value it was tested against, and whether it

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using ss;
-using NUtility;
 using JetFuel.GooglePlayGameServices;
 
 public class ProfileManager : MonoBehaviour
@@ -393,7 +392,7 @@ public class ProfileManager : MonoBehaviour
 		this.CheckForCardRelatedAchievements(aItemId);
 	}
 
-	public bool ConsumeItemFromInvetory(int aItemId, uint aCnt, bool aServerSavingFlag, string aTag)
+	public bool ConsumeItemFromInvetory(int aItemId, uint aCnt, bool aServerSavingFlag, string aTag = null)
 	{
 		// A count is subtracted only when the item is present. The ulong-to-long cast keeps a
 		// large uint from wrapping.
@@ -1251,7 +1250,7 @@ public class ProfileManager : MonoBehaviour
 
     }
 
-    public void SaveFtue(ProfileData.FTUEMode aType, string aTag)
+    public void SaveFtue(ProfileData.FTUEMode aType, string aTag = null)
 	{
 	}
 

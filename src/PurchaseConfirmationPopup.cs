@@ -7,6 +7,8 @@ public class PurchaseConfirmationPopup : ss.UiDialog {
 
 	public GameObject _ParentIcon;
 
+	public Color _ImageBgColor = new Color(25f / 255f, 40f / 255f, 90f / 255f, 1f);
+
 	/// <summary>
 	/// Adds one currency icon for each non-zero amount, in the order gems, coins, tickets; only the
 	/// gem icon passes the cricketer screen flag on.

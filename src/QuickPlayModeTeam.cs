@@ -16,7 +16,7 @@ public class QuickPlayModeTeam : MonoBehaviour {
 
     string mTeamSpriteName;
 
-    public void SetTeamData(TeamDataContainer aTeamDataContainer, UnityAction<int> onClickCallBack)
+    public void SetTeamData(TeamDataContainer aTeamDataContainer, UnityAction<int> onClickCallBack = null)
     {
         // The label uses the jersey display name, while _FlagId is kept separately as the sprite
         // name.

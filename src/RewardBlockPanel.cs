@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Alneria.ProtoBufs;
-using Utils.Storage;
 
 /// <summary>
 /// Panel for one rank's rewards. It holds a fixed pool of mMaxBlock reward views that are created
@@ -15,6 +12,8 @@ public class RewardBlockPanel : MonoBehaviour
     public GameObject _ParentRewards;
     public GameObject _PfCurrency;
     public List<EventRewards> mEventRewardsList = new List<EventRewards>();
+    // The background colour of each reward view.
+    public Color ColorBlock = new Color(25f / 255f, 40f / 255f, 90f / 255f, 1f);
 
     int mMaxBlock = 4;
 

@@ -273,7 +273,7 @@ public class RunScript : MonoBehaviour
             }
         }
 
-        if(currentGameState == CoreEngineInterfaceScript.CEI_GAMESTATE.SHOTRESULT)
+        if(currentGameState == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
         {
             ResetWaitForStartBowling();
         }

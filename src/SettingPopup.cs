@@ -1,5 +1,5 @@
 using I2.Loc;
-using CyvoTro.GooglePlayGameServices;
+using JetFuel.GooglePlayGameServices;
 using UnityEngine;
 using UnityEngine.UI;
 

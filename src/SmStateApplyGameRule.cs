@@ -145,9 +145,9 @@ public class SMStateApplyGameRule : IState
 
 		if(mIsInActionReplay)
 		{
-			if(mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_OFF)
+			if(mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
 			{
-				// While the match is in progress, one USER_CONTROL_OFF frame is skipped, using the
+				// While the match is in progress, one WAITFORSTARTBOWLING frame is skipped, using the
 				// count of 1 set by PlayActionReplay. After a result, the replay ends on the first
 				// such frame.
 				if(mSkipUpdateCnt == 0 || (mGameResult != GameResult.IN_PROGRESS))

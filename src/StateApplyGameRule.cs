@@ -75,7 +75,7 @@ public class StateApplyGameRule : IState ,ICutsceneHandler
 
 		if (mIsGameOver)
 		{
-			mGamePlayScriptRef.pResult = mIsGameWon ? GameResult.WON : GameResult.LOSE;
+			mGamePlayScriptRef.pResult = mIsGameWon ? GameResult.WON : GameResult.LOST;
 
 			// Every saved ball except the last is kept. For example, with 12 saved balls, balls 0
 			// to 10 are copied, so a revive replays from just before the losing delivery. With an
@@ -112,7 +112,7 @@ public class StateApplyGameRule : IState ,ICutsceneHandler
 		} else if (!mIsGameOver) {
 			this.mGamePlayScriptRef.ChangeState(GamePlayState.STATE_GET_BOWLER_BATSMAN_READY);
 		} else {
-			GameOver(mIsGameWon ? GameResult.WON : GameResult.LOSE);
+			GameOver(mIsGameWon ? GameResult.WON : GameResult.LOST);
 		}
 
 	}
@@ -130,11 +130,11 @@ public class StateApplyGameRule : IState ,ICutsceneHandler
 
 	public void Update()
 	{
-		// After the replay starts, one update that sees WAIT_FOR_USER_INPUT is skipped before the
+		// After the replay starts, one update that sees WAITFORSTARTBOWLING is skipped before the
 		// replay is treated as over. mSkipUpdateCnt is set to 1 in PlayActionReplay.
 		if (mIsInActionReplay) {
 			if (this.mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE()
-				== CoreEngineInterfaceScript.CEI_GAMESTATE.WAIT_FOR_USER_INPUT) {
+				== CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING) {
 				if (this.mSkipUpdateCnt == 0) {
 					this.ActionReplayOver();
 				}
@@ -184,7 +184,7 @@ public class StateApplyGameRule : IState ,ICutsceneHandler
 		}
 		else
 		{
-			GameOver(mIsGameWon ? GameResult.WON : GameResult.LOSE);
+			GameOver(mIsGameWon ? GameResult.WON : GameResult.LOST);
 		}
 
 	}
@@ -211,7 +211,7 @@ public class StateApplyGameRule : IState ,ICutsceneHandler
 		}
 		else
 		{
-			GameOver(mIsGameWon ? GameResult.WON : GameResult.LOSE);
+			GameOver(mIsGameWon ? GameResult.WON : GameResult.LOST);
 		}
 	}
 
@@ -268,7 +268,7 @@ public class StateApplyGameRule : IState ,ICutsceneHandler
 		} else if (!mIsGameOver) {
 			this.mGamePlayScriptRef.ChangeState(GamePlayState.STATE_GET_BOWLER_BATSMAN_READY);
 		} else {
-			GameOver(mIsGameWon ? GameResult.WON : GameResult.LOSE);
+			GameOver(mIsGameWon ? GameResult.WON : GameResult.LOST);
 		}
 	}
 

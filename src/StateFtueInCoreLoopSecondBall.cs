@@ -67,13 +67,13 @@ public class StateFtueInCoreLoopSecondBall : IState {
 
                 // Ask UI to Play his part!
                 UiIngameFTUE aUiFtue = GameObject.FindObjectOfType<UiIngameFTUE>();
-                RectTransform aHitReg = StaticGameData.Instance.pFTUEParam.pList_FTUE_Delivery[1]._ForceShotParam._Region;
+                string aHitReg = StaticGameData.Instance.pFTUEParam.pList_FTUE_Delivery[1]._ForceShotParam._Region;
                 aUiFtue.ActivateSwipeRecorder(aHitReg, SwipeDetectedOnExpectedRegion);
                 InvokeSwipeDetectionCallBack(true);
             }
         }
 
-        if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.CONTINUE || mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON) {
+        if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING || mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON) {
             if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON) {
                 mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.ResetGame(true);
             }

@@ -79,7 +79,7 @@ public class StateFtueInCoreloopFirstBall : IState
 
                 // Ask UI to Play his part!
                 UiIngameFTUE aUiFtue = GameObject.FindObjectOfType<UiIngameFTUE>();
-                RectTransform aHitReg = StaticGameData.Instance.pFTUEParam.pList_FTUE_Delivery[0]._ForceShotParam._Region;
+                string aHitReg = StaticGameData.Instance.pFTUEParam.pList_FTUE_Delivery[0]._ForceShotParam._Region;
                 aUiFtue.ActivateSwipeRecorder(aHitReg, SwipeDetectedOnExpectedRegion);
                 InvokeSwipeDetectionCallBack(true);
             }
@@ -87,7 +87,7 @@ public class StateFtueInCoreloopFirstBall : IState
 
         // Once the ball is over, or a cutscene took control, it resets, skips any replay and moves
         // on.
-        if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.CONTINUE || mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON)
+        if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING || mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON)
         {
             if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON)
             {

@@ -58,7 +58,7 @@ public class StateInCoreLoop : IState {
 	public void Update () {
 
 		// Either an idle engine or returned user control counts as the end of the delivery.
-		if (this.mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE () == CoreEngineInterfaceScript.CEI_GAMESTATE.IDLE
+		if (this.mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE () == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING
 			|| this.mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE () == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON) 
 		{
 			Debug.Log ("Chnage state to STATE_APPLY_GAME_RULE");

@@ -58,8 +58,8 @@ public class StateWaitForInput : IState {
 	/// </summary>
 	public void Update () {
 
-		// The IDLE check has an empty body, so Update has no effect.
-		if (this.mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE () == CoreEngineInterfaceScript.CEI_GAMESTATE.IDLE) {
+		// The WAITFORSTARTBOWLING check has an empty body, so Update has no effect.
+		if (this.mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE () == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING) {
 		}
 	}
 

@@ -11,6 +11,11 @@ public partial class UIBatsmanSelectionTable : MonoBehaviour
     public Button _ContinueBtn;
     public GameObject _ContinueBtnOverlay;
 
+    // Row colours: out batsmen greyed, available ones in the table colour, chosen ones highlighted.
+    public Color _Disabled = new Color(90f / 255f, 90f / 255f, 90f / 255f, 1f);
+    public Color _Actual = new Color(25f / 255f, 40f / 255f, 90f / 255f, 1f);
+    public Color _Selected = new Color(73f / 255f, 108f / 255f, 190f / 255f, 1f);
+
     private List<UIBatsmanSelectionTableRow> mListRow;
     private ss.UIGameQPM mUiParent;
 

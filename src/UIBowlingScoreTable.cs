@@ -7,6 +7,8 @@ public partial class UIBowlingScoreTable : MonoBehaviour
     public UIBowlingScoreTableRow _FirstRow;
     public Text _BowllingNameTxt;
     public Image _BowllingTeamImg;
+    // Alternating row colours, picked by row index % 2.
+    public Color[] _CellColorVariaton = new Color[] { new Color(25f / 255f, 40f / 255f, 90f / 255f, 1f), new Color(35f / 255f, 55f / 255f, 115f / 255f, 1f) };
 
     private List<UIBowlingScoreTableRow> mListRow;
     private ss.UIGameQPM mUiParent;

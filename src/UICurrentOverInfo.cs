@@ -1,9 +1,13 @@
-using Cricket.GameData;
 using UnityEngine;
 using UnityEngine.UI;
 
 public partial class UICurrentOverInfo : MonoBehaviour 
 {
+	// Ball slot colours: a wicket gets white text on red, a four or six a green background.
+	public Color _ColorTxtWicket = new Color(1f, 1f, 1f, 1f);
+	public Color _ColorBgWicket = new Color(200f / 255f, 30f / 255f, 30f / 255f, 1f);
+	public Color _ColorBgSixFour = new Color(30f / 255f, 150f / 255f, 60f / 255f, 1f);
+
 	// Balls
 	public Image[] mBallBackGround;
 	/// <summary>

@@ -1,10 +1,8 @@
-using Cricket.Utils.Sound;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using Lean;
-using Cricket.Data;
 using System;
 
 public class UICutScene : MonoBehaviour

@@ -550,7 +550,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
 				mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_setPauseStatus(true);
 				break;
 
-			// This step does not pause; the game stays running and Update waits for BOWLSETUP.
+			// This step does not pause; the game stays running and Update waits for WAITFORSTARTBOWLING.
 			case FTUEType.ePowerShotInfo:
 				_LoftAnimObj.SetActive(true);
 				break;
@@ -597,9 +597,9 @@ public class UIFTUEWaitForInput : MonoBehaviour
 	{
 		while (true)
 		{
-			// In BOWLSETUP or USER_CONTROL_ON any running replay is skipped, so the tutorial never
+			// In WAITFORSTARTBOWLING or USER_CONTROL_ON any running replay is skipped, so the tutorial never
 			// waits on a replay before the next delivery.
-			if ((mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP)
+			if ((mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
 				|| (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON))
 			{
 				// USER_CONTROL_ON is reset back with ResetGame(true), so the normal post-ball flow
@@ -635,14 +635,14 @@ public class UIFTUEWaitForInput : MonoBehaviour
                 }
                 break;
             case FTUEType.eSpineBallTryYourSelfInfo:
-                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP) 
+                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING) 
                 {
                     mIsTimerAllow = true;
                     enabled = false;
                 }
                 break;
             // A miss is recognised only after BALLRELEASE has been seen at least once, because
-            // BOWLSETUP is also the state before the ball is bowled and would otherwise count as a
+            // WAITFORSTARTBOWLING is also the state before the ball is bowled and would otherwise count as a
             // miss at once.
             case FTUEType.eSpineBallMissInfo:
                 if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BALLRELEASE)
@@ -652,7 +652,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                 if (mBallReleased)
                 {
                     // A caught ball counts as a miss here: the hit branch needs the bat flag and
-                    // no catch, otherwise the loop waits for BOWLSETUP and repeats the same
+                    // no catch, otherwise the loop waits for WAITFORSTARTBOWLING and repeats the same
                     // delivery.
                     if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef._BallHitTheBatFlag &&
                         !mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_getCatchOut())
@@ -666,7 +666,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                         mIsTimerAllow = true;
                         enabled = false;
                     }
-                    else if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP)//means ball missed
+                    else if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)//means ball missed
                     {
 						mBallReleased = false;
 						// Re-assigning the same status keeps the retry loop: hiding this pop-up
@@ -679,7 +679,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                 }
                 break;
             case FTUEType.eRunTryInfo:
-                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP) 
+                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING) 
                 {
                     mIsTimerAllow = true;
                     enabled = false;
@@ -701,7 +701,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                         mIsTimerAllow = true;
                         enabled = false;
                     }
-                    else if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP)//means ballmissed
+                    else if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)//means ballmissed
                     {
 						mBallReleased = false;
 						mCurrentFTUEStatus = FTUEType.eRunBallMissInfo;
@@ -712,7 +712,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                 }
                 break;
             case FTUEType.eChangeBowlerInfo:
-                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP) 
+                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING) 
                 {
                     mIsTimerAllow = true;
                     enabled = false;
@@ -726,7 +726,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                 }
                 break;
             case FTUEType.eMediumFastBallTryYourSelfInfo:
-                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP) 
+                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING) 
                 {
                     mIsTimerAllow = true;
                     enabled = false;
@@ -748,7 +748,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                         mIsTimerAllow = true;
                         enabled = false;
                     }
-                    else if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP)//means ball miss
+                    else if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)//means ball miss
                     {
 						mBallReleased = false;
 						mCurrentFTUEStatus = FTUEType.eMediumFastBallMissInfo;
@@ -759,7 +759,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                 }
                 break;
             case FTUEType.eChargeShotInfo:
-                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP) 
+                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING) 
                 {
                     mIsTimerAllow = true;
                     enabled = false;
@@ -773,7 +773,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                 }
                 break;
             case FTUEType.ePowerShotInfo:
-                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP) 
+                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING) 
                 {
                     mIsTimerAllow = true;
                     enabled = false;
@@ -787,7 +787,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
                 }
                 break;
             case FTUEType.eTutorialEndLegendaryMode:
-                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLSETUP)
+                if (mGamePlayLegendMode.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
                 {
                     mIsTimerAllow = true;
                     enabled = false;

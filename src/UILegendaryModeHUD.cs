@@ -376,11 +376,11 @@ public class UILegendaryModeHUD : UiOverlayScreen, IGameHUD
     }
     public void OnFirsBallOfOverEvent(int overCount)
     {
-        _TextBowlerName.text = I2.Loc.I2Utility.Instance.GetTermValue(mRefUiGame._RefGamePlayAdapter.pScoreCardData.pBowlingLineup.GetAssignedCricketerForCurrBowler()._Name);
+        _TextBowlerName.text = I2Utility.Instance.GetTermValue(mRefUiGame._RefGamePlayAdapter.pScoreCardData.pBowlingLineup.GetAssignedCricketerForCurrBowler()._Name);
         _TextBowlerSpeed.text = mRefUiGame._RefGamePlayAdapter.pScoreCardData.pBowlingLineup.GetAssignedCricketerForCurrBowler()._BowlingType.ToString().Replace("_", " ");
 
         _LNextOver.gameObject.GetOrAddComponent<I2.Loc.Localize>().Term = LocalizationKey.KEY_NEXT_OVER.ToString();
-        _BowlerNameTxt.text = I2.Loc.I2Utility.Instance.GetTermValue(mRefUiGame._RefGamePlayAdapter.pBowlingLineup.GetAssignedCricketerForCurrBowler()._Name);
+        _BowlerNameTxt.text = I2Utility.Instance.GetTermValue(mRefUiGame._RefGamePlayAdapter.pBowlingLineup.GetAssignedCricketerForCurrBowler()._Name);
         _BowlerHandTxt.gameObject.GetOrAddComponent<I2.Loc.Localize>().Term = mRefUiGame._RefGamePlayAdapter.pBowlingLineup.GetAssignedCricketerForCurrBowler()._BowlingHand.ToString();
         _BowlerTypeTxt.gameObject.GetOrAddComponent<I2.Loc.Localize>().Term = mRefUiGame._RefGamePlayAdapter.pBowlingLineup.GetAssignedCricketerForCurrBowler()._BowlingType.ToString().Replace("_", " ");
     }
@@ -619,7 +619,7 @@ public class UILegendaryModeHUD : UiOverlayScreen, IGameHUD
         string oppoCountryName = I2Utility.Instance.GetTermValue(ProfileManager.Instance.GetCurrPlayingMatchData().GetOppoTeamInfo()._CountryShortName);
         refExit = UiScreenManager.pInstance.ShowPopup("PfGenericPopup2Btn", ResultForfietPopup, true, true);
         refExit.SetTitleText(LocalizationKey.KEY_FORFEIT_POPUP_TITLE);
-        refExit.SetBodyText(string.Format(I2.Loc.I2Utility.Instance.GetTermValue(LocalizationKey.KEY_IPL_FORFEIT_BODY.ToString()), oppoCountryName), false);
+        refExit.SetBodyText(string.Format(I2Utility.Instance.GetTermValue(LocalizationKey.KEY_IPL_FORFEIT_BODY.ToString()), oppoCountryName), false);
         refExit.SetButtonText(0, "" + LocalizationKey.KEY_YES);
         refExit.SetButtonText(1, "" + LocalizationKey.KEY_NO);
     }

@@ -18,7 +18,7 @@ public class UIOfflineModeCongratulationScreen : UiOverlayScreen
     protected override void Awake()
     {
         base.Awake();
-        mID = (int)OverlayScreens.SCR_OVL_CONGRATULATION_IPL;
+        mID = UiScreenID.SCREEN_OFFLINE_CONGRATULATION_SCREEN;
     }
 
     /// <summary>

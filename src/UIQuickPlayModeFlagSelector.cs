@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Proyecto26;
-using SimpleJSON;
 
 public class UIQuickPlayModeFlagSelector : MonoBehaviour
 {

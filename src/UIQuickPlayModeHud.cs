@@ -8,7 +8,6 @@ using System.Text;
 using System;
 using System.Collections.Generic;
 using ss;
-using Rewired.ComponentControls.Examples;
 
 public class UIQuickPlayModeHud : UiOverlayScreen, IGameHUD
 {
@@ -1492,7 +1491,7 @@ public class UIQuickPlayModeHud : UiOverlayScreen, IGameHUD
         else
         {
             SoundManager.Instance.ResumeAllAudio();
-            SoundManager.Instance.PlaySFXSound(ss.SoundManager.SFX.CROWD_AMBIENT, true);
+            SoundManager.Instance.PlaySFXSound(SoundManager.SFX.CROWD_AMBIENT, true);
             SoundManager.Instance.SetSoundVolume(1f);
             SoundToggle.targetGraphic.gameObject.SetActive(true);
             SoundToggle.graphic.gameObject.SetActive(false);

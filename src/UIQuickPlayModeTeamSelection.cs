@@ -66,7 +66,7 @@ public class UIQuickPlayModeTeamSelection : UiOverlayScreen
 	protected override void Awake ()
 	{
 		base.Awake ();
-		mID = PanelID.SeasonTeamPanel;
+		mID = UiScreenID.SCREEN_SEASON_MODE_TEAM_SELECTION_SCREEN;
 	}
 
 	void OnEnable ()

@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Alneria.ProtoBufs;
-using Utils.Storage;
 
 /// <summary>
 /// Home-screen tile that shows the season's state and countdown, then pays out pending match

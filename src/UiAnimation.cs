@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using CustomData;
 using System.Collections.Generic;
 
 /// <summary>
@@ -134,7 +133,7 @@ public class UiAnimation : MonoBehaviour
 
 
 
-	public void StartAnimationScoreValue(int aXp,int aRp,int aCoin,int aGem,int aET,int aEnergy,int aCard, GameObject aParentXp , GameObject aParentRp, GameObject aParentCoin, GameObject aParentGem, GameObject aParentET, GameObject aParentEnergy,GameObject aParentCard)
+	public void StartAnimationScoreValue(int aXp,int aRp,int aCoin,int aGem,int aET,int aEnergy,int aCard, GameObject aParentXp , GameObject aParentRp, GameObject aParentCoin, GameObject aParentGem = null, GameObject aParentET = null, GameObject aParentEnergy = null, GameObject aParentCard = null)
 	{
 		// Resets the sequence, so a call made while a sequence is running restarts it from XP.
 		mAnimationCount = -1;

@@ -17,6 +17,8 @@ public partial class UiAnimationHandler : MonoBehaviour {
 	public bool _IsColorChange;
 	public bool _IsColorChangeOnPress = true;
 	public float _TimeForColorChange;
+	public Color _ColorSelectedColor = new Color(0.7f, 0.7f, 0.7f, 1f);
+	public Color _ColorNonSelectedColor = Color.white;
 
 	void Awake()
 	{

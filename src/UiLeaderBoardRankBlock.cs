@@ -11,6 +11,13 @@ public partial class UiLeaderBoardRankBlock : MonoBehaviour
 	public Text _TextName;
 	public Text _TextTropyCount;
 	public Sprite[] _SpriteRankList;
+	// One background per medal rank: gold, silver, bronze.
+	public Color[] _ColorBgRankList = new Color[] { new Color(1f, 0.84f, 0f, 1f), new Color(0.75f, 0.75f, 0.75f, 1f), new Color(0.8f, 0.5f, 0.2f, 1f) };
+	public Color _ColorEven = new Color(25f / 255f, 40f / 255f, 90f / 255f, 1f);
+	public Color _ColorOdd = new Color(35f / 255f, 55f / 255f, 115f / 255f, 1f);
+	public Color _ColorNameBg = new Color(73f / 255f, 108f / 255f, 190f / 255f, 1f);
+	public Color _UserNameColor = new Color(1f, 0.84f, 0f, 1f);
+	public Color _OtherNameColor = Color.white;
 
 	// Use this for initialization
 	void Start () {

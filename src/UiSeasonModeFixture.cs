@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Google.ProtocolBuffers.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
@@ -56,7 +55,7 @@ public class UISeasonModeFixture : UiOverlayScreen
     protected override void Awake()
     {
         base.Awake();
-        mID = (int)ScreenId.SEASON_MODE_FIXTURE;
+        mID = UiScreenID.SCREEN_SEASON_MODE_FIXTURE;
     }
     private void OnEnable()
     {
@@ -689,7 +688,7 @@ public class UISeasonModeFixture : UiOverlayScreen
         else
         {
             SetMatchData(aFixtureIndex, false);
-            ((UiHome)mParent).ShowChildScreen((int)ScreenId.GAMESCREEN);
+            ((UiHome)mParent).ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_TARGET_SCREEN);
         }
     }
 
@@ -726,7 +725,7 @@ public class UISeasonModeFixture : UiOverlayScreen
         mSeasonModeData.GetSeasonModePbData()._TotalMatchPlayCount = totalMatchCount + 1;
         //Start Game and return
         SetMatchData(aFixtureIndex, true);
-        ((UiHome)mParent).ShowChildScreen((int)ScreenId.GAMESCREEN);
+        ((UiHome)mParent).ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_TARGET_SCREEN);
         yield break;
     }
 
@@ -901,7 +900,7 @@ public class UISeasonModeFixture : UiOverlayScreen
             if (itemCount <= ProfileManager.Instance.GetCurrGrindCurrencyCnt())
             {
                 ProfileManager.Instance.ConsumeGrindCurrency(itemCount, true, true, "TAG_ON_PRODUCT_PURCHASE_WALLET_CREDIT_DEBIT_SYNC");
-                mRefUiTopBar.AnimateCurrencyDeduction(true, false, itemCount);
+                mRefUiTopBar.AnimateCurrencyDeduction(true, false, itemCount, 0);
             }
         }
         else if (aStoreItemId == StaticGameData.Instance.pGlobalDataInstance._StoreItemIdForPremiumCurrency)
@@ -977,7 +976,7 @@ public class UISeasonModeFixture : UiOverlayScreen
         bestFitProduct = null;
         ResetData();
         SoundManager.Instance.PlayUISound(SoundManager.UISOUND.BUTTON_CLICK);
-        ((UiHome)mParent).ShowChildScreen((int)(ScreenId.SEASON_MODE_HOME));
+        ((UiHome)mParent).ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_TEAM_SELECTION_SCREEN);
     }
     #endregion Change Team
     /// <summary>

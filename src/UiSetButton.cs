@@ -9,6 +9,8 @@ public partial class UISetButton : MonoBehaviour
     public Image _LineRight;
     public Text _ButtonText;
     public int index;
+    public Color _ActiveColor = Color.white;
+    public Color _InactiveColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 
     /// <summary>
     /// Raises the enable event.

@@ -90,6 +90,13 @@ public partial class UiTimelineItem : MonoBehaviour
 	public GameObject _CardAnimation;
     public GameObject _ClaimBadge;
 
+    [Header("Colours")]
+    public Color _ColorGreen = new Color(0.3f, 0.85f, 0.3f, 1f);
+    public Color _ColorYellow = new Color(1f, 0.8f, 0f, 1f);
+    public Color _LockedMatchColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+    public Color _UnlockedMatchColor = Color.white;
+    public Color _LockedEventColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+
     private LegendaryModeMatchData mData;
     private LegendaryModeEventData mEData;
 

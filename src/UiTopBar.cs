@@ -5,17 +5,6 @@ using System.Collections.Generic;
 using I2.Loc;
 using ss;
 
-public enum LevelIconName
-{
-    ROOKIE,
-    SEASONED,
-    PROFESSIONAL,
-    CHAMPION,
-    MASTER,
-    LEGEND,
-    GODLIKE,
-}
-
 public partial class UiTopBar : MonoBehaviour
 {
     public Text _TextLevelNo;
@@ -25,6 +14,9 @@ public partial class UiTopBar : MonoBehaviour
     public Text _TextLevelName;
     public Image _ImageLevelBar;
     public Image _ImageLevelBarBg;
+    public Color _ColorLevelBarBg = new Color(1f, 1f, 1f, 0.5f);
+    public Color _ColorGreen = new Color(0.3f, 0.85f, 0.3f, 1f);
+    public Color _ColorGray = new Color(0.5f, 0.5f, 0.5f, 1f);
 
     public Text _TextRP;
     public Text _TextEnergyTimer;
@@ -144,7 +136,7 @@ public partial class UiTopBar : MonoBehaviour
         }
     }
 
-    public void AnimateCurrencyDeduction(bool aIsGrind, bool aIsPremium, int aGrindDeductCnt, int aPremiumDeductCnt){
+    public void AnimateCurrencyDeduction(bool aIsGrind, bool aIsPremium, int aGrindDeductCnt, int aPremiumDeductCnt = 0){
         float distance = -70;
         float duration = 0.6f;
 

@@ -62,10 +62,10 @@ public class Umpire : MonoBehaviour
             return;
         }
 
-        if (coreEngineInterfaceScriptRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.AIMING)
+        if (coreEngineInterfaceScriptRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
         {
             umpireObj.GetComponent<Animator>().SetBool("notouttowide", false);
-            // Every per-decision flag is re-armed at AIMING, so each umpire state plays its
+            // Every per-decision flag is re-armed at WAITFORSTARTBOWLING, so each umpire state plays its
             // opening animation once per ball. The array size of 15 must cover every
             // CEI_UMPIRE_GAMESTATES value used as an index below.
             for (int i = 0; i < 15; i++)
@@ -96,7 +96,7 @@ public class Umpire : MonoBehaviour
             // Keeps the current height and applies the z chosen above.
             umpireObj.transform.position = new Vector3(0,umpireObj.transform.position.y,umpireZ);
         }
-        // Repeats the z choice at BOWLERRUN so the umpire also stands correctly when AIMING was
+        // Repeats the z choice at BOWLERRUN so the umpire also stands correctly when WAITFORSTARTBOWLING was
         // passed through quickly.
         if (coreEngineInterfaceScriptRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BOWLERRUN)
         {
@@ -259,7 +259,7 @@ public class Umpire : MonoBehaviour
                         GetComponent<DecisionScript>().SetAnimation(DecisionScript.Decisions.UMPIRE_NOT_OUT);
 
                         // The notouttowide parameter lets the animator chain a wide signal after
-                        // not out; it is cleared again at AIMING.
+                        // not out; it is cleared again at WAITFORSTARTBOWLING.
                         if (wicketKeeperScriptRef.ballIsWide)
                         {
                             umpireObj.GetComponent<Animator>().SetBool("notouttowide", true);
@@ -461,7 +461,7 @@ public class Umpire : MonoBehaviour
     }
 
     /// <summary>
-    /// Used at the next position update in AIMING or BOWLERRUN.
+    /// Used at the next position update in WAITFORSTARTBOWLING or BOWLERRUN.
     /// </summary>
     public void setUmpireZ(float _val) {
         umpireZ = _val;

@@ -49,6 +49,24 @@ public class VFXManager : MonoBehaviour {
 
     }
 
+    /// <summary>
+    /// Plays the screen effect registered for vfx_. One effect shows at a time: a different one still
+    /// showing is hidden first. The effect hides itself when its animation completes.
+    /// </summary>
+    public void PlayVFX(VFX_E vfx_) {
+        VFXContainer _container = _vFXScreensContainerList.FirstOrDefault(c => c.VFXName == vfx_);
+        if (_container == null || _container.vfxScreen == null) {
+            Debug.Log("PlayVFX: no effect for " + vfx_);
+            return;
+        }
+
+        if (_currentVFX != null && _currentVFX != _container.vfxScreen) {
+            _currentVFX.gameObject.SetActive(false);
+        }
+        _currentVFX = _container.vfxScreen;
+        _currentVFX.Play();
+    }
+
     // Callback from stateMachine behaviour
     public void OnAnimationComplete() {
         StartCoroutine(OnAnimationComplete_CO());

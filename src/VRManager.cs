@@ -41,8 +41,6 @@ public class VRManager : MonoBehaviour
     [SerializeField]
     private ss.UiScreenManager mUIScreenManager;
     [SerializeField]
-    private UnityEngine.SceneManagement.SceneManager mScreenManager;
-    [SerializeField]
     private CoreCameraScript mCoreCamScript;
     [SerializeField]
     private CoreBattingScript mCoreBattingScript;

@@ -283,7 +283,7 @@ public class WicketKeeperScript : MonoBehaviour {
 					wicketKeeper.gameObject.GetComponent<Animator> ().Play ("RunOutReplayThirdUmpire", 0, 0);
 				} else {
 					// When the bowler takes the throw, the keeper is hidden for the replay. He is
-					// turned back on at the next STARTBOWLING.
+					// turned back on at the next WAITFORSTARTBOWLING.
 					wicketKeeper.gameObject.SetActive (false);
 					currentBowlerObj.transform.rotation = Quaternion.Euler (0f, bowlerTargetRotation, 0f);
 					currentBowlerObj.gameObject.GetComponent<Animator> ().Play ("RunOutReplayThirdUmpire", 0, 0);
@@ -995,7 +995,7 @@ public class WicketKeeperScript : MonoBehaviour {
 			wicketKeeper.transform.rotation = Quaternion.Euler (wicketKeeper.transform.rotation.eulerAngles.x, 0f, wicketKeeper.transform.rotation.eulerAngles.z);
 				
 		}
-		if (currentGameState == CoreEngineInterfaceScript.CEI_GAMESTATE.STARTBOWLING) {
+		if (currentGameState == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING) {
 			if (doOnceStartBowling) {
 				ballIsWide = false;
 				coreEngineInterfaceRef.CEI_SetBallRotating(false);

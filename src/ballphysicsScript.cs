@@ -208,7 +208,7 @@ public class ballphysicsScript : MonoBehaviour
             return;
         }
 
-        if (coreEngineInterfaceScriptRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.NEUTRAL)
+        if (coreEngineInterfaceScriptRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
         {
             trail.Clear();
             trail.enabled = false;
@@ -431,7 +431,7 @@ public class ballphysicsScript : MonoBehaviour
             }
         }
 
-        if (coreEngineInterfaceScriptRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.NEUTRAL)
+        if (coreEngineInterfaceScriptRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.WAITFORSTARTBOWLING)
         {
             transform.position = mThousandY;
             doOnceBounceOnRope = true;
@@ -708,7 +708,7 @@ public class ballphysicsScript : MonoBehaviour
         yFactor = _val;
     }
 
-    public void SetBatForceForTutorialOnly(Vector3 aForceVector, float aMinMagnitude, float aMaxMagnitude)
+    public void SetBatForceForTutorialOnly(Vector3 aForceVector, float aMinMagnitude = 0f, float aMaxMagnitude = 0f)
     {
         mIsTut = true;
         mForceVectorForTutorial = aForceVector;

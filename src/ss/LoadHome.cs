@@ -6,9 +6,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-using ss.Utility;
-using ss.Localization.Arabic;
-
 /// <summary>
 /// This script is to handle all the pre requisites for the home scene
 /// </summary>
@@ -142,8 +139,8 @@ namespace ss
         public void GiveFTUEReward()
         {
             ProfileManager.Instance.AddXp(StaticGameData.Instance.pGlobalDataInstance._FtueRewardXP);
-            ProfileManager.Instance.AddReputationPoint(StaticGameData.Instance.pGlobalDataInstance._FtueRewardRP, isSync: true);
-            ProfileManager.Instance.AddPremiumCurrency(StaticGameData.Instance.pGlobalDataInstance._FtueRewardPremiumCurrency, forceCommit: true);
+            ProfileManager.Instance.AddReputationPoint(StaticGameData.Instance.pGlobalDataInstance._FtueRewardRP, aSaveToServer: true);
+            ProfileManager.Instance.AddPremiumCurrency(StaticGameData.Instance.pGlobalDataInstance._FtueRewardPremiumCurrency, aSaveToServer: true);
             ProfileManager.Instance.SaveFtue(ProfileData.FTUEMode.LEGENDARY);// Purposely hard coded , as navigation only depends on the destination scene
             UiScreenManager.pInstance.StackCountOnEscap(0);
         }

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Prime31.MessageKit;
 using CMSUtility;
-using Google.ProtocolBuffers.Protocols;
+using Common;
 
 namespace ss
 {

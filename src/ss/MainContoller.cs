@@ -100,7 +100,7 @@ namespace ss
             }
         }
 
-        public void SwitchScene(string aSceneName, LoadSceneMode nextSceneLoadMode)
+        public void SwitchScene(string aSceneName, LoadSceneMode nextSceneLoadMode = LoadSceneMode.Single)
         {
             // The last scene name must be read before LoadingScene replaces the active scene.
             // Loading uses it to detect the first Home load after Bootstrapper.

@@ -8,6 +8,13 @@ namespace ss
     {
         Image _FullSceenRect;
         public float _FadeSpeed = 1.0f;
+        // A fade-out darkens the screen from clear to black; a fade-in clears it again.
+        public Color _FadeOutStartColor = new Color(0f, 0f, 0f, 0f);
+        public Color _FadeOutColor = new Color(0f, 0f, 0f, 1f);
+        public Color _FadeInColor = new Color(0f, 0f, 0f, 0f);
+        Color mStartColor;
+        Color mFinalColor;
+        Color mCurrentColor;
         float mTimer;
         bool mInTransition;
         // Use this for initialization

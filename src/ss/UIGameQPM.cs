@@ -11,9 +11,18 @@ namespace ss
 	/// </summary>
 	public class UIGameQPM : UiScreen
 	{
+		/// <summary>
+		/// Child pages that the season game mode opens with ShowChildScreen; each value is the
+		/// screen id of that child.
+		/// </summary>
+		public enum Page
+		{
+			eForScoreBoard = UiScreenID.SCREEN_SEASON_MODE_SCORE_BOARD,
+			eForBatsmanSelection = UiScreenID.SCREEN_SEASON_MODE_BATSMAN_SELECTION
+		}
+
         private UiScreen mOverlayScreen;
 		public GameManager _RefGameManager;
-		[HideInInspector] public GamePlayBase _RefGamePlayAdapter;
 
 		public Text bowlerSpeed;
 		public Text bowlerName;
@@ -40,7 +49,7 @@ namespace ss
 			base.Awake();
 
 			// The ID is set before the mode check, the same way as the legend screen.
-			mID = UiScreenManager.SCREENS.QUICK_PLAY_HUD;
+			mID = UiScreenID.SCREEN_SEASON_MODE_GAME;
 
 			if(ProfileManager.Instance.GetCurrGameMode() != GameMode.QuickPlay)
 			{
@@ -201,7 +210,7 @@ namespace ss
 					{
 						VRManager.pVRManagerInstance.pUISeasonModeBatsmanSelection.OnContinue();
 					}
-					ShowChildScreen(UiScreenManager.SCREENS.QUICK_PLAY_RESULT);
+					ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_SCORE_BOARD);
 
 					mUISeasonModeScoreBoard.QPScoreBoard.SetActive(false);
 					mUISeasonModeScoreBoard.MPScoreBoard.SetActive(true);
@@ -265,18 +274,18 @@ namespace ss
 						SoundManager.Instance.PlayUISound(SoundManager.UISOUND.LOSE, false, 1.0f);
 						VRManager.pVRManagerInstance.pUISeasonModeHud.UpdateQuickPlayModeProgression((int)ModePerformanceResult.PERFORMANCE_POOR);
 
-						ShowChildScreen(UiScreenManager.SCREENS.QUICK_PLAY_RESULT);
+						ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_SCORE_BOARD);
 					}
 					else if(_RefGameManager.pGamePlayInstance.pResult == GameResult.WON)
 					{
 						SoundManager.Instance.PlayUISound(SoundManager.UISOUND.WIN, false, 1.0f);
 						VRManager.pVRManagerInstance.pUISeasonModeHud.UpdateQuickPlayModeProgression((int)ModePerformanceResult.PERFORMANCE_GOOD);
-						ShowChildScreen(UiScreenManager.SCREENS.QUICK_PLAY_RESULT);
+						ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_SCORE_BOARD);
 					}
 					else if(_RefGameManager.pGamePlayInstance.pResult == GameResult.TIE)
 					{
 						VRManager.pVRManagerInstance.pUISeasonModeHud.UpdateQuickPlayModeProgression((int)ModePerformanceResult.PERFORMANCE_POOR);
-						ShowChildScreen(UiScreenManager.SCREENS.QUICK_PLAY_RESULT);
+						ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_SCORE_BOARD);
 					}
 				}
 			}

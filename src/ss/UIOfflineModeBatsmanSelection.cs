@@ -1,7 +1,4 @@
-using Common;
 using I2.Loc;
-using Dradedex.SamsEngine;
-using Dradedex.SamsEngine.MessageQueue;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -22,7 +19,7 @@ namespace ss
 		protected override void Awake()
 		{
 			base.Awake();
-			mID = (int)UiScreensID.UI_SCREEN_BATSMAN_SELECTION;
+			mID = UiScreenID.SCREEN_OFFLINE_BATSMAN_SELECTION;
 			VRManager.pVRManagerInstance.pCameraHandlerInstance.pUIOfflineModeBatsmanSelection = this;
 		}
 

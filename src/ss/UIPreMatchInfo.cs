@@ -1,6 +1,4 @@
 using I2.Loc;
-using Dradedex.SamsEngine;
-using Dradedex.SamsEngine.MessageQueue;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -45,7 +43,7 @@ namespace ss
 		protected override void Awake()
 		{
 			base.Awake();
-			mID = (int)UiScreensID.UI_PRE_MATCH_INFO_SCREEN;
+			mID = UiScreenID.SCREEN_LEGEND_PREMATCH;
 			mRefUiGame = base.GetComponentInParent<UiGame>();
 			VRManager.pVRManagerInstance.pCameraHandlerInstance.pUIpreMatchInfo = this;
 		}

@@ -1,5 +1,4 @@
 using System;
-using Proyecto26;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;

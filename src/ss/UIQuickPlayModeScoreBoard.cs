@@ -306,7 +306,7 @@ namespace ss
                     }
                 }
 
-                ((UIGameQPM)mParent).ShowChildScreen(GameplayScreenEnum.QUICK_PLAY_POPUP);
+                ((UIGameQPM)mParent).ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_HUD);
                 ((GamePlaySeasonMode)((UIGameQPM)mParent)._RefGamePlayAdapter).ScoreBoardViewOver();
                 // If the engine was paused when Continue was pressed, the game is paused again
                 // after the popup is shown.
@@ -435,10 +435,10 @@ namespace ss
             string mTeamName = I2Utility.Instance.GetTermValue(ProfileManager.Instance.GetCurrPlayingMatchData().GetOppoTeamInfo()._DisplayName);
             // ResultForfietPopup receives the button result of this two-button popup.
             mRefExit = UiScreenManager.pInstance.ShowPopup(Res.Prefab.PFGENERICPOPUP2BTN, ResultForfietPopup, true, true);
-            mRefExit.SetTitleText(CommonMessageE.FORFEIT);
+            mRefExit.SetTitleText(LocalizationKey.KEY_FORFEIT);
             mRefExit.SetBodyText(string.Format(I2Utility.Instance.GetTermValue(LocalizationKey.KEY_IPL_FORFEIT_BODY.ToString()), mTeamName), false);
-            mRefExit.SetButtonText(0, string.Empty + CommonMessageE.YES);
-            mRefExit.SetButtonText(1, string.Empty + CommonMessageE.NO);
+            mRefExit.SetButtonText(0, string.Empty + LocalizationKey.KEY_YES);
+            mRefExit.SetButtonText(1, string.Empty + LocalizationKey.KEY_NO);
             // Both colours are RGB bytes scaled into Unity's 0 to 1 range.
             Color TextFalseBorderColor = new Color(25f / 255f, 40f / 255f, 90f / 255f);
             Color TextTrueBorderColor = new Color(73f / 255f, 108f / 255f, 190f / 255f);

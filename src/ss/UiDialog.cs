@@ -28,6 +28,51 @@ namespace ss
 		/// </summary>
 		public const int DIA_YESNO = 1;
 
+		/// <summary>
+		/// Results of the one- and two-button popups: the first button reports 1, the second 2, and
+		/// the back key -1 (see UiScreenManager.Update).
+		/// </summary>
+		public enum ButtonResult
+		{
+			OUT_SIDE_POPUP = -1,
+			BUTTON_1 = 1,
+			BUTTON_2 = 2
+		}
+
+		/// <summary>
+		/// Index of a button in _TextButton, for SetButtonText, SetButtonOff and SetButtonColor.
+		/// </summary>
+		public enum ButtonPositions
+		{
+			BUTTON_1 = 0,
+			BUTTON_2 = 1
+		}
+
+		/// <summary>
+		/// Results of the generic two-button message popup: its first button reports Yes (3), its
+		/// second No (4).
+		/// </summary>
+		public enum MessageResult
+		{
+			Custom1Click = BTN_YES,
+			Custom2Click = BTN_NO
+		}
+
+		/// <summary>
+		/// Results of the yes/no popups that report their buttons by position, Yes first.
+		/// </summary>
+		public enum Result
+		{
+			ButtonYes = 0,
+			ButtonNo = 1
+		}
+
+		/// <summary>
+		/// ChangeColor's pair: the highlighted image takes fColor, the other cColor.
+		/// </summary>
+		public Color fColor = new Color(1f, 1f, 1f, 1f);
+		public Color cColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+
 		private Button[] mButtons;
 		private ButtonPress mCallback;
 		private int mDialogType = -1;

@@ -14,7 +14,6 @@ namespace ss
         private UiScreen mOverlayScreen;
 
 		public GameManager _RefGameManager;
-		[HideInInspector] public GamePlayBase _RefGamePlayAdapter;
 
 		public Text bowlerSpeed;
 		public Text bowlerName;
@@ -54,7 +53,7 @@ namespace ss
 		protected override void Awake()
 		{
 			base.Awake();
-            mID = UiScreenManager.SCREENS.LEGENDARY_HUD;
+            mID = UiScreenID.SCREEN_LEGEND_GAME;
 
 			//disables this screen if the current game mode is not legend mode
 			if(ProfileManager.Instance.GetCurrGameMode() != GameMode.LEGEND)
@@ -180,7 +179,7 @@ namespace ss
 				// Any result other than LOST, including a tie, is recorded and shown as a win.
 				if(_RefGameManager.pGamePlayInstance.pResult == GameResult.LOST)
 				{
-					ShowChildScreen(UiScreenManager.SCREENS.LEGENDARY_RESULT_LOSE);
+					ShowChildScreen(UiScreenID.SCREEN_LEGEND_LOSE);
 
 					ProfileManager.Instance.UpdateLegendaryModeProgression (
 						ProfileManager.Instance.pUserData.pIndexOf_CurrentLegendaryModeSet,
@@ -201,7 +200,7 @@ namespace ss
 				}
 				else
 				{
-					ShowChildScreen(UiScreenManager.SCREENS.LEGENDARY_RESULT_WIN);
+					ShowChildScreen(UiScreenID.SCREEN_LEGEND_WIN);
 
 					ProfileManager.Instance.UpdateLegendaryModeProgression (
 						ProfileManager.Instance.pUserData.pIndexOf_CurrentLegendaryModeSet,
@@ -339,7 +338,7 @@ namespace ss
 		}
 		public void ShowAnimationHUD()
 		{
-			ShowChildScreen(UiScreenManager.SCREENS.LEGENDARY_HUD_ANIMATION);
+			ShowChildScreen(UiScreenID.SCREEN_LEGEND_HUD);
 
 			mHud.GetComponent<CanvasGroup>().alpha = 0.85f;
 			VRManager.pVRManagerInstance.gvrRecticlePointer.SetActive(true);

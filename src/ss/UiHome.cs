@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using DG.Tweening;
 using System.Collections.Generic;
 using System.Linq;
 using I2.Loc;
@@ -45,6 +44,9 @@ namespace ss
         public Text _TextRetryButton;
         public Toggle controller;
         public List<Text> _ButtonText;
+        public Color _ColorSelected = Color.white;
+        public Color _ColorNotSelected = new Color(0.6f, 0.6f, 0.6f, 1f);
+        public Color _ColorDisabled = new Color(0.35f, 0.35f, 0.35f, 1f);
         public UiTopBar _RefUiTopBar;
 
         public Text exitText;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Common;
 using I2.Loc;
-using Dradedex.SamsEngine;
-using Dradedex.SamsEngine.MessageQueue;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -53,7 +50,7 @@ namespace ss
 		protected override void Awake()
 		{
 			base.Awake();
-			mID = (int)UiScreensID.UI_LOSE_LEGENDARY_MODE;
+			mID = UiScreenID.SCREEN_LEGEND_LOSE;
 			mRefUiGame = base.GetComponentInParent<UiGame>();
 		}
 

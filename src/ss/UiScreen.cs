@@ -16,6 +16,11 @@ namespace ss
 		public bool _ShowOnAwake;
 		public bool _StartDeActive;
 		public bool _HideOnBack = true;
+		/// <summary>
+		/// The match's gameplay, set by the game screens (UiGame, UIGameQPM) once it has loaded;
+		/// their child screens read it through mParent.
+		/// </summary>
+		[HideInInspector] public GamePlayBase _RefGamePlayAdapter;
 
 		protected int mID;
 

@@ -162,7 +162,7 @@ namespace ss{
         #endregion
 
         #region Popup
-        public UiDialog ShowPopup(string aDialogName, UiDialog.ButtonPress aResult, bool aCanDissmissFromOutSide = false, bool aIsPlaySound = true) {
+        public UiDialog ShowPopup(string aDialogName, UiDialog.ButtonPress aResult = null, bool aCanDissmissFromOutSide = false, bool aIsPlaySound = true) {
             // Returns null when no template in _UiDialog has this exact name.
             if (!GetPopUpInstance(aDialogName)) {
                 return null;

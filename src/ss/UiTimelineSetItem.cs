@@ -34,6 +34,12 @@ namespace ss {
         /// </summary>
         public Text _ButtonText;
 
+        /// <summary>
+        /// Button text colours of the selected set and of the others.
+        /// </summary>
+        public Color _ActiveColor = Color.white;
+        public Color _InactiveColor = new Color(0.5f, 0.5f, 0.5f, 1f);
+
         //-------To be set manually by checking in timeline---
         /// <summary>
         /// Set index
@@ -92,8 +98,6 @@ namespace ss {
         /// </summary>
         /// <param name="active">set effect.</param>
         public void ActiveEffect(bool active) {
-            // _ActiveColor and _InactiveColor are not declared here; they come from another part
-            // of this partial class.
             if (true == active) {
                 _ButtonText.color = _ActiveColor;
             } else {

@@ -160,10 +160,13 @@ namespace UnityEngine
                     Message(mb, "Start", null);
                 }
             }
-            Call("FixedUpdate");
-            if (FixedStepHook != null)
+            if (Time.deltaTime > 0f)
             {
-                FixedStepHook();
+                Call("FixedUpdate");
+                if (FixedStepHook != null)
+                {
+                    FixedStepHook();
+                }
             }
             Call("Update");
             RunInvokes();

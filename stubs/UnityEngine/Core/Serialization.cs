@@ -99,7 +99,13 @@ namespace UnityEngine
                     {
                         return child;
                     }
-                    return typeof(Transform).IsAssignableFrom(t) && t != typeof(RectTransform) ? child.transform : child.AddComponent(t);
+                    if (typeof(Transform).IsAssignableFrom(t) && t != typeof(RectTransform))
+                    {
+                        return child.transform;
+                    }
+                    Component placeholder = child.AddComponent(t);
+                    UnityEngine.UI.UiPlaceholder.Complete(placeholder);
+                    return placeholder;
                 }
                 if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null)
                 {

@@ -1,0 +1,10 @@
+/// <summary>
+/// Keys of the settings saved in PlayerPrefsPlus.
+/// </summary>
+public static class KeyWords
+{
+	/// <summary>
+	/// The camera view switch, saved by the settings popup and the match HUDs.
+	/// </summary>
+	public const string KEY_CAMERA_VIEW = "KEY_CAMERA_VIEW";
+}

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace TimeWork
+{
+    /// <summary>
+    /// Drives the registered TimedProperty timers each frame. It lives on a GameObject of its own
+    /// that survives scene loads, made when the first timer starts.
+    /// </summary>
+    internal class TimedPropertyClock : MonoBehaviour
+    {
+        private static TimedPropertyClock sInstance;
+        private readonly Dictionary<string, TimedProperty> mTimers = new Dictionary<string, TimedProperty>();
+
+        internal static TimedPropertyClock pInstance
+        {
+            get
+            {
+                if (sInstance == null)
+                {
+                    GameObject clockObject = new GameObject("TimedPropertyClock");
+                    DontDestroyOnLoad(clockObject);
+                    sInstance = clockObject.AddComponent<TimedPropertyClock>();
+                }
+                return sInstance;
+            }
+        }
+
+        internal void Register(string aId, TimedProperty aTimer)
+        {
+            mTimers[aId] = aTimer;
+        }
+
+        internal void Unregister(string aId, TimedProperty aTimer)
+        {
+            TimedProperty registered;
+            if (mTimers.TryGetValue(aId, out registered) && registered == aTimer)
+            {
+                mTimers.Remove(aId);
+            }
+        }
+
+        void Update()
+        {
+            foreach (TimedProperty timer in new List<TimedProperty>(mTimers.Values))
+            {
+                timer.Tick();
+            }
+        }
+    }
+}
