@@ -334,7 +334,7 @@ namespace UnityEngine
                 {
                     go.mScene.Roots.Remove(go);
                 }
-                go.mScene = parent.root.gameObject.mScene;
+                SetSceneOfTree(go, parent.root.gameObject.mScene);
             }
             else if (!wasRoot && !go.mIsAsset)
             {
@@ -343,6 +343,14 @@ namespace UnityEngine
                     go.mScene = ActiveScene;
                 }
                 go.mScene.Roots.Add(go);
+            }
+        }
+
+        private static void SetSceneOfTree(GameObject go, SceneData scene)
+        {
+            foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+            {
+                t.gameObject.mScene = scene;
             }
         }
 
@@ -360,7 +368,7 @@ namespace UnityEngine
             {
                 root.mScene.Roots.Remove(root);
             }
-            root.mScene = sDontDestroy;
+            SetSceneOfTree(root, sDontDestroy);
             sDontDestroy.Roots.Add(root);
         }
 
