@@ -256,9 +256,20 @@ namespace UnityEngine
 
         private static object CopyValue(object value, Dictionary<object, object> map, int depth, bool engine)
         {
-            if (value == null || value is string || value.GetType().IsValueType || value is Delegate)
+            if (value == null || value is string || value is Delegate)
             {
                 return value;
+            }
+            Type valueType = value.GetType();
+            if (valueType.IsValueType)
+            {
+                if (valueType.IsPrimitive || valueType.IsEnum || IsEngineType(valueType) || !valueType.IsSerializable || depth > 10)
+                {
+                    return value;
+                }
+                object boxed = RuntimeHelpers.GetUninitializedObject(valueType);
+                CopyFields(value, boxed, valueType, map, depth + 1);
+                return boxed;
             }
             object mapped;
             if (value is Object)
