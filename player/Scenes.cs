@@ -90,6 +90,7 @@ namespace Player
             Dialog("PfSeasonModeRewardPopup", typeof(SeasonModeRewardPopup)),
             Dialog("PfUiSeasonModeCongratulationPopup", typeof(SeasonModeCongratulationPopup)),
             Dialog("PfChangeTeamConfirmationPopup", typeof(PfChangeTeamConfirmationPopup)),
+            Dialog("PfPermissionPopup", typeof(PermissionPopup)),
         };
 
         /// <summary>The game server stand-in's address (ends with "/"), as Register got it.</summary>

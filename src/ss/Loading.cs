@@ -126,8 +126,17 @@ public class Loading : MonoBehaviour {
         {
             _Canvas.worldCamera = VRManager.pVRManagerInstance.pCameraHandlerInstance.vrMainCamera;
         }        
-        StartCoroutine(LoadingNext());
-        PlayerPrefsPlus.SetBool("KEY_PERMISSION",true);
+        // On the first start the permission notice comes first; its OK, or its timeout, starts the permission chain,
+        // which then loads the next scene.
+        if (PlayerPrefsPlus.GetBool("KEY_PERMISSION", false))
+        {
+            StartCoroutine(LoadingNext());
+        }
+        else
+        {
+            refPermissionPopup = UiScreenManager.pInstance.ShowPopup("PfPermissionPopup", ResultPermissionPopup) as PermissionPopup;
+            StartCoroutine("WaitAndHidePopup");
+        }
     }
     
     /// <summary>
@@ -160,9 +169,11 @@ public class Loading : MonoBehaviour {
 
     void ResultPermissionPopup(int aResult)
     {
-        // Only result 1 continues. Any other result leaves the popup up and requests nothing.
+        // Only result 1 continues at once (the timeout is then stopped). Any other result leaves the popup up until the
+        // timeout in WaitAndHidePopup.
         if(aResult == 1)
         {
+            StopCoroutine("WaitAndHidePopup");
             PlayerPrefsPlus.SetBool("KEY_PERMISSION",true);
             refPermissionPopup._BgPanel.SetActive(false);
             refPermissionPopup.Hide();
