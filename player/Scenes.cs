@@ -15,7 +15,7 @@ using UnityEngine.UI;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public const string First = "Bootstrapper";
         public const string LoadingScene = "LoadingScene";
@@ -198,6 +198,7 @@ namespace Player
             Set(vr, "gvrRecticlePointer", reticle);
             // Serialized in the scene; the code finds it again only on Startup, but uses it from the first Home.
             Set(vr, "mUIScreenManager", screens);
+            BuildVrCanvas(rig, vr);
 
             GameObject vibration = new GameObject("VibrationSetting");
             vibration.AddComponent<VibrationSetting>();

@@ -360,6 +360,13 @@ public class VRManager : MonoBehaviour
                 mainCam.SetAsFirstSibling();
                 pCameraHandlerInstance.vrMainCamera.GetComponent<VRMainCamera>().gvrEventSystem.enabled = true;
                 _middlePanel = GameObject.FindGameObjectWithTag("MiddlePanel");
+                // Outside the headset the 2D canvas comes back with its button now enabled; the button loads
+                // Daydream (LoadVR), which hides the canvas again.
+                if (!XRSettings.enabled)
+                {
+                    canvas.gameObject.SetActive(true);
+                    vrConvertText.enabled = true;
+                }
                 break;
             // These references are looked up again on every load of this scene, because the old
             // objects are destroyed with the previous scene.
