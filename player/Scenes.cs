@@ -324,10 +324,10 @@ namespace Player
             headLefty.tag = "Head_Root_Lefty";
         }
 
-        /// <summary>A stadium: geometry and crowd only, which a scene without art does not have.</summary>
+        /// <summary>A stadium: geometry and crowd, which a scene without art does not have, and the ad boards.</summary>
         private static void BuildStadium(string name)
         {
-            new GameObject(name);
+            BuildAdBoards(new GameObject(name));
         }
 
         // ---- parts several scenes share ----

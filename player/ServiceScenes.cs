@@ -7,6 +7,20 @@ namespace Player
 {
     public static partial class Scenes
     {
+        /// <summary>The ad ids of AdvertsData.json, one board each around the ground.</summary>
+        private static readonly string[] AdBoards = { "AD_BOARD_1", "AD_BOARD_2" };
+
+        /// <summary>A stadium's ad boards: each a renderer whose AdTextureLoader puts its ad's image from the game server on it.</summary>
+        private static void BuildAdBoards(GameObject stadium)
+        {
+            foreach (string ad in AdBoards)
+            {
+                GameObject board = Child(stadium, ad);
+                board.AddComponent<MeshRenderer>();
+                Set(board.AddComponent<AdTextureLoader>(), "advertId", ad);
+            }
+        }
+
         /// <summary>
         /// VRManager's 2D canvas, shown while the headset is not loaded: the title and the button that loads Daydream
         /// (VRManager.LoadVR), wired as the scene wires it.

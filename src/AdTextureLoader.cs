@@ -28,6 +28,7 @@ public class AdTextureLoader : MonoBehaviour
     IEnumerator Start()
     {
         yield return new WaitForSeconds(1.0f);
+        LoadAdTexture();
     }
 
     /// <summary>
