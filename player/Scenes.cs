@@ -415,7 +415,7 @@ namespace Player
             sTopBar = Engine.BuildAsset("PfUiTopBar", go => go.AddComponent<UiTopBar>()).GetComponent<UiTopBar>();
 
             AssetRegistry.Register("Audio/PfSoundManagerRuntime",
-                Engine.BuildAsset("PfSoundManagerRuntime", go => go.AddComponent<SoundManagerRuntime>()));
+                Engine.BuildAsset("PfSoundManagerRuntime", go => FillSoundList(go.AddComponent<SoundManagerRuntime>())));
             AssetRegistry.Register("CutScene/pfCutSceneDB",
                 Engine.BuildAsset("pfCutSceneDB", go => go.AddComponent<CutSceneDB>()));
             AssetRegistry.Register("TeamCostume/pfCharacterVariationDB",

@@ -1,5 +1,6 @@
 // The smaller services' part of the scenes: the stadium's ad boards, the 2D canvas that loads the headset, the sounds the
 // SoundManager plays by name, and the editor's "add a script to the open scene" for the game's own test scripts.
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,6 +36,24 @@ namespace Player
             button.AddComponent<Image>();
             Set(vr, "vrConvertText", button.AddComponent<Button>());
             vr.vrConvertText.onClick.AddListener(vr.LoadVR);
+        }
+
+        /// <summary>
+        /// The sounds the code plays by name: a blank clip named after each UI sound and effect (a scene without art has
+        /// no audio), in the runtime sound list that SoundManager loads.
+        /// </summary>
+        private static void FillSoundList(SoundManagerRuntime sounds)
+        {
+            foreach (SoundManager.UISOUND name in Enum.GetValues(typeof(SoundManager.UISOUND)))
+            {
+                sounds._UISoundSoundContainerList.Add(new SoundManager.SoundContainer_UISOUND(name, new AudioClip { name = name.ToString() }));
+            }
+            foreach (SoundManager.SFX name in Enum.GetValues(typeof(SoundManager.SFX)))
+            {
+                SoundManager.SoundContainer_SFX sfx = new SoundManager.SoundContainer_SFX { SoundName = name };
+                Set(sfx, "_Clip", new[] { new AudioClip { name = name.ToString() } });
+                sounds._SfxList.Add(sfx);
+            }
         }
     }
 }
