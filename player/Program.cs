@@ -51,7 +51,7 @@ namespace Player
         }
     }
 
-    /// <summary>The typed commands of the device stand-in: wait, click, key, axis, screen, quit.</summary>
+    /// <summary>The typed commands of the device stand-in: wait, click, key, axis, screen, quit; and add (what a developer does in the editor: drop one of the game's scripts into the open scene).</summary>
     public sealed class Commands
     {
         private readonly TextWriter mOut;
@@ -91,6 +91,10 @@ namespace Player
                     return true;
                 case "click":
                     Click(parts[1], parts.Skip(2).ToArray());
+                    Engine.Step();
+                    return true;
+                case "add":
+                    mOut.WriteLine(Scenes.AddToScene(parts[1]) ? "added " + parts[1] : "add: no component " + parts[1]);
                     Engine.Step();
                     return true;
                 default:

@@ -1,6 +1,7 @@
 // The smaller services' part of the scenes: the stadium's ad boards, the 2D canvas that loads the headset, the sounds the
 // SoundManager plays by name, and the editor's "add a script to the open scene" for the game's own test scripts.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -54,6 +55,49 @@ namespace Player
                 Set(sfx, "_Clip", new[] { new AudioClip { name = name.ToString() } });
                 sounds._SfxList.Add(sfx);
             }
+        }
+
+        /// <summary>
+        /// What a developer does in the editor: drops one of the game's scripts (by class name) onto a new object in the
+        /// active scene, with what its fields name (the test scripts' timer, button label, animated objects). False when
+        /// the game has no such script.
+        /// </summary>
+        public static bool AddToScene(string typeName)
+        {
+            Type type = typeof(VRManager).Assembly.GetTypes()
+                .FirstOrDefault(t => (t.Name == typeName || t.FullName == typeName) && typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract);
+            if (type == null)
+            {
+                return false;
+            }
+            GameObject prefab = Engine.BuildAsset(type.Name, go =>
+            {
+                if (type == typeof(SSTimerTest))
+                {
+                    SSTimer timer = go.AddComponent<SSTimer>();
+                    timer._Presist = true;
+                    timer._DurationInSec = 10;
+                    SSTimerTest test = go.AddComponent<SSTimerTest>();
+                    test.timer = timer;
+                    test._DurationInSecs = 10;
+                    test._Presistant = true;
+                    Child(test.timerTestButton.gameObject, "Text").AddComponent<Text>();
+                }
+                else if (type == typeof(temp))
+                {
+                    temp t = go.AddComponent<temp>();
+                    foreach (GameObject animated in new[] { go, t._tempObj, t._tempObj2, t._filederEndPosObj })
+                    {
+                        animated.AddComponent<Animator>();
+                    }
+                }
+                else
+                {
+                    go.AddComponent(type);
+                }
+            });
+            UnityEngine.Object.Instantiate(prefab).name = type.Name;
+            return true;
         }
     }
 }
