@@ -72,12 +72,12 @@ public class Commentator : MonoBehaviour
         // read only on enable.
         mMute = !ProfileManager.Instance.IsLegendaryFtueCompleted();
         
-        // Online games start both counters at 10, so the first online four reports 11 to the
-        // achievement check.
+        // Online games start both counters from the saved achievement counters, so the counts go on
+        // from session to session.
         if (!ProfileManager.Instance.IsGameOffline)
         {
-            mTotalFourHit = 10;
-            mTotalSixHit = 10;
+            mTotalFourHit = ProfileManager.Instance.pUserData.pAchievementFour;
+            mTotalSixHit = ProfileManager.Instance.pUserData.pAchievementSix;
         }
     }
 
@@ -801,15 +801,25 @@ public class Commentator : MonoBehaviour
 
     void CheckForFourAchievement()
     {
-        // This counts every live four this component has seen since it was created, not per match,
-        // and passes the total to the achievement check.
+        // This counts every live four, and online saves the total (offline counts start at 0 and
+        // are not saved), then passes it to the achievement check.
         mTotalFourHit ++;
+        if (!ProfileManager.Instance.IsGameOffline)
+        {
+            UserProfileDataContainer userData = ProfileManager.Instance.pUserData;
+            userData.pAchievementFour = mTotalFourHit;
+        }
         ProfileManager.Instance.CheckForFourAchievement(mTotalFourHit);
     }
 
     void CheckForSixAchievement()
     { 
         mTotalSixHit++;
+        if (!ProfileManager.Instance.IsGameOffline)
+        {
+            UserProfileDataContainer userData = ProfileManager.Instance.pUserData;
+            userData.pAchievementSix = mTotalSixHit;
+        }
         ProfileManager.Instance.CheckForSixAchievement(mTotalSixHit);
     }
 }

@@ -657,6 +657,7 @@ public class ProfileManager : MonoBehaviour
 			pPlayedMatchesRunsList = pPlayedMatchesRunsList + "*" + aTotalScore;
 		}
 		pTotalScore = (pTotalScore + aTotalScore);
+		ScoreAchivement(pTotalScore);
 		pTotal_4S = (pTotal_4S + aTotal4s);
 		pTotal_6S = (pTotal_6S + aTotal6s);
 		resetReviveCount();
