@@ -1,0 +1,191 @@
+// The smaller services from the start: permissions, the headset, stadium ads, REST, the server-time timer, sounds and the
+// game's own test scripts.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Player;
+using ss;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.XR;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ServicesTests : GameTestBase, IDisposable
+    {
+        private readonly StringBuilder mLog = new StringBuilder();
+
+        public ServicesTests()
+        {
+            Debug.Logged += OnLogged;
+        }
+
+        private void OnLogged(LogType type, string text)
+        {
+            mLog.AppendLine(text);
+        }
+
+        void IDisposable.Dispose()
+        {
+            Debug.Logged -= OnLogged;
+            Dispose();
+        }
+
+        private int Count(string text)
+        {
+            string log = mLog.ToString();
+            int count = 0;
+            for (int at = log.IndexOf(text, StringComparison.Ordinal); at >= 0; at = log.IndexOf(text, at + 1, StringComparison.Ordinal))
+            {
+                count++;
+            }
+            return count;
+        }
+
+        [Fact]
+        public void TheFirstStartShowsThePermissionNoticeAndAsksStorageAudioLocationOnce()
+        {
+            BootToHome();
+
+            Assert.Equal(1, Count("Stack size = PfPermissionPopup(Clone) 1"));
+            Assert.Equal(1, Count("WRITE_EXTERNAL_STORAGE is permitted NOW!!"));
+            Assert.Equal(2, Count("ACCESS_FINE_LOCATION is permitted NOW!!"));
+            Assert.True(UniAndroidPermission.IsPermitted(AndroidPermission.ACCESS_FINE_LOCATION));
+
+            Restart();
+            mLog.Clear();
+            BootToHome();
+            Assert.Equal(0, Count("PfPermissionPopup"));
+        }
+
+        [Fact]
+        public void OkOnTheNoticeStartsTheChainOnceAndDeniedPermissionsStillLoadHome()
+        {
+            UniAndroidPermission.GrantOnRequest = false;
+            Scenes.Register(StartServer());
+            Engine.LoadSceneNow(Scenes.First, LoadSceneMode.Single);
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<PermissionPopup>() != null, 60f));
+            Assert.Contains("Allow to continue.", Type("wait 0.5", "screen"));
+            // The notice appears with its sound, played by SoundManager's pool.
+            Assert.Contains("INFO_APPEAR", SoundManager.Instance.GetComponents<AudioSource>().Select(a => a.clip == null ? "" : a.clip.name));
+
+            Type("click PermissionPopup.ButtonClick 1", "wait 8");
+
+            Assert.Equal("Home", SceneManager.GetActiveScene().name);
+            Assert.Equal(1, Count("OnSceneLoaded: </color>Home"));
+            Assert.Equal(1, Count("WRITE_EXTERNAL_STORAGE id NOT permitted..."));
+            Assert.Equal(2, Count("ACCESS_FINE_LOCATION id NOT permitted..."));
+            Assert.True(PlayerPrefsPlus.GetBool("KEY_PERMISSION"));
+        }
+
+        [Fact]
+        public void TheConvertButtonAtHomeLoadsDaydreamOnce()
+        {
+            BootToHome();
+            VRManager vr = VRManager.pVRManagerInstance;
+            Assert.True(vr.canvas.activeInHierarchy && vr.vrConvertText.enabled);
+
+            vr.vrConvertText.onClick.Invoke();
+            Type("wait 0.5");
+            Assert.True(XRSettings.enabled);
+            Assert.Equal("Daydream", XRSettings.loadedDeviceName);
+            Assert.False(vr.canvas.activeSelf);
+
+            Type("click VRManager.LoadVR");
+            Assert.Equal(1, Count("VRSettings.enabled::::True"));
+            Assert.False(vr.canvas.activeSelf);
+        }
+
+        [Fact]
+        public void StadiumBoardsShowTheServersAdImagesOrTheDefaultWhenTheServerIsGone()
+        {
+            BootToHome();
+            StaticGameData.Instance.FetchBallphysicsRelatedData();
+            Assert.True(RunUntil(() => StaticGameData.Instance.FetchBallphysicsDataSuccess(), 10f));
+
+            SceneManager.LoadSceneAsync("EdenGardens", LoadSceneMode.Additive);
+            Type("wait 3");
+            Assert.Equal("ad_board_1.png", Board("AD_BOARD_1").name);
+            Assert.Equal("ad_board_2.png", Board("AD_BOARD_2").name);
+            Assert.True(File.Exists(Path.Combine(DataPath, "CMS", "ad_board_2.png")));
+
+            SceneManager.UnloadSceneAsync("EdenGardens");
+            File.Delete(Path.Combine(DataPath, "CMS", "ad_board_1.png"));
+            Server.Dispose();
+            SceneManager.LoadSceneAsync("Lords_Stadium", LoadSceneMode.Additive);
+            Type("wait 3");
+            Assert.Same(GameObject.Find("AD_BOARD_1").GetComponent<AdTextureLoader>()._DefaultTexture, Board("AD_BOARD_1"));
+            Assert.Equal("ad_board_2.png", Board("AD_BOARD_2").name);
+        }
+
+        private static Texture Board(string ad)
+        {
+            return GameObject.Find(ad).GetComponent<Renderer>().sharedMaterial.mainTexture;
+        }
+
+        [Fact]
+        public void RestTestLogsTheServerTimeOrTheUnreachableServer()
+        {
+            BootToHome();
+            Type("add RestTest", "wait 1");
+            Assert.Matches(@"resp: \d{10}", mLog.ToString());
+
+            Server.Dispose();
+            Type("add RestTest", "wait 1");
+            Assert.Contains("Err: ServerNotAvailableError", mLog.ToString());
+        }
+
+        [Fact]
+        public void TheServerTimeTimerKeepsItsEncryptedStartAcrossARestartAndEnds()
+        {
+            BootToHome();
+            Type("add SSTimerTest", "click SSTimerTest.Button1Click", "wait 3");
+            Assert.Contains("[Text] 00:03", Type("screen"));
+            // The player leaves the game (the device takes its focus), then the game is closed.
+            UnityEngine.Object.FindObjectOfType<SSTimer>().SendMessage("OnApplicationFocus", false);
+            Restart();
+            string stamp = PlayerPrefsPlus.GetString("GlobalTimerSTS", string.Empty);
+            int start = int.Parse(Assets.USecurity.AES.Decrypt(stamp, "<ENCRYPTION_KEY>"));
+            Assert.DoesNotContain(start.ToString(), stamp);
+
+            BootToHome();
+            Type("add SSTimerTest", "wait 1");
+            Assert.Contains("resume", mLog.ToString());
+            Assert.True(RunUntil(() => mLog.ToString().Contains("** TT Done **"), 12f));
+            Assert.Contains("[Text] Start Timer", Type("screen"));
+            Assert.False(PlayerPrefsPlus.HasKey("GlobalTimerSTS"));
+        }
+
+        [Fact]
+        public void TheGamesTestScriptsRunWhenAddedToTheOpenScene()
+        {
+            BootToHome();
+            string[] scripts =
+            {
+                "EveTest", "RestTest", "SSTimerTest", "StateMachineTest", "GamePlayEventTest", "CrowdTest", "UIVfxTest", "temp",
+                "KeyCodeExample", "LocalizeController", "Bullet", "SoundSample", "LoadTestScene", "Example"
+            };
+            foreach (string script in scripts)
+            {
+                Assert.Contains("added " + script, Type("add " + script));
+            }
+            UnityEngine.Object.FindObjectOfType<StateMachineTest>().selectSate = StateMachineTest.DummyStates.S_3;
+            string screen = Type("wait 1", "key X", "screen");
+
+            Assert.Contains("Plain text: Hello, world!", screen);
+            Assert.Contains("AA1Call 552.55xx", mLog.ToString());
+            Assert.Contains("STATE CHANGE CALL BACK RECEVIED :S_3", mLog.ToString());
+            Assert.Contains("add: no component NoSuchScript", Type("add NoSuchScript"));
+        }
+
+        private string StartServer()
+        {
+            Resources.Root = Path.Combine(Program.FindRepoRoot(), "src", "Resources");
+            Server = new GameServer.GameServerStandIn();
+            Server.Start(Path.Combine(Program.FindRepoRoot(), "cms"), 0);
+            return Server.BaseUrl;
+        }
+    }
+}
