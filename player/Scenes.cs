@@ -324,10 +324,12 @@ namespace Player
             headLefty.tag = "Head_Root_Lefty";
         }
 
-        /// <summary>A stadium: geometry and crowd, which a scene without art does not have, and the ad boards.</summary>
+        /// <summary>A stadium: its geometry, which a scene without art does not have; the ad boards and the crowd.</summary>
         private static void BuildStadium(string name)
         {
-            BuildAdBoards(new GameObject(name));
+            GameObject stadium = new GameObject(name);
+            BuildAdBoards(stadium);
+            BuildCrowd(stadium);
         }
 
         // ---- parts several scenes share ----

@@ -1,4 +1,4 @@
-// The smaller services' part of the scenes: the stadium's ad boards, the 2D canvas that loads the headset, the sounds the
+// The smaller services' part of the scenes: the stadium's ad boards and crowd, the 2D canvas that loads the headset, the sounds the
 // SoundManager plays by name, and the editor's "add a script to the open scene" for the game's own test scripts.
 using System;
 using System.Linq;
@@ -21,6 +21,17 @@ namespace Player
                 board.AddComponent<MeshRenderer>();
                 Set(board.AddComponent<AdTextureLoader>(), "advertId", ad);
             }
+        }
+
+        /// <summary>The stadium's crowd: stands of sprites that CrowdAnimManager swaps to the cheering crowd on a four or six.</summary>
+        private static void BuildCrowd(GameObject stadium)
+        {
+            GameObject crowd = Child(stadium, "Crowd");
+            foreach (string stand in new[] { "StandNorth", "StandSouth" })
+            {
+                Child(crowd, stand).AddComponent<SpriteRenderer>();
+            }
+            crowd.AddComponent<CrowdAnimManager>();
         }
 
         /// <summary>

@@ -120,6 +120,21 @@ namespace Game.Tests
             Assert.Equal("ad_board_2.png", Board("AD_BOARD_2").name);
         }
 
+        [Fact]
+        public void TheStadiumCrowdCheersOnASixUntilTheNextDelivery()
+        {
+            BootToHome();
+            SceneManager.LoadSceneAsync("Wankhede_stadium", LoadSceneMode.Additive);
+            Type("wait 1");
+            CrowdAnimManager crowd = UnityEngine.Object.FindObjectOfType<CrowdAnimManager>();
+            Assert.NotSame(crowd._NormalCrowdTexture, crowd._Forrun_Sixrun_CrowdTexture);
+            // What the match's event broadcast hands the crowd (the broadcast itself needs the match).
+            crowd.GamePlayEventReceiver(GamePlayEventBroadcasting.Event.RUN_SIX);
+            Assert.All(crowd.GetComponentsInChildren<SpriteRenderer>(), s => Assert.Same(crowd._Forrun_Sixrun_CrowdTexture, s.sprite));
+            crowd.GamePlayEventReceiver(GamePlayEventBroadcasting.Event.BOWLER_READYTO_BOWL);
+            Assert.All(crowd.GetComponentsInChildren<SpriteRenderer>(), s => Assert.Same(crowd._NormalCrowdTexture, s.sprite));
+        }
+
         private static Texture Board(string ad)
         {
             return GameObject.Find(ad).GetComponent<Renderer>().sharedMaterial.mainTexture;
