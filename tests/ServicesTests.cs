@@ -61,7 +61,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void OkOnTheNoticeStartsTheChainOnceAndDeniedPermissionsStillLoadHome()
+        public void OkOnTheNoticeRunsTheChainAndDeniedPermissionsStillLoadHome()
         {
             UniAndroidPermission.GrantOnRequest = false;
             Scenes.Register(StartServer());
