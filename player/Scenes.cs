@@ -15,7 +15,7 @@ using UnityEngine.UI;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public const string First = "Bootstrapper";
         public const string LoadingScene = "LoadingScene";
@@ -90,6 +90,7 @@ namespace Player
             Dialog("PfSeasonModeRewardPopup", typeof(SeasonModeRewardPopup)),
             Dialog("PfUiSeasonModeCongratulationPopup", typeof(SeasonModeCongratulationPopup)),
             Dialog("PfChangeTeamConfirmationPopup", typeof(PfChangeTeamConfirmationPopup)),
+            Dialog("PfPermissionPopup", typeof(PermissionPopup)),
         };
 
         /// <summary>The game server stand-in's address (ends with "/"), as Register got it.</summary>
@@ -197,6 +198,7 @@ namespace Player
             Set(vr, "gvrRecticlePointer", reticle);
             // Serialized in the scene; the code finds it again only on Startup, but uses it from the first Home.
             Set(vr, "mUIScreenManager", screens);
+            BuildVrCanvas(rig, vr);
 
             GameObject vibration = new GameObject("VibrationSetting");
             vibration.AddComponent<VibrationSetting>();
@@ -322,10 +324,12 @@ namespace Player
             headLefty.tag = "Head_Root_Lefty";
         }
 
-        /// <summary>A stadium: geometry and crowd only, which a scene without art does not have.</summary>
+        /// <summary>A stadium: its geometry, which a scene without art does not have; the ad boards and the crowd.</summary>
         private static void BuildStadium(string name)
         {
-            new GameObject(name);
+            GameObject stadium = new GameObject(name);
+            BuildAdBoards(stadium);
+            BuildCrowd(stadium);
         }
 
         // ---- parts several scenes share ----
@@ -413,7 +417,7 @@ namespace Player
             sTopBar = Engine.BuildAsset("PfUiTopBar", go => go.AddComponent<UiTopBar>()).GetComponent<UiTopBar>();
 
             AssetRegistry.Register("Audio/PfSoundManagerRuntime",
-                Engine.BuildAsset("PfSoundManagerRuntime", go => go.AddComponent<SoundManagerRuntime>()));
+                Engine.BuildAsset("PfSoundManagerRuntime", go => FillSoundList(go.AddComponent<SoundManagerRuntime>())));
             AssetRegistry.Register("CutScene/pfCutSceneDB",
                 Engine.BuildAsset("pfCutSceneDB", go => go.AddComponent<CutSceneDB>()));
             AssetRegistry.Register("TeamCostume/pfCharacterVariationDB",
