@@ -201,13 +201,13 @@ public class CricketerCard
     }
 
     /// <summary>
-    /// Always 0 here, so the full-stamina cost equals the per-step cost times _MaxStamina.
+    /// Kept per card in the saved prefs; a card starts with full stamina.
     /// </summary>
     public int pCurrentStamina
     {
         get
         {
-            return 0;
+            return PlayerPrefsPlus.GetInt(CARD_ATTRIBUTE_STAMINA + mProduct._ProductId, mCricketer._MaxStamina);
         }
     }
 
@@ -218,19 +218,31 @@ public class CricketerCard
             mOnStaminaUpdateCallBack(aValue);
         }
     }
+    /// <summary>
+    /// Spends stamina only when the card has enough.
+    /// </summary>
     public bool ConsumeStamina(int aStamina)
     {
+        if (pCurrentStamina < aStamina)
+        {
+            return false;
+        }
+        AddStamina(-aStamina);
         return true;
     }
 
+    /// <summary>
+    /// Stamina never goes above the cricketer's _MaxStamina.
+    /// </summary>
     public void AddStamina(int aStamina)
     {
-
+        PlayerPrefsPlus.SetInt(CARD_ATTRIBUTE_STAMINA + mProduct._ProductId, UnityEngine.Mathf.Min(pCurrentStamina + aStamina, mCricketer._MaxStamina));
+        MStamina_ValueChanged(pCurrentStamina);
     }
 
     public void AddStaminaMax()
     {
-
+        AddStamina(mCricketer._MaxStamina);
     }
 
     public StoreProductData.ConsumeVia ConsumeVia()

@@ -136,7 +136,7 @@ public class ProfileManager : MonoBehaviour
 		{
 			return 0;
 		}
-		return 10000;
+		return PlayerPrefsPlus.GetInt(KEY_PREMIUM_CURRENCY, 0);
 	}
 
 	public int GetCurrGrindCurrencyCnt()
@@ -145,7 +145,53 @@ public class ProfileManager : MonoBehaviour
 		{
 			return 0;
 		}
-		return 10000;
+		return PlayerPrefsPlus.GetInt(KEY_GRIND_CURRENCY, 0);
+	}
+
+	public int GetCurrXp()
+	{
+		if (IsGameOffline)
+		{
+			return 0;
+		}
+		return PlayerPrefsPlus.GetInt(KEY_XP, 0);
+	}
+
+	public int GetCurrRP()
+	{
+		if (IsGameOffline)
+		{
+			return 0;
+		}
+		return PlayerPrefsPlus.GetInt(KEY_RP, 0);
+	}
+
+	/// <summary>
+	/// A new profile starts with a full bar.
+	/// </summary>
+	public int GetCurrEnergy()
+	{
+		if (IsGameOffline)
+		{
+			return 0;
+		}
+		return PlayerPrefsPlus.GetInt(KEY_ENERGY, GetMaxEnergy());
+	}
+
+	/// <summary>
+	/// Levels count from 1: level N is reached at the cumulative XP of the level table's entry N - 1.
+	/// </summary>
+	public int GetCurrLevel()
+	{
+		int level = 1;
+		for (int i = 1; i < StaticGameData.Instance.GetLevelUpInfoCount(); i++)
+		{
+			if (GetCurrXp() >= StaticGameData.Instance.GetLevelUpInfo(i).pUserXPRequired)
+			{
+				level = i + 1;
+			}
+		}
+		return level;
 	}
 
 	public static void RegisterOnLevelupCallback(ProfileManager.OnProfileLevelUpEvent aCallBack)
@@ -197,6 +243,8 @@ public class ProfileManager : MonoBehaviour
 		{
 			this.mDoOnce = false;
 			this.InitLegendaryDataSpecific();
+			this.InitStoreSpecific();
+			this.InitEventModeSpecific();
 		}
 	}
 
@@ -238,8 +286,10 @@ public class ProfileManager : MonoBehaviour
 		for (int i = 0; i < StaticGameData.Instance.pEventModeGlobalData._FTUE_CricketerCardReward.Length; i++)
 		{
 			StoreProductData storeProduct = null;
-			if (StaticGameData.Instance.TryGetStoreProductInfo(StaticGameData.Instance.pEventModeGlobalData._FTUE_CricketerCardReward[i], out storeProduct))
+			// The first-time cards are the profile's default cards: each is given once.
+			if (StaticGameData.Instance.TryGetStoreProductInfo(StaticGameData.Instance.pEventModeGlobalData._FTUE_CricketerCardReward[i], out storeProduct) && !this.IsInventoryHasItem(storeProduct._ProductId))
 			{
+				this.AddItemToInventory(storeProduct, 1);
 			}
 		}
 	}
@@ -302,51 +352,91 @@ public class ProfileManager : MonoBehaviour
 		}
 	}
 
+    // The wallet is kept on this device, so every credit and debit is made locally whatever the
+    // server flags say.
     public void AddGrindCurrency(int aGrindCurrency, bool aSaveToServer = false, bool aCacheLocal = true, string aTag = null)
     {
+        AddGrindCurrencyLocally(aGrindCurrency);
     }
 
     public void AddGrindCurrencyLocally(int aGrindCurrency)
     {
+        PlayerPrefsPlus.SetInt(KEY_GRIND_CURRENCY, PlayerPrefsPlus.GetInt(KEY_GRIND_CURRENCY, 0) + aGrindCurrency);
     }
 
+    /// <summary>
+    /// Debits only when the balance covers the amount; false leaves the balance as it was.
+    /// </summary>
     public bool ConsumeGrindCurrency(int aNoOfGrindCurrency, bool aSaveToServer = false, bool aCacheLocal = true, string aTag = null)
     {
+		if (GetCurrGrindCurrencyCnt() < aNoOfGrindCurrency)
+		{
+			return false;
+		}
+		ConsumeGrindCurrencyLocally(aNoOfGrindCurrency);
 		return true;
     }
 
     public void ConsumeGrindCurrencyLocally(int aGrindCurrency)
     {
+        AddGrindCurrencyLocally(-aGrindCurrency);
     }
 
     public void AddPremiumCurrency(int aPremiumCurrency, bool aSaveToServer = false, bool aCacheLocal = true, string aTag = null)
     {
+        AddPremiumCurrencyLocally(aPremiumCurrency);
     }
 
     public void AddPremiumCurrencyLocally(int aPremiumCurrency)
     {
+        PlayerPrefsPlus.SetInt(KEY_PREMIUM_CURRENCY, PlayerPrefsPlus.GetInt(KEY_PREMIUM_CURRENCY, 0) + aPremiumCurrency);
     }
 
 	public bool ConsumePremiumCurrency(int aNoOfPremiumCurrency, bool aSaveToServer = false, bool aCacheLocal = true, string aTag = null)
     {
+		if (GetCurrPremiumCurrencyCnt() < aNoOfPremiumCurrency)
+		{
+			return false;
+		}
+		ConsumePremiumCurrencyLocally(aNoOfPremiumCurrency);
 		return true;
 	}
 
     public void ConsumePremiumCurrencyLocally(int aPremiumCurrency)
     {
+        AddPremiumCurrencyLocally(-aPremiumCurrency);
     }
 
 	public void AddXp(int aXP, string leagueId = null, bool aSaveToServer = false, string aTag = null)
     {
+        AddXpLocally(aXP);
     }
 
+    /// <summary>
+    /// Each level reached gives that level's reward (its gems, its store item and a full energy
+    /// bar); the level-up listeners are told once.
+    /// </summary>
     public void AddXpLocally(int aXP)
     {
+        int lastLevel = GetCurrLevel();
+        PlayerPrefsPlus.SetInt(KEY_XP, PlayerPrefsPlus.GetInt(KEY_XP, 0) + aXP);
+        for (int level = lastLevel + 1; level <= GetCurrLevel(); level++)
+        {
+            LevelUpData levelInfo = StaticGameData.Instance.GetLevelUpInfo(level - 1);
+            AddPremiumCurrencyLocally(levelInfo.pPremiumCurrency);
+            AddItemToInventory(levelInfo.pRewardStoreItemId, (uint)levelInfo.pRewardStoreItemCnt, false);
+            AddEnergy(GetMaxEnergy());
+        }
+        if (GetCurrLevel() > lastLevel)
+        {
+            InvokeLevelupCallBack();
+        }
     }
 
     public void AddReputationPoint(int aRP, string leagueId = null, bool aSaveToServer = false, string aTag = null)
     {
         string text = (aRP < 0) ? ("-" + Mathf.Abs(aRP)) : ("+" + Mathf.Abs(aRP));
+        PlayerPrefsPlus.SetInt(KEY_RP, PlayerPrefsPlus.GetInt(KEY_RP, 0) + aRP);
 	}
 
     public int GetMaxEnergy()
@@ -356,8 +446,12 @@ public class ProfileManager : MonoBehaviour
         return num;
     }
 
+    /// <summary>
+    /// The bar holds at most GetMaxEnergy; more is dropped.
+    /// </summary>
     public void AddEnergy(int aEnergy, bool aForceLocal = false, string aTag = null)
     {
+        PlayerPrefsPlus.SetInt(KEY_ENERGY, Mathf.Min(PlayerPrefsPlus.GetInt(KEY_ENERGY, GetMaxEnergy()) + aEnergy, GetMaxEnergy()));
     }
 
 	public void AddReviveCount(int aRevive)
@@ -384,11 +478,17 @@ public class ProfileManager : MonoBehaviour
 
     public void AddItemToInventoryLocally(StoreProductData aProduct, int aCnt)
     {
+        PlayerPrefsPlus.SetInt(KEY_INVENTORY + aProduct._ProductId, PlayerPrefsPlus.GetInt(KEY_INVENTORY + aProduct._ProductId, 0) + aCnt);
         aProduct.ItemIsAddedToInventory();
     }
 
-    private void AddItemToInventory(int aItemId, uint aCnt, bool aServerSavingFlag, string aTag)
+    /// <summary>
+    /// Inventory items are counted by store item id (event tickets, unlimited energy, owned cards and
+    /// packs).
+    /// </summary>
+    public void AddItemToInventory(int aItemId, uint aCnt, bool aServerSavingFlag, string aTag = null)
 	{
+		PlayerPrefsPlus.SetInt(KEY_INVENTORY + aItemId, PlayerPrefsPlus.GetInt(KEY_INVENTORY + aItemId, 0) + (int)aCnt);
 		this.CheckForCardRelatedAchievements(aItemId);
 	}
 
@@ -398,6 +498,7 @@ public class ProfileManager : MonoBehaviour
 		// large uint from wrapping.
 		if (this.IsInventoryHasItem(aItemId) && this.GetInventoryItemCount(aItemId) - (long)((ulong)aCnt) >= 0L)
 		{
+				PlayerPrefsPlus.SetInt(KEY_INVENTORY + aItemId, this.GetInventoryItemCount(aItemId) - (int)aCnt);
 				return true;
 			
 		}
@@ -410,7 +511,7 @@ public class ProfileManager : MonoBehaviour
 		{
 			return false;
 		}
-		return true;
+		return GetInventoryItemCount(aItemId) > 0;
 	}
 
 	public int GetInventoryItemCount(int aItemId)
@@ -419,16 +520,25 @@ public class ProfileManager : MonoBehaviour
 		{
 			return 0;
 		}
-		return 1;
+		return PlayerPrefsPlus.GetInt(KEY_INVENTORY + aItemId, 0);
 	}
 
 	
+	/// <summary>
+	/// The unlimited energy item plays for free; otherwise the energy is spent only when the bar
+	/// holds enough.
+	/// </summary>
 	public bool ConsumeEnergy(int aNoOfEnergy)
 	{
 		if (this.IsInventoryHasItem(StaticGameData.Instance.pGlobalDataInstance._StoreItemIdForUnlimitedEnergy))
 		{
 			return true;
 		}
+		if (GetCurrEnergy() < aNoOfEnergy)
+		{
+			return false;
+		}
+		PlayerPrefsPlus.SetInt(KEY_ENERGY, GetCurrEnergy() - aNoOfEnergy);
 		return true;
 	}
 
@@ -1423,6 +1533,13 @@ public class ProfileManager : MonoBehaviour
 		return true;
 	}
 	private static ProfileManager sInstance;
+
+	private const string KEY_PREMIUM_CURRENCY = "KEY_PREMIUM_CURRENCY";
+	private const string KEY_GRIND_CURRENCY = "KEY_GRIND_CURRENCY";
+	private const string KEY_XP = "KEY_XP";
+	private const string KEY_RP = "KEY_RP";
+	private const string KEY_ENERGY = "KEY_ENERGY";
+	private const string KEY_INVENTORY = "KEY_INVENTORY_";
 
 	private UserProfileDataContainer mUserData;
 

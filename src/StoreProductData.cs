@@ -138,7 +138,7 @@ public class StoreProductData : IAPProduct
     {
         get
         {
-            var lTimeStr = string.Empty;
+            var lTimeStr = PlayerPrefsPlus.GetString(PRODUCT_UNLOCKED_DATETIME + this._ProductId, string.Empty);
             DateTime lTimeObj;
             if (!string.IsNullOrEmpty(lTimeStr) && DateTime.TryParse(lTimeStr, out lTimeObj))
                 return lTimeObj;
@@ -183,18 +183,29 @@ public class StoreProductData : IAPProduct
         return ProfileManager.Instance.IsInventoryHasItem(this._ProductId);
     }
 
+    /// <summary>
+    /// The price after the discount in the game's currency, premium first as the store popup shows
+    /// it. A real-money price comes from the billing service, which this build has none of: null.
+    /// </summary>
     public string GetCost()
     {
-        return null;
+        if (this._PurchaseVia != ConsumeVia.IN_GAME_CURRENCY)
+            return null;
+
+        if (this._PremiumCurrency != 0)
+            return (this._PremiumCurrency - ((this._PremiumCurrency * this._SellDiscount) / 100)).ToString();
+
+        return (this._GrindCurrency - ((this._GrindCurrency * this._SellDiscount) / 100)).ToString();
     }
 
     public bool IsUnlocked()
     {
-        return false;
+        return ProfileManager.Instance.GetCurrLevel() >= this._UnlockLevel;
     }
 
     public void SaveUnlockingTime(bool aUpdateToServerFlag = false, string aTag = null)
     {
+        PlayerPrefsPlus.SetString(PRODUCT_UNLOCKED_DATETIME + this._ProductId, DateTime.UtcNow.ToString("o"));
     }
 
     /// <summary>
@@ -268,8 +279,30 @@ public class StoreProductData : IAPProduct
         UiBadgeManager.Instance.BadgeUpdated(UiBadgeManager.BADGE_TYPE.SALE_TAG);
     }
 
+    /// <summary>
+    /// A time-bound product runs _ValidForSeconds from its start date, or, without one, from the time
+    /// it was first unlocked.
+    /// </summary>
     public void Init()
     {
+        if (GetStartDateAndTime() == null && IsUnlocked())
+        {
+            if (!pUnlockedAtDate.HasValue)
+                SaveUnlockingTime();
+            mStartDateAndTime = pUnlockedAtDate;
+        }
+        mIsInitialized = true;
+        if (!mStartDateAndTime.HasValue)
+            return;
+
+        mEndDateTime = mStartDateAndTime.Value.AddSeconds(this._ValidForSeconds);
+        if (DateTime.Now < mStartDateAndTime.Value)
+            mCurrProductStatus = ProductStatus.WILL_LAUNCH_IN_FUTURE;
+        else if (DateTime.Now < mEndDateTime.Value)
+            mCurrProductStatus = ProductStatus.LAUNCH;
+        else
+            mCurrProductStatus = ProductStatus.LAUNCHED_IN_PAST;
+        InvokeOnProductStatusUpdateCallBack();
     }
 
     public ProductStatus GetProductStatus()

@@ -95,11 +95,14 @@ namespace ss
                 // for it to finish.
                 mLoadInitialData = false;
             }
-            if (i == 1 && StaticGameData.Instance.FetchInitiaLaunchDataSuccess() )
+            // Without a verified connection the profile starts offline and Home opens at once;
+            // online, Home waits for the profile.
+            if (i == 1 && StaticGameData.Instance.FetchInitiaLaunchDataSuccess() && InternetReachabilityVerifier.Instance.status != InternetReachabilityVerifier.Status.NetVerified)
             {
                 CheckForBlockedApps();
 
                 StaticGameData.Instance.gameObject.AddComponent<ProfileManager>();
+                ProfileManager.Instance.IsGameOffline = true;
                 // Moving i to 2 stops Update from adding a second ProfileManager or starting the
                 // coroutine again.
                 i++;
@@ -133,6 +136,12 @@ namespace ss
                 bool success = true;
                 return I2Utility.Instance._I2Initialized == success;
             });
+            // A profile that has not finished the legendary tutorial plays it first.
+            if (!ProfileManager.Instance.IsLegendaryFtueCompleted())
+            {
+                StartCoroutine(LoadFTUE(waitForLogin));
+                yield break;
+            }
             MainContoller.pInstance.SwitchScene("Home");
         }
 
