@@ -3,6 +3,7 @@
 // Everything else is what a scene without art holds: the engine stand-in fills engine-type fields with blank placeholders.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using CMSUtility;
 using I2.Loc;
@@ -259,6 +260,7 @@ namespace Player
             home.connectionLostPopUp.SetActive(false);
             home._PanelLoading.SetActive(false);
             home._OfflinePanel.SetActive(false);
+            BuildEconomyScreens(root);
 
             GameObject level = new GameObject("CommonLevel");
             CommonLevel commonLevel = level.AddComponent<CommonLevel>();
@@ -356,6 +358,7 @@ namespace Player
             data.AddComponent<I2Utility>();
             data.AddComponent<GameSocialAdapter>();
             data.AddComponent<ShowToast>();
+            data.AddComponent<UiBadgeManager>();
 
             SoundManager sound = data.AddComponent<SoundManager>();
             Set(sound, "_No_Sfx_AudioSource_Pool", 4);
@@ -411,6 +414,7 @@ namespace Player
             sGenericDialog = BuildDialog("PfGenericPopup", typeof(UiDialog)).gameObject;
 
             sTopBar = Engine.BuildAsset("PfUiTopBar", go => go.AddComponent<UiTopBar>()).GetComponent<UiTopBar>();
+            BuildEconomyAssets();
 
             AssetRegistry.Register("Audio/PfSoundManagerRuntime",
                 Engine.BuildAsset("PfSoundManagerRuntime", go => go.AddComponent<SoundManagerRuntime>()));
@@ -438,6 +442,97 @@ namespace Player
                 dialog._TextButton = labels.ToArray();
             });
             return dialog;
+        }
+
+        // ---- the economy: wallet in the top bar, store (screen 5), player cards (screen 9), their popups ----
+
+        private static UIStoreSingleProduct sProductTile;
+        private static Text sListHeader;
+
+        /// <summary>
+        /// The store and player cards tabs, children of the Home screen (UiOverlayScreen joins its parent),
+        /// hidden until their tab shows them.
+        /// </summary>
+        private static void BuildEconomyScreens(GameObject home)
+        {
+            UiStore store = Child(home, "UiStore").AddComponent<UiStore>();
+            store._StartDeActive = true;
+            store._PfProduct = sProductTile;
+            store._PfCategory = sListHeader;
+            store._Content = Child(store.gameObject, "Content").transform;
+            UiPlayerCards cards = Child(home, "UiPlayerCards").AddComponent<UiPlayerCards>();
+            cards._StartDeActive = true;
+            cards._PfCard = sProductTile;
+            cards._PfHeader = sListHeader;
+            cards._Content = Child(cards.gameObject, "Content").transform;
+        }
+
+        /// <summary>
+        /// What the top bar prefab holds for the wallet (energy slots, the reward animation with its flying
+        /// icons, the energy button's press animation), the store's prefabs and popups, the level-up popup.
+        /// </summary>
+        private static void BuildEconomyAssets()
+        {
+            sTopBar._EnergyBarList = Slots(sTopBar.gameObject, "EnergySlot");
+            UiAnimation animation = Engine.BuildAsset("UiAnimation", go => go.AddComponent<UiAnimation>()).GetComponent<UiAnimation>();
+            animation.transform.SetParent(sTopBar.transform, false);
+            animation._RefUiTopBar = sTopBar;
+            sTopBar._RefUiAnimation = animation;
+            foreach (GameObject icon in new[] { animation._XpAnimation, animation._RpAnimation, animation._CoinAnimation, animation._GemAnimation,
+                animation._EventTicketAnimation, animation._EnergyAnimation, animation._CardAnimation, sTopBar._AnimationTicket, sTopBar.IconEventTicket })
+            {
+                icon.AddComponent<Image>();
+            }
+            PersistentCall.Add(sTopBar._BtnEnergy, sTopBar, "OnEnergy");
+            sTopBar._BtnEnergy.gameObject.AddComponent<UiAnimationHandler>();
+
+            sProductTile = Engine.BuildAsset("PfUIStoreSingleProduct", go =>
+            {
+                UIStoreSingleProduct tile = go.AddComponent<UIStoreSingleProduct>();
+                tile._TextInfo = go.AddComponent<Text>();
+            }).GetComponent<UIStoreSingleProduct>();
+            sListHeader = Engine.BuildAsset("PfListHeader", go => go.AddComponent<Text>()).GetComponent<Text>();
+            GameObject currencyIcon = Engine.BuildAsset("PfIconCurrency", go => go.AddComponent<EventRewards>());
+            AssetRegistry.Register("cardpack_default", new Texture2D(2, 2));
+
+            StorePopup storePopup = (StorePopup)BuildDialog("PfStorePopup", typeof(StorePopup));
+            storePopup._TextTitle.gameObject.AddComponent<Localize>();
+            storePopup._LDuplicateCricketer.gameObject.SetActive(false);
+            GameObject storeItem = Engine.BuildAsset("StoreItem", go => go.AddComponent<UIStorePopupItem>());
+            storeItem.transform.SetParent(storePopup._MainPanel, false);
+            Set(storePopup, "_StoreItemPrefab", storeItem);
+            Button buy = storePopup._TextButton[0].transform.parent.GetComponent<Button>();
+            buy.transform.SetParent(storePopup._BuyPanel.transform, false);
+            Set(storePopup, "_BuyButton", buy);
+            storePopup._BtnContinue = storePopup._TextButton[2].transform.parent.gameObject;
+            storePopup._TextBtnContinue = storePopup._TextButton[2];
+
+            PurchaseConfirmationPopup confirmation = (PurchaseConfirmationPopup)BuildDialog("PfPurchaseConfirmationPopup", typeof(PurchaseConfirmationPopup));
+            confirmation._PfIconCurrency = currencyIcon;
+            LevelUpPopup levelUp = (LevelUpPopup)BuildDialog("PfLevelUpPopup", typeof(LevelUpPopup));
+            // LevelUpPopup's own Awake stands in for UiDialog's, so its Continue button is wired in the prefab.
+            levelUp._BtnContinue = levelUp._TextButton[0].transform.parent.GetComponent<Button>();
+            PersistentCall.Add(levelUp._BtnContinue, levelUp, "ButtonClick", UiDialog.BTN_OK);
+            UiDialog purchased = BuildDialog("PfPromocodeRedeemRewardPopup", typeof(PromocodeRedeemRewardPopup));
+
+            NoEnergyPopup noEnergy = (NoEnergyPopup)Array.Find(sDialogs, d => d.name == "PfNoEnergyPopup");
+            noEnergy._EnergyBarList = Slots(noEnergy.gameObject, "EnergySlot");
+            foreach (Text label in noEnergy._TextButton)
+            {
+                label.transform.parent.gameObject.AddComponent<UiAnimationHandler>();
+            }
+            sDialogs = sDialogs.Concat(new UiDialog[] { storePopup, confirmation, levelUp, purchased }).ToArray();
+        }
+
+        /// <summary>The energy bar's slots: as many Images as the bar can hold (GlobalData's _MaxEnergy, at most 5).</summary>
+        private static List<Image> Slots(GameObject parent, string name)
+        {
+            List<Image> slots = new List<Image>();
+            for (int i = 0; i < 5; i++)
+            {
+                slots.Add(Child(parent, name + i).AddComponent<Image>());
+            }
+            return slots;
         }
 
         // ---- helpers ----
@@ -484,6 +579,49 @@ namespace Player
             {
                 UnityEngine.Object.DestroyImmediate(placeholder);
             }
+        }
+    }
+
+    /// <summary>
+    /// A prefab button's persistent onClick call (Unity keeps it in the prefab; a clone's runtime listeners start
+    /// empty): on Awake the clone's button calls the named public method of the target, with no argument or with the
+    /// int one, before any runtime listener.
+    /// </summary>
+    public sealed class PersistentCall : MonoBehaviour
+    {
+        public Component _Target;
+        public string _Method;
+        public bool _HasArgument;
+        public int _Argument;
+
+        public static void Add(Button button, Component target, string method)
+        {
+            PersistentCall call = button.gameObject.AddComponent<PersistentCall>();
+            call._Target = target;
+            call._Method = method;
+        }
+
+        public static void Add(Button button, Component target, string method, int argument)
+        {
+            Add(button, target, method);
+            PersistentCall call = button.GetComponent<PersistentCall>();
+            call._HasArgument = true;
+            call._Argument = argument;
+        }
+
+        private void Awake()
+        {
+            GetComponent<Button>().onClick.AddListener(() =>
+            {
+                if (_HasArgument)
+                {
+                    _Target.GetType().GetMethod(_Method, new[] { typeof(int) }).Invoke(_Target, new object[] { _Argument });
+                }
+                else
+                {
+                    _Target.GetType().GetMethod(_Method, Type.EmptyTypes).Invoke(_Target, null);
+                }
+            });
         }
     }
 }

@@ -134,10 +134,13 @@ public class LevelUpPopup : UiDialog
 		mLastSiblingIndex = aRefUiHOme._RefUiTopBar.transform.GetSiblingIndex();
 		aRefUiHOme._RefUiTopBar.transform.SetParent(base.transform);
 		aRefUiHOme._RefUiTopBar.transform.SetSiblingIndex(_IntractibleImg.GetSiblingIndex());
-		// maxEnergy is read here but never used.
+		// The level's gems and a full energy bar fly from the popup to the top bar; the popup's level
+		// is the profile's set count (see UiHome.ShowLevelUpPopup).
 		int maxEnergy = ProfileManager.Instance.GetMaxEnergy();
 		UiAnimation refUiAnimation = aRefUiHOme._RefUiTopBar._RefUiAnimation;
 		refUiAnimation.UIAnimationCompleted += animationCompeleted;
+		int gems = StaticGameData.Instance.GetLevelUpInfo(ProfileManager.Instance.pUserData.pSet - 1).pPremiumCurrency;
+		refUiAnimation.StartAnimationScoreValue(0, 0, 0, gems, 0, maxEnergy, 0, null, null, null, _ObjGemIcon, null, _ObjEnergyIcon);
 	}
 
 	/// <summary>

@@ -71,6 +71,9 @@ public class StoreHomeScreen : MonoBehaviour
         {
             return;
         }
+        // The shortcut shows only while its product can be bought.
+        _pfStoreSingleProduct.GetComponent<UIStoreSingleProduct>().SetProduct(aProductData);
+        _pfStoreSingleProduct.gameObject.SetActive(StoreProductData.ValidateStoreProduct(aProductData));
     }
 
     public void OnClickProduct()

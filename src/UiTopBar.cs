@@ -278,6 +278,13 @@ public partial class UiTopBar : MonoBehaviour
     }
     void SetScore(bool aIsAnimation)
     {
+        _TextPremiumCurrency.text = ProfileManager.Instance.GetCurrPremiumCurrencyCnt().ToString();
+        _TextGrindCurrency.text = ProfileManager.Instance.GetCurrGrindCurrencyCnt().ToString();
+        _TextRP.text = ProfileManager.Instance.GetCurrRP().ToString();
+        SetXPbar(ProfileManager.Instance.GetCurrLevel(), aIsAnimation);
+        mCurrentEnergy = ProfileManager.Instance.GetCurrEnergy();
+        _Energy_ValueChanged(mCurrentEnergy);
+
         int aEventTicket=ProfileManager.Instance.GetInventoryItemCount(StaticGameData.Instance.pGlobalDataInstance._StoreItemIdForEventTicket);
         if (aEventTicket> 0)
         {
@@ -298,12 +305,22 @@ public partial class UiTopBar : MonoBehaviour
             ProfileManager.Instance.pAnimateEventTicket = 0;
         }
 
+        // The count-up runs one pass at a time; later updates wait in mUpdateScoreCount.
+        if (aIsAnimation && !_IsScoreAnimationRunning)
+        {
+            StartCoroutine(StartScoreAnimation());
+        }
     }
     void LeveupCallBack()
     {
+        OnUserProfileDataUpdate();
     }
     void SetXPbar(int level,bool aIsAnimation)
     {
+        _TextLevelNo.text = level.ToString();
+        _TextLevelName.text = StaticGameData.Instance.GetLevelUpInfo(level - 1).pLevelName;
+        SetLevelIcon(StaticGameData.Instance.GetLevelUpInfo(level - 1).pLevelIcon);
+        FillXPBar(level, ProfileManager.Instance.GetCurrXp());
     }
 
     void FillXPBar(int level,int aXp)
@@ -484,8 +501,41 @@ public partial class UiTopBar : MonoBehaviour
         _BtnEnergy.interactable=false;
         UiAnimationManager.Instance.RegisterAnimationCompleteEvent(OnEnergy);
     }
+    /// <summary>
+    /// A full bar (or the unlimited energy item) only says so; otherwise the no-energy (empty bar) or
+    /// buy-energy popup offers an ad or a refill for gems.
+    /// </summary>
     void  OnEnergy(GameObject gObject)
     {
+        UiAnimationManager.Instance.UnRegisterAnimationCompleteEvent();
+        _BtnEnergy.interactable = true;
+        if (mCurrentEnergy >= ProfileManager.Instance.GetMaxEnergy() || ProfileManager.Instance.IsInventoryHasItem(StaticGameData.Instance.pGlobalDataInstance._StoreItemIdForUnlimitedEnergy))
+        {
+            refUiDialog = UiScreenManager.pInstance.ShowPopup("PfGenericPopup2Btn", ResultEnergyPopup, true, true);
+            refUiDialog._TextTitle.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_FULLENERGY_POPUP_TITLE.ToString();
+            refUiDialog._TextBody.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_FULLENERGY_POPUP_INFO.ToString();
+            refUiDialog._TextButton[0].gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_OK.ToString();
+            refUiDialog._TextButton[1].transform.parent.gameObject.SetActive(false);
+            return;
+        }
+        NoEnergyPopup popup;
+        if (mCurrentEnergy == 0)
+        {
+            popup = refNoEnergyPopup = UiScreenManager.pInstance.ShowPopup("PfNoEnergyPopup", ResultNoEnergyPopup, true, true) as NoEnergyPopup;
+            popup._TextTitle.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_NOENERGY_POPUP_TITLE.ToString();
+            popup._TextBody.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_NOENERGY_POPUP_INFO.ToString();
+        }
+        else
+        {
+            popup = refBuyEnergyPopup = UiScreenManager.pInstance.ShowPopup("PfNoEnergyPopup", ResultBuyEnergyPopup, true, true) as NoEnergyPopup;
+            popup._TextTitle.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_BUYENERGY_POPUP_TITLE.ToString();
+            popup._TextBody.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_BUYENERGY_POPUP_INFO.ToString();
+        }
+        popup.FillEnergyBarGreen(mCurrentEnergy);
+        popup._TextButton[0].gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_WATCH_AD.ToString();
+        popup._TextButton[1].text = mPremiumCurrencyNeedToBuyFullEnergy.ToString();
+        popup._TextEnergyByWatchAd.text = mEnergyGetBuyAD.ToString();
+        popup._TextEnergyByGems.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_FULL.ToString();
     }
     NoEnergyPopup refBuyEnergyPopup;
     CreditPopup refCreditPopup;
@@ -665,8 +715,10 @@ public partial class UiTopBar : MonoBehaviour
         refBuyEnergyPopup._CanvasGroup.interactable = true;
 
         // A pending verification counts as online here. Only a failed check shows the notice.
+        // Ads are not served in this build: the player is told none is available.
         if (InternetReachabilityVerifier.Instance.status ==  InternetReachabilityVerifier.Status.NetVerified || InternetReachabilityVerifier.Instance.status == InternetReachabilityVerifier.Status.PendingVerification)
         {
+            ShowNoAdsPopupiOS();
         }
         else
         {
@@ -695,6 +747,7 @@ public partial class UiTopBar : MonoBehaviour
         if (ProfileManager.Instance.ConsumePremiumCurrency(mPremiumCurrencyNeedToBuyFullEnergy,true,true, CallBackConstants.TAG_ON_PRODUCT_PURCHASE_WALLET_CREDIT_DEBIT_SYNC))
         {
             ProfileManager.Instance.AddEnergy(StaticGameData.Instance.pGlobalDataInstance._MaxEnergy);
+            OnUserProfileDataUpdate();
             refBuyEnergyPopup.Hide();
         }
     }
@@ -726,6 +779,7 @@ public partial class UiTopBar : MonoBehaviour
 
         if (InternetReachabilityVerifier.Instance.status == InternetReachabilityVerifier.Status.NetVerified || InternetReachabilityVerifier.Instance.status == InternetReachabilityVerifier.Status.PendingVerification)
         {
+            ShowNoAdsPopupiOS();
         }
         else
         {
@@ -740,6 +794,7 @@ public partial class UiTopBar : MonoBehaviour
         if (ProfileManager.Instance.ConsumePremiumCurrency(mPremiumCurrencyNeedToBuyFullEnergy, true, true, CallBackConstants.TAG_ON_PRODUCT_PURCHASE_WALLET_CREDIT_DEBIT_SYNC))
         {
             ProfileManager.Instance.AddEnergy(StaticGameData.Instance.pGlobalDataInstance._MaxEnergy);
+            OnUserProfileDataUpdate();
             refNoEnergyPopup.Hide();
         }
     }
@@ -899,9 +954,13 @@ public partial class UiTopBar : MonoBehaviour
     {
         return afinalScore - aCurrentScore;
     }
+    /// <summary>
+    /// RP, coins and gems are written as they are by SetScore; the pass goes on to the event tickets.
+    /// </summary>
     IEnumerator AnimationRPCount()
     {
         yield return new WaitForSeconds(0);
+        StartCoroutine(AnimationETCount(0));
     }
     IEnumerator AnimationETCount(float aWait)
     {

@@ -26,10 +26,28 @@ namespace ss
 		private float angle = 180;
 
 		/// <summary>
-		/// Body is empty; calling it changes nothing on the popup.
+		/// Shows what the product gave: one item with its icon and count, or a pack with its picture
+		/// (the loader spins until the picture is in).
 		/// </summary>
 		public void SetInfo(StoreProductData aStoreProductData)
 		{
+			_TextTitle.gameObject.GetOrAddComponent<I2.Loc.Localize>().Term = aStoreProductData._Title;
+			if (aStoreProductData._ItemList.Length == 1)
+			{
+				ItemSingle.SetActive(true);
+				ItemMulti.SetActive(false);
+				_LoadingAnimation.SetActive(false);
+				_ImageIconSingle.sprite = Resources.Load<Sprite>("Store/" + aStoreProductData._IconUrl);
+				_ItemCountText.text = "x" + aStoreProductData._ItemCountList[0];
+			}
+			else
+			{
+				ItemSingle.SetActive(false);
+				ItemMulti.SetActive(false);
+				_LoadingAnimation.SetActive(true);
+				LoadingAnimation();
+				SetPackImage(aStoreProductData);
+			}
 		}
 
 		/// <summary>

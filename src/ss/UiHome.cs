@@ -709,12 +709,15 @@ namespace ss
             }
 
             mIsLevelUpInProgress = false;
-            // Unlocks the next set while the player's set count is below the number of legendary
-            // sets.
-            if (ProfileManager.Instance.pUserData.pSet < StaticGameData.Instance.GetLegendarySetOfMatchesCount())
+            // The set count follows the levels whose popup was shown (a new profile starts at 1, as
+            // at level 1), so each level reached shows its popup once, one level per call.
+            if (ProfileManager.Instance.pUserData.pSet < ProfileManager.Instance.GetCurrLevel())
             {
                 ProfileManager.Instance.SetUnlock();
-
+                mIsLevelUpInProgress = true;
+                refLevelUpPopup = UiScreenManager.pInstance.ShowPopup("PfLevelUpPopup", new UiDialog.ButtonPress(ResultLevelUpPopup), false, true) as LevelUpPopup;
+                refLevelUpPopup.SetInfo(ProfileManager.Instance.pUserData.pSet);
+                CallBackLevelUpSyncComplete(true);
                 return true;
             }
             return false;
