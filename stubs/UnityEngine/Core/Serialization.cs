@@ -291,7 +291,7 @@ namespace UnityEngine
             }
             if (value is UnityEngine.Events.UnityEventBase)
             {
-                return Activator.CreateInstance(type, true);
+                return ((UnityEngine.Events.UnityEventBase)value).CloneWithPersistentCalls(o => map.TryGetValue(o, out mapped) ? (Object)mapped : o);
             }
             if (IsSerializableClass(type))
             {

@@ -1,8 +1,19 @@
-// Stand-in for UnityEngine.UI.Slider (Unity UI): a value kept within minValue..maxValue, re-clamped when the limits change.
+// Stand-in for UnityEngine.UI.Slider (Unity UI): a value kept within minValue..maxValue, re-clamped when the limits change;
+// onValueChanged raised when the value is set to another one.
+using System;
+using UnityEngine.Events;
+
 namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
+        public SliderEvent onValueChanged = new SliderEvent();
+
         [SerializeField]
         private float m_MinValue;
 
@@ -35,7 +46,16 @@ namespace UnityEngine.UI
         public float value
         {
             get { return m_Value; }
-            set { m_Value = Clamp(value); }
+            set
+            {
+                float clamped = Clamp(value);
+                if (m_Value == clamped)
+                {
+                    return;
+                }
+                m_Value = clamped;
+                onValueChanged.Invoke(m_Value);
+            }
         }
 
         private float Clamp(float input)
