@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -21,7 +23,7 @@ namespace Player
                 server.Start(Path.Combine(root, "cms"), 0);
                 Scenes.Register(server.BaseUrl);
                 Engine.LoadSceneNow(Scenes.First, LoadSceneMode.Single);
-                Commands commands = new Commands(Console.Out);
+                Commands commands = new Commands(Console.Out) { Server = server, ContentRoot = Path.Combine(root, "cms") };
                 string line;
                 while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
                 {
@@ -51,10 +53,17 @@ namespace Player
         }
     }
 
-    /// <summary>The typed commands of the device stand-in: wait, click, key, axis, screen, quit.</summary>
+    /// <summary>The typed commands of the device stand-in: wait, click, press, set, key, axis, server, screen, quit.</summary>
     public sealed class Commands
     {
         private readonly TextWriter mOut;
+
+        /// <summary>The game server stand-in that `server stop` and `server start` stop and start again (on its port).</summary>
+        public GameServer.GameServerStandIn Server { get; set; }
+
+        public string ContentRoot { get; set; }
+
+        private int mServerPort;
 
         public Commands(TextWriter output)
         {
@@ -93,12 +102,24 @@ namespace Player
                     Click(parts[1], parts.Skip(2).ToArray());
                     Engine.Step();
                     return true;
+                case "press":
+                    Press(parts[1]);
+                    Engine.Step();
+                    return true;
+                case "set":
+                    Set(parts[1], string.Join(" ", parts.Skip(2)));
+                    Engine.Step();
+                    return true;
+                case "server":
+                    ServerCommand(parts[1]);
+                    return true;
                 default:
                     mOut.WriteLine("unknown command: " + parts[0]);
                     return true;
             }
         }
 
+        /// <summary>What a person sees: the loaded scenes, every active text, and the sliders, toggles and input fields.</summary>
         private void Screen()
         {
             mOut.WriteLine("scenes: " + string.Join(", ", Engine.LoadedSceneNames()) + " (active: " + SceneManager.GetActiveScene().name + ")");
@@ -108,6 +129,18 @@ namespace Player
                 {
                     mOut.WriteLine("  [" + text.name + "] " + text.text);
                 }
+            }
+            foreach (Slider slider in UnityEngine.Object.FindObjectsOfType<Slider>())
+            {
+                mOut.WriteLine("  [" + slider.name + "] " + slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            }
+            foreach (Toggle toggle in UnityEngine.Object.FindObjectsOfType<Toggle>())
+            {
+                mOut.WriteLine("  [" + toggle.name + "] " + (toggle.isOn ? "on" : "off"));
+            }
+            foreach (InputField field in UnityEngine.Object.FindObjectsOfType<InputField>())
+            {
+                mOut.WriteLine("  [" + field.name + "] " + field.text);
             }
         }
 
@@ -143,6 +176,69 @@ namespace Player
             {
                 Debug.LogException(e.InnerException ?? e);
             }
+        }
+
+        /// <summary>A tap on the button (or toggle) of the newest active object with that name: every listener it holds runs.</summary>
+        public void Press(string name)
+        {
+            Selectable widget = FindWidget(name);
+            IPointerClickHandler target = widget as IPointerClickHandler;
+            if (target == null)
+            {
+                mOut.WriteLine("press: no active button " + name);
+                return;
+            }
+            target.OnPointerClick(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left });
+        }
+
+        /// <summary>The hand on a slider or toggle, or the keyboard on an input field (typing the text, then ending the edit).</summary>
+        public void Set(string name, string value)
+        {
+            Selectable widget = FindWidget(name);
+            if (widget is Slider)
+            {
+                ((Slider)widget).value = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            else if (widget is Toggle)
+            {
+                ((Toggle)widget).isOn = bool.Parse(value);
+            }
+            else if (widget is InputField)
+            {
+                ((InputField)widget).text = value;
+                ((InputField)widget).onEndEdit.Invoke(value);
+            }
+            else
+            {
+                mOut.WriteLine("set: no active slider, toggle or input field " + name);
+            }
+        }
+
+        private static Selectable FindWidget(string name)
+        {
+            return UnityEngine.Object.FindObjectsOfType<Selectable>().LastOrDefault(w => w.gameObject.name == name);
+        }
+
+        /// <summary>
+        /// Stops the game server, or starts it again on the same port. On a stop the net check runs again at once, as the
+        /// reachability plug-in does when the device's connection changes.
+        /// </summary>
+        private void ServerCommand(string action)
+        {
+            if (action == "stop")
+            {
+                mServerPort = Server.Port;
+                Server.Stop();
+                if (InternetReachabilityVerifier.Instance != null)
+                {
+                    InternetReachabilityVerifier.Instance.CheckForInternet();
+                }
+            }
+            else if (action == "start" && Server.BaseUrl == null)
+            {
+                Server.Start(ContentRoot, mServerPort);
+            }
+            mOut.WriteLine("server " + (Server.BaseUrl ?? "stopped"));
         }
 
         private static Type FindType(string name)
