@@ -177,29 +177,11 @@ namespace ss
 		}
 
 		/// <summary>
-		/// Each call adds further click listeners on top of those added in Awake, and also
-		/// subscribes callback to OnButtonPress.
+		/// The buttons keep the listeners Awake gave them; this subscribes callback to
+		/// OnButtonPress.
 		/// </summary>
 		public void Show(string titleTxt, string messageTxt, int diaType, ButtonPress callback)
 		{
-			for (int i = 0; i < mButtons.Length; i++) {
-				if (mButtons [i].name.Contains ("ok")) {
-					if (diaType == DIA_OK || diaType == DIA_OKCANCEL) {
-						mButtons [i].onClick.AddListener (() => ButtonClick (BTN_OK));
-					}
-				}
-				if (mButtons [i].name.Contains ("cancel") && diaType == DIA_OKCANCEL) {
-					mButtons [i].onClick.AddListener (() => ButtonClick (BTN_CANCEL));
-				}
-				if (mButtons [i].name.Contains ("yes") && diaType == DIA_YESNO) {
-					mButtons [i].onClick.AddListener (() => ButtonClick (BTN_YES));
-				}
-
-				if (mButtons [i].name.Contains ("no") && diaType == DIA_YESNO) {
-					mButtons [i].onClick.AddListener (() => ButtonClick (BTN_NO));
-				}
-			}
-
 			_TextTitle.text = titleTxt;
 			_TextBody.text = messageTxt;
 			// Setting mDialogType here is what makes SetButtonText usable afterwards.

@@ -647,6 +647,15 @@ namespace ss
         }
         public void ShowExitConfirmation()
         {
+            // One confirmation at a time: ResultQuitGame clears mMessageBox when it is dismissed.
+            if (mMessageBox == null)
+            {
+                mMessageBox = UiScreenManager.pInstance.ShowPopup("PfGenericPopup2Btn", ResultQuitGame, true, true);
+                mMessageBox._TextTitle.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_QUIT_GAME_POPUP_TITLE.ToString();
+                mMessageBox._TextBody.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_QUIT_GAME_POPUP_INFO.ToString();
+                mMessageBox._TextButton[0].gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_YES.ToString();
+                mMessageBox._TextButton[1].gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_NO.ToString();
+            }
         }
 
 

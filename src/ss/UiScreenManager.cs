@@ -60,8 +60,8 @@ namespace ss{
                 PopScreen(false, true);
             } 
 
-            for(int i = 0; i < mScreenStack.Count; i++) {
-                UiDialog aDialog = mScreenStack.Peek() as UiDialog;
+            while (mScreenStack.Count > 0) {
+                UiDialog aDialog = mScreenStack.Pop() as UiDialog;
                 if (aDialog != null) {
                     Destroy(aDialog.gameObject);
                 }
