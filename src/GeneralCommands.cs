@@ -101,7 +101,7 @@ public class GeneralCommands : MonoBehaviour
 			else if (string.Compare(args[0], "1", true) == 0) QualitySettingHandler.SetQualityLevel(1);
 			else if (string.Compare(args[0], "2", true) == 0) QualitySettingHandler.SetQualityLevel(2);
 			else if (string.Compare(args[0], "3", true) == 0) QualitySettingHandler.SetQualityLevel(3);
-			else if (string.Compare(args[0], "4", true) == 0) QualitySettings.SetQualityLevel(4);
+			else if (string.Compare(args[0], "4", true) == 0) QualitySettingHandler.SetQualityLevel(4);
 			else if (string.Compare(args[0], "5", true) == 0) QualitySettingHandler.SetQualityLevel(5);
 		}
 		else if (cmd.Equals("fps"))

@@ -4,7 +4,7 @@
 public static class KeyWords
 {
 	/// <summary>
-	/// The camera view switch, saved by the settings popup and the match HUDs.
+	/// The camera view switch, saved by the match HUDs and the pause popup.
 	/// </summary>
 	public const string KEY_CAMERA_VIEW = "KEY_CAMERA_VIEW";
 }

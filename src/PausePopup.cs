@@ -258,8 +258,7 @@ public class PausePopup : UiDialog
 		// Called without a null check, unlike OnValueChange; this throws if nothing has
 		// subscribed.
 		PausePopup.onCameraChangeEvent(aActivate);
-		// Saves the camera choice under the key "Activated".
-		PlayerPrefsPlus.SetBool("Activated", aActivate);
+		PlayerPrefsPlus.SetBool("KEY_CAMERA_VIEW", aActivate);
 	}
 
 	/// <summary>

@@ -103,9 +103,8 @@ public class SettingPopup : ss.UiDialog
 
             }
         }
-        // The camera view choice is stored under its own key, and restoring it also sets the
-        // vibration flag to the opposite value.
-        SetSwichCamerabutton( PlayerPrefsPlus.GetBool("KEY_CAMERA_VIEW"));
+        // The vibration buttons show the saved vibration choice.
+        SetSwichCamerabutton(!VibrationSetting.Instance.isVibrationOn);
 
 
 
@@ -154,8 +153,8 @@ public class SettingPopup : ss.UiDialog
     }
 
     /// <summary>
-    /// The stored value is the button argument, while vibration is set to its inverse: false shows
-    /// the first camera image and turns vibration on.
+    /// Vibration is set to the inverse of the button argument (VibrationSetting saves it): false
+    /// shows the first camera image and turns vibration on.
     /// </summary>
     public void OnVibrationSettingClicked(bool aActivate)
     {
@@ -171,11 +170,10 @@ public class SettingPopup : ss.UiDialog
             _DisabledCamera2.gameObject.SetActive(true);
             VibrationSetting.Instance.SetVibrationOn(false);
         }
-        PlayerPrefsPlus.SetBool("KEY_CAMERA_VIEW", aActivate);
     }
     /// <summary>
-    /// Applies the saved camera view without saving it again; keep these branches in step with
-    /// OnVibrationSettingClicked.
+    /// Applies the saved vibration choice (the inverse of the argument); keep these branches in
+    /// step with OnVibrationSettingClicked.
     /// </summary>
     public void SetSwichCamerabutton(bool aActivate)
     {

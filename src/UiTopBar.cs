@@ -472,10 +472,10 @@ public partial class UiTopBar : MonoBehaviour
     {
         UiAnimationManager.Instance.UnRegisterAnimationCompleteEvent();
         _BtnSetting.interactable = true;
-        // The settings popup opens only after the button animation completes. Its camera toggle is
-        // read from saved prefs, defaulting to false.
+        // The settings popup opens only after the button animation completes. Its vibration
+        // buttons show the saved vibration choice.
         refSettingPopup = UiScreenManager.pInstance.ShowPopup("PfSettingPopup", ResultSettingPopup) as SettingPopup;
-        refSettingPopup.SetSwichCamerabutton(PlayerPrefsPlus.GetBool(KeyWords.KEY_CAMERA_VIEW, false));
+        refSettingPopup.SetSwichCamerabutton(!VibrationSetting.Instance.isVibrationOn);
         refSettingPopup.SetInfo();
     }
     NoEnergyPopup refNoEnergyPopup;
