@@ -188,6 +188,7 @@ public class ProfileManager : MonoBehaviour
 	private void Awake()
 	{
 		ProfileManager.sInstance = this;
+		this.mUserProfile = base.gameObject.AddComponent<UserProfile>();
 	}
 
 	
@@ -651,11 +652,7 @@ public class ProfileManager : MonoBehaviour
 		keyValues.Add("KEY_TOTAL_100S", "+" + aTotal100s);
 		keyValues.Add("KEY_LEGEND_TOTAL_SCORE", "+" + aTotalScore);
 		// Runs are appended as "*score" entries, so the stored string starts with a "*" separator.
-		// Legend-mode matches are not appended.
-		if (GetCurrGameMode() != GameMode.LEGEND)
-		{
-			pPlayedMatchesRunsList = pPlayedMatchesRunsList + "*" + aTotalScore;
-		}
+		pPlayedMatchesRunsList = pPlayedMatchesRunsList + "*" + aTotalScore;
 		pTotalScore = (pTotalScore + aTotalScore);
 		pTotal_4S = (pTotal_4S + aTotal4s);
 		pTotal_6S = (pTotal_6S + aTotal6s);
@@ -1090,7 +1087,7 @@ public class ProfileManager : MonoBehaviour
 
 	
 	public string GetUserName(){
-		string userName = string.Empty;
+		string userName = PlayerPrefsPlus.GetString("KEY_USER_NAME", string.Empty);
 		if(string.IsNullOrEmpty(userName)){
 			userName = "Guest User";
 		}

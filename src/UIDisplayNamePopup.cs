@@ -72,6 +72,11 @@ public class UIDisplayNamepopup : ss.UiDialog
             {
                 _Loading.SetActive(true);
                 LoadingAnimation();
+                // The accepted name is the player's, on this device.
+                PlayerPrefsPlus.SetString("KEY_USER_NAME", stringToTest);
+                PlayerPrefsPlus.SetString("UDID", CMSUtility.DownloadManager.Instance.GetUUID());
+                ProfileManager.Instance.UserNameCompleted();
+                AnimationComplete();
             }
         }));
 

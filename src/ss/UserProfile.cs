@@ -46,8 +46,9 @@ namespace ss
                 mSecondsSinceInit += Time.deltaTime;
 
             // The check against a null mMessageBox keeps a second popup from opening while the
-            // first is held.
-            if (mMessageBox == null && InternetReachabilityVerifier.Instance.status == InternetReachabilityVerifier.Status.NetVerified)
+            // first is held. A check still pending counts as online, as elsewhere in the game.
+            if (mMessageBox == null && InternetReachabilityVerifier.Instance.status != InternetReachabilityVerifier.Status.NetVerified
+                && InternetReachabilityVerifier.Instance.status != InternetReachabilityVerifier.Status.PendingVerification)
             {
                 mSecondsSinceInit = -1;
                 mMessageBox = UiScreenManager.pInstance.ShowPopup("PfGenericPopup2Btn", ResultServerError, false, true);
