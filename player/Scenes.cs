@@ -528,6 +528,13 @@ namespace Player
                 case "PfGenericPopup2Btn":
                     // Yes answers 3 and No 4 (UiDialog.MessageResult); the first label is Yes's.
                     return dialog => dialog._TextButton = new[] { DialogButton(dialog, "btn_yes", -1), DialogButton(dialog, "btn_no", -1) };
+                case "PfHelpPopup":
+                    // Its title is the help term; OK closes it.
+                    return dialog =>
+                    {
+                        dialog._TextButton = new[] { DialogButton(dialog, "btn_ok", -1) };
+                        dialog._TextTitle.gameObject.AddComponent<Localize>().Term = LocalizationKey.KEY_HELP.ToString();
+                    };
                 case "PfSettingPopup":
                     return dialog => BuildSettingPopup((SettingPopup)dialog);
                 case "PfPlayerProfilePopup":
