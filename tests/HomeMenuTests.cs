@@ -170,7 +170,7 @@ namespace Game.Tests
         public void ASceneSwitchFadesShowsALoadingTipAndClosesTheOpenDialogs()
         {
             BootToHome();
-            Type("press _BtnSetting", "wait 1", "press BtnCredits", "wait 1");
+            Type("press _BtnSetting", "wait 1", "press BtnCredits", "wait 1", "press BtnProfile", "wait 1");
             Image fade = Object.FindObjectOfType<SceneTransitionHandler>().GetComponent<Image>();
 
             MainContoller.pInstance._ShowLoadingTips = true;
@@ -186,6 +186,7 @@ namespace Game.Tests
             Assert.False(fade.enabled);
             Assert.DoesNotContain("Settings", home);
             Assert.DoesNotContain("Credits", home);
+            Assert.DoesNotContain("Profile", home);
         }
     }
 }
