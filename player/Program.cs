@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -178,17 +177,18 @@ namespace Player
             }
         }
 
-        /// <summary>A tap on the button (or toggle) of the newest active object with that name: every listener it holds runs.</summary>
+        /// <summary>A pointer click on the active UI element of that name: a Button runs its onClick listeners, a Toggle flips.</summary>
         public void Press(string name)
         {
-            Selectable widget = FindWidget(name);
-            IPointerClickHandler target = widget as IPointerClickHandler;
+            GameObject target = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Selectable>()
+                .Select(s => s.gameObject).FirstOrDefault(go => go.name == name);
             if (target == null)
             {
-                mOut.WriteLine("press: no active button " + name);
+                mOut.WriteLine("press: no active " + name);
                 return;
             }
-            target.OnPointerClick(new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left });
+            UnityEngine.EventSystems.ExecuteEvents.Execute(target, new UnityEngine.EventSystems.PointerEventData(null),
+                UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
         }
 
         /// <summary>The hand on a slider or toggle, or the keyboard on an input field (typing the text, then ending the edit).</summary>
@@ -216,7 +216,7 @@ namespace Player
 
         private static Selectable FindWidget(string name)
         {
-            return UnityEngine.Object.FindObjectsOfType<Selectable>().LastOrDefault(w => w.gameObject.name == name);
+            return UnityEngine.Object.FindObjectsOfType<Selectable>().FirstOrDefault(w => w.gameObject.name == name);
         }
 
         /// <summary>
