@@ -156,10 +156,7 @@ namespace Player
             return Child(buttonObject, "Text").AddComponent<Text>();
         }
 
-        /// <summary>
-        /// The debug overlay's stats tab (the console's fps command) and the gameplay tuning (power, edge), kept like the
-        /// console.
-        /// </summary>
+        /// <summary>The debug overlay with its stats tab (the console's fps command), kept like the console.</summary>
         private static void BuildDebugTools()
         {
             GameObject debug = new GameObject("DebugUtilityManager");
@@ -174,15 +171,6 @@ namespace Player
             stats.AddComponent<StateContentManager>();
             Set(tools, "_StatesContentGO", stats);
             debug.SetActive(true);
-
-            GameObject gamePlay = new GameObject("GamePlayData");
-            gamePlay.SetActive(false);
-            GamePlayParams parameters = ScriptableObject.CreateInstance<GamePlayParams>();
-            parameters._FieldPresets = ScriptableObject.CreateInstance<FieldPresetData>();
-            parameters._FieldPresets._PresetList = new FieldPresetData.Preset[0];
-            parameters._LegendaryFieldPresets = parameters._FieldPresets;
-            gamePlay.AddComponent<GamePlayData>()._GamePlayParams = parameters;
-            gamePlay.SetActive(true);
         }
     }
 }

@@ -121,15 +121,13 @@ namespace Game.Tests
             BootToHome();
             int heard = -1;
             QualitySettingHandler.OnQualityUpdated += level => heard = level;
-            Type("click CommandConsole.OnShow", "set ConsoleInput help", "set ConsoleInput q 4", "set ConsoleInput power 0.5",
-                "set ConsoleInput edge 1", "set ConsoleInput shadow 1", "set ConsoleInput log 0");
+            Type("click CommandConsole.OnShow", "set ConsoleInput help", "set ConsoleInput q 4", "set ConsoleInput shadow 1",
+                "set ConsoleInput log 0");
             Assert.False(Debug.unityLogger.logEnabled);
             string screen = Type("set ConsoleInput log 1", "set ConsoleInput fps 1", "wait 1", "screen");
             Assert.Contains("power 0.0 to 1.0", screen);
             Assert.Contains("[_FpsText] FPS : ", screen);
             Assert.Equal(4, heard);
-            Assert.Equal(0.5f, (float)GamePlayData.Instance._GamePlayParams._GlobalBatPowerMultiplier);
-            Assert.True(GamePlayData.Instance._GamePlayParams._EnableEdge);
             Assert.Equal(LightShadows.Soft, Object.FindObjectOfType<Light>().shadows);
             Assert.DoesNotContain("FPS", Type("set ConsoleInput fps 0", "screen"));
         }
