@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -21,7 +22,7 @@ namespace Player
                 server.Start(Path.Combine(root, "cms"), 0);
                 Scenes.Register(server.BaseUrl);
                 Engine.LoadSceneNow(Scenes.First, LoadSceneMode.Single);
-                Commands commands = new Commands(Console.Out);
+                Commands commands = new Commands(Console.Out) { Server = server, ContentRoot = Path.Combine(root, "cms") };
                 string line;
                 while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
                 {
@@ -51,10 +52,17 @@ namespace Player
         }
     }
 
-    /// <summary>The typed commands of the device stand-in: wait, click, press, key, axis, screen, quit; and add (what a developer does in the editor: drop one of the game's scripts into the open scene).</summary>
+    /// <summary>The typed commands of the device stand-in: wait, click, press, set, key, axis, server, screen, quit; and add (what a developer does in the editor: drop one of the game's scripts into the open scene).</summary>
     public sealed class Commands
     {
         private readonly TextWriter mOut;
+
+        /// <summary>The game server stand-in that `server stop` and `server start` stop and start again (on its port).</summary>
+        public GameServer.GameServerStandIn Server { get; set; }
+
+        public string ContentRoot { get; set; }
+
+        private int mServerPort;
 
         public Commands(TextWriter output)
         {
@@ -101,12 +109,20 @@ namespace Player
                     Press(parts[1]);
                     Engine.Step();
                     return true;
+                case "set":
+                    Set(parts[1], string.Join(" ", parts.Skip(2)));
+                    Engine.Step();
+                    return true;
+                case "server":
+                    ServerCommand(parts[1]);
+                    return true;
                 default:
                     mOut.WriteLine("unknown command: " + parts[0]);
                     return true;
             }
         }
 
+        /// <summary>What a person sees: the loaded scenes, every active text, and the sliders, toggles and input fields.</summary>
         private void Screen()
         {
             mOut.WriteLine("scenes: " + string.Join(", ", Engine.LoadedSceneNames()) + " (active: " + SceneManager.GetActiveScene().name + ")");
@@ -117,22 +133,21 @@ namespace Player
                     mOut.WriteLine("  [" + text.name + "] " + text.text);
                 }
             }
+            foreach (Slider slider in UnityEngine.Object.FindObjectsOfType<Slider>())
+            {
+                mOut.WriteLine("  [" + slider.name + "] " + slider.value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            }
+            foreach (Toggle toggle in UnityEngine.Object.FindObjectsOfType<Toggle>())
+            {
+                mOut.WriteLine("  [" + toggle.name + "] " + (toggle.isOn ? "on" : "off"));
+            }
+            foreach (InputField field in UnityEngine.Object.FindObjectsOfType<InputField>())
+            {
+                mOut.WriteLine("  [" + field.name + "] " + field.text);
+            }
         }
 
         /// <summary>A pointer click on the active UI element of that name: a Button runs its onClick listeners, a Toggle flips.</summary>
-        public void Press(string name)
-        {
-            GameObject target = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Selectable>()
-                .Select(s => s.gameObject).FirstOrDefault(go => go.name == name);
-            if (target == null)
-            {
-                mOut.WriteLine("press: no active " + name);
-                return;
-            }
-            UnityEngine.EventSystems.ExecuteEvents.Execute(target, new UnityEngine.EventSystems.PointerEventData(null),
-                UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
-        }
-
         /// <summary>What a UI button wired in the scene does: calls that public handler on the live instance of the type.</summary>
         public void Click(string target, string[] args)
         {
@@ -165,6 +180,70 @@ namespace Player
             {
                 Debug.LogException(e.InnerException ?? e);
             }
+        }
+
+        /// <summary>A pointer click on the active UI element of that name: a Button runs its onClick listeners, a Toggle flips.</summary>
+        public void Press(string name)
+        {
+            GameObject target = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Selectable>()
+                .Select(s => s.gameObject).FirstOrDefault(go => go.name == name);
+            if (target == null)
+            {
+                mOut.WriteLine("press: no active " + name);
+                return;
+            }
+            UnityEngine.EventSystems.ExecuteEvents.Execute(target, new UnityEngine.EventSystems.PointerEventData(null),
+                UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
+        }
+
+        /// <summary>The hand on a slider or toggle, or the keyboard on an input field (typing the text, then ending the edit).</summary>
+        public void Set(string name, string value)
+        {
+            Selectable widget = FindWidget(name);
+            if (widget is Slider)
+            {
+                ((Slider)widget).value = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            else if (widget is Toggle)
+            {
+                ((Toggle)widget).isOn = bool.Parse(value);
+            }
+            else if (widget is InputField)
+            {
+                ((InputField)widget).text = value;
+                ((InputField)widget).onEndEdit.Invoke(value);
+            }
+            else
+            {
+                mOut.WriteLine("set: no active slider, toggle or input field " + name);
+            }
+        }
+
+        private static Selectable FindWidget(string name)
+        {
+            return UnityEngine.Object.FindObjectsOfType<Selectable>().FirstOrDefault(w => w.gameObject.name == name);
+        }
+
+        /// <summary>
+        /// Stops the game server, or starts it again on the same port. On a stop the net check runs again at once, as the
+        /// reachability plug-in does when the device's connection changes.
+        /// </summary>
+        private void ServerCommand(string action)
+        {
+            if (action == "stop")
+            {
+                mServerPort = Server.Port;
+                Server.Stop();
+                if (InternetReachabilityVerifier.Instance != null)
+                {
+                    InternetReachabilityVerifier.Instance.CheckForInternet();
+                }
+            }
+            else if (action == "start" && Server.BaseUrl == null)
+            {
+                Server.Start(ContentRoot, mServerPort);
+            }
+            mOut.WriteLine("server " + (Server.BaseUrl ?? "stopped"));
         }
 
         private static Type FindType(string name)

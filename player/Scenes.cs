@@ -208,6 +208,7 @@ namespace Player
             playerClass.AddComponent<PlayerClass>();
 
             BuildConsole();
+            BuildDebugTools();
 
             GameObject loadHome = new GameObject("LoadHome");
             loadHome.AddComponent<LoadHome>();
@@ -263,6 +264,7 @@ namespace Player
             home._PanelLoading.SetActive(false);
             home._OfflinePanel.SetActive(false);
             BuildEconomyScreens(root);
+            BuildHomeScreens(root, home);
 
             GameObject level = new GameObject("CommonLevel");
             CommonLevel commonLevel = level.AddComponent<CommonLevel>();
@@ -412,12 +414,12 @@ namespace Player
             List<UiDialog> dialogs = new List<UiDialog>();
             foreach (KeyValuePair<string, Type> dialog in Dialogs)
             {
-                dialogs.Add(BuildDialog(dialog.Key, dialog.Value));
+                dialogs.Add(BuildDialog(dialog.Key, dialog.Value, DialogParts(dialog.Key)));
             }
             sDialogs = dialogs.ToArray();
             sGenericDialog = BuildDialog("PfGenericPopup", typeof(UiDialog)).gameObject;
 
-            sTopBar = Engine.BuildAsset("PfUiTopBar", go => go.AddComponent<UiTopBar>()).GetComponent<UiTopBar>();
+            sTopBar = Engine.BuildAsset("PfUiTopBar", go => BuildTopBar(go.AddComponent<UiTopBar>())).GetComponent<UiTopBar>();
             BuildEconomyAssets();
 
             AssetRegistry.Register("Audio/PfSoundManagerRuntime",
@@ -428,13 +430,21 @@ namespace Player
                 Engine.BuildAsset("pfCharacterVariationDB", go => go.AddComponent<CharacterVariationDB>()));
         }
 
-        /// <summary>A dialog prefab: the dialog component, its panel and texts, and buttons named as UiDialog matches them.</summary>
-        private static UiDialog BuildDialog(string name, Type type)
+        /// <summary>
+        /// A dialog prefab: the dialog component, its panel and texts, and buttons named as UiDialog matches them (all four,
+        /// or those the parts give).
+        /// </summary>
+        private static UiDialog BuildDialog(string name, Type type, Action<UiDialog> parts = null)
         {
             UiDialog dialog = null;
             Engine.BuildAsset(name, go =>
             {
                 dialog = (UiDialog)go.AddComponent(type);
+                if (parts != null)
+                {
+                    parts(dialog);
+                    return;
+                }
                 List<Text> labels = new List<Text>();
                 foreach (string button in new[] { "btn_ok", "btn_cancel", "btn_yes", "btn_no" })
                 {
@@ -487,7 +497,7 @@ namespace Player
             {
                 icon.AddComponent<Image>();
             }
-            PersistentCall.Add(sTopBar._BtnEnergy, sTopBar, "OnEnergy");
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(sTopBar._BtnEnergy.onClick, sTopBar.OnEnergy);
             sTopBar._BtnEnergy.gameObject.AddComponent<UiAnimationHandler>();
 
             sProductTile = Engine.BuildAsset("PfUIStoreSingleProduct", go =>
@@ -516,7 +526,7 @@ namespace Player
             LevelUpPopup levelUp = (LevelUpPopup)BuildDialog("PfLevelUpPopup", typeof(LevelUpPopup));
             // LevelUpPopup's own Awake stands in for UiDialog's, so its Continue button is wired in the prefab.
             levelUp._BtnContinue = levelUp._TextButton[0].transform.parent.GetComponent<Button>();
-            PersistentCall.Add(levelUp._BtnContinue, levelUp, "ButtonClick", UiDialog.BTN_OK);
+            UnityEditor.Events.UnityEventTools.AddIntPersistentListener(levelUp._BtnContinue.onClick, levelUp.ButtonClick, UiDialog.BTN_OK);
             UiDialog purchased = BuildDialog("PfPromocodeRedeemRewardPopup", typeof(PromocodeRedeemRewardPopup));
 
             NoEnergyPopup noEnergy = (NoEnergyPopup)Array.Find(sDialogs, d => d.name == "PfNoEnergyPopup");
@@ -583,49 +593,6 @@ namespace Player
             {
                 UnityEngine.Object.DestroyImmediate(placeholder);
             }
-        }
-    }
-
-    /// <summary>
-    /// A prefab button's persistent onClick call (Unity keeps it in the prefab; a clone's runtime listeners start
-    /// empty): on Awake the clone's button calls the named public method of the target, with no argument or with the
-    /// int one, before any runtime listener.
-    /// </summary>
-    public sealed class PersistentCall : MonoBehaviour
-    {
-        public Component _Target;
-        public string _Method;
-        public bool _HasArgument;
-        public int _Argument;
-
-        public static void Add(Button button, Component target, string method)
-        {
-            PersistentCall call = button.gameObject.AddComponent<PersistentCall>();
-            call._Target = target;
-            call._Method = method;
-        }
-
-        public static void Add(Button button, Component target, string method, int argument)
-        {
-            Add(button, target, method);
-            PersistentCall call = button.GetComponent<PersistentCall>();
-            call._HasArgument = true;
-            call._Argument = argument;
-        }
-
-        private void Awake()
-        {
-            GetComponent<Button>().onClick.AddListener(() =>
-            {
-                if (_HasArgument)
-                {
-                    _Target.GetType().GetMethod(_Method, new[] { typeof(int) }).Invoke(_Target, new object[] { _Argument });
-                }
-                else
-                {
-                    _Target.GetType().GetMethod(_Method, Type.EmptyTypes).Invoke(_Target, null);
-                }
-            });
         }
     }
 }

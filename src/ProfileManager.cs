@@ -234,6 +234,7 @@ public class ProfileManager : MonoBehaviour
 	private void Awake()
 	{
 		ProfileManager.sInstance = this;
+		this.mUserProfile = base.gameObject.AddComponent<UserProfile>();
 	}
 
 	
@@ -762,11 +763,7 @@ public class ProfileManager : MonoBehaviour
 		keyValues.Add("KEY_TOTAL_100S", "+" + aTotal100s);
 		keyValues.Add("KEY_LEGEND_TOTAL_SCORE", "+" + aTotalScore);
 		// Runs are appended as "*score" entries, so the stored string starts with a "*" separator.
-		// Legend-mode matches are not appended.
-		if (GetCurrGameMode() != GameMode.LEGEND)
-		{
-			pPlayedMatchesRunsList = pPlayedMatchesRunsList + "*" + aTotalScore;
-		}
+		pPlayedMatchesRunsList = pPlayedMatchesRunsList + "*" + aTotalScore;
 		pTotalScore = (pTotalScore + aTotalScore);
 		ScoreAchivement(pTotalScore);
 		pTotal_4S = (pTotal_4S + aTotal4s);
@@ -1202,7 +1199,7 @@ public class ProfileManager : MonoBehaviour
 
 	
 	public string GetUserName(){
-		string userName = string.Empty;
+		string userName = PlayerPrefsPlus.GetString("KEY_USER_NAME", string.Empty);
 		if(string.IsNullOrEmpty(userName)){
 			userName = "Guest User";
 		}
