@@ -98,7 +98,7 @@ namespace Player
                 case "PfPlayerProfilePopup":
                     return dialog => BuildPlayerProfilePopup((PlayerProfilePopup)dialog);
                 default:
-                    return null;
+                    return SeasonDialogParts(name);
             }
         }
 

@@ -65,6 +65,7 @@ namespace Player
             Table("_OfflineCricketerDBURL", "Offline_CricketerData"),
             Table("_OfflineTeamDBURL", "Offline_TeamData"),
             Table("_OfflineFixtureBDURL", "Offline_FixtureData"),
+            Table("_SeasonModeDBURL", "SeasonModeData"),
         };
 
         /// <summary>The UiScreenManager dialogs, by the names the code asks ShowPopup for, with the component each carries.</summary>
@@ -264,6 +265,7 @@ namespace Player
             home._PanelLoading.SetActive(false);
             home._OfflinePanel.SetActive(false);
             BuildEconomyScreens(root);
+            BuildSeasonScreens(root);
             BuildHomeScreens(root, home);
 
             GameObject level = new GameObject("CommonLevel");
@@ -421,6 +423,7 @@ namespace Player
 
             sTopBar = Engine.BuildAsset("PfUiTopBar", go => BuildTopBar(go.AddComponent<UiTopBar>())).GetComponent<UiTopBar>();
             BuildEconomyAssets();
+            BuildSeasonAssets();
 
             AssetRegistry.Register("Audio/PfSoundManagerRuntime",
                 Engine.BuildAsset("PfSoundManagerRuntime", go => FillSoundList(go.AddComponent<SoundManagerRuntime>())));

@@ -518,13 +518,14 @@ public class SeasonModeData
     }
 
     /// <summary>
-    /// Loaded lazily. With no stored JSON, a default-initialised instance is created and cached.
+    /// Loaded lazily from the saved prefs. With no stored JSON, a default-initialised instance is
+    /// created and cached.
     /// </summary>
     public SeasonModePBData GetSeasonModePbData()
     {
         if(mSeasonModePbData == null)
         {
-            string fValue = string.Empty;
+            string fValue = PlayerPrefsPlus.GetString("KEY_SEASON_MODE_PB_DATA", string.Empty);
             if(!string.IsNullOrEmpty(fValue))
             {
                 mSeasonModePbData = JsonUtility.FromJson<SeasonModePBData>(fValue.Trim());
@@ -539,11 +540,12 @@ public class SeasonModeData
     }
 
     /// <summary>
-    /// Only the in-memory copy is replaced. The JSON built here is not persisted by the code shown.
+    /// Kept in the saved prefs, then the cache is replaced, so the next start reads the same data.
     /// </summary>
     public void SaveSeasonModePbData(SeasonModePBData aSeasonModePBData)
     {
         string fJson = JsonUtility.ToJson(aSeasonModePBData); 
+        PlayerPrefsPlus.SetString("KEY_SEASON_MODE_PB_DATA", fJson);
         mSeasonModePbData = aSeasonModePBData;
     }
 
@@ -782,16 +784,17 @@ public class QuickPlayModeMatchData : MatchDataBase
     public override void CalculateAIScore() { }
 
     /// <summary>
-    /// Nothing is cached here, so every call goes back to StaticGameData.
+    /// The match's own team ids, looked up in the quick play team table. Nothing is cached here, so
+    /// every call goes back to StaticGameData.
     /// </summary>
     public override TeamDataContainer GetUserTeamInfo()
     {
-        return StaticGameData.Instance.GetSeasonMyTeamDataContainer();
+        return StaticGameData.Instance.GetTeamInfo(_PlayerTeamId, GameMode.QuickPlay);
     }
 
     public override TeamDataContainer GetOppoTeamInfo()
     {
-        return StaticGameData.Instance.GetSeasonOppTeamDataContainer();
+        return StaticGameData.Instance.GetTeamInfo(_OpponentTeamId, GameMode.QuickPlay);
     }
 
     public override bool IsTestMatch() { return false; }

@@ -40,6 +40,7 @@ public class StaticGameData : MonoBehaviour
     public string _OfflineCricketerDBURL;
     public string _OfflineTeamDBURL;
     public string _OfflineFixtureBDURL;
+    public string _SeasonModeDBURL;
 
 	public bool _Encrypted = true;
 
@@ -309,6 +310,19 @@ public class StaticGameData : MonoBehaviour
         {
             mList_OfflineModeFixtureData = JsonHelper.FromJson<OfflineModeFixtureData>(str);
             mLoadingList[_OfflineFixtureBDURL]._Done = true;
+        }));
+    }
+
+    /// <summary>
+    /// The season's settings: dates, fixtures, milestones, team ids and the change-team price.
+    /// </summary>
+    void FillSeasonModeData()
+    {
+        string dataString = string.Empty;
+        StartCoroutine(FileManager.Instance.GetFileData(dataString, _SeasonModeDBURL + ".json", _Encrypted, (string str) =>
+        {
+            mSeasonModeData = JsonUtility.FromJson<SeasonModeData>(str);
+            mLoadingList[_SeasonModeDBURL]._Done = true;
         }));
     }
 
@@ -1178,6 +1192,7 @@ public class StaticGameData : MonoBehaviour
         AddDownloadedData(_OfflineCricketerDBURL, FillOfflineCricketerData);
         AddDownloadedData(_OfflineTeamDBURL, FillOfflineTeamData);
         AddDownloadedData(_OfflineFixtureBDURL, FillOfflineFixtureData);
+        AddDownloadedData(_SeasonModeDBURL, FillSeasonModeData);
         AddDownloadedData(_TipDBURL, FillTipList);
     }
 
@@ -1216,9 +1231,12 @@ public class StaticGameData : MonoBehaviour
     }
 
     public SeasonModeData GetSeasonModeData() {
-        SeasonModeData model = null;
-        return model;
+        if (mSeasonModeData == null) {
+            mSeasonModeData = new SeasonModeData();
+        }
+        return mSeasonModeData;
     }
+    SeasonModeData mSeasonModeData;
 
     /// <summary>
     /// Each table must be both registered and marked done. A table that was never requested counts
@@ -1392,6 +1410,17 @@ public class StaticGameData : MonoBehaviour
 		{
 			return false;
 		}
+        if (mLoadingList.ContainsKey(_SeasonModeDBURL))
+        {
+            if (!mLoadingList[_SeasonModeDBURL]._Done)
+            {
+                return false;
+            }
+        }
+        else
+        {
+            return false;
+        }
 
         return true;
     }

@@ -288,6 +288,7 @@ public class UIQuickPlayModeTeamSelection : UiOverlayScreen
 
 	public override void OnBack ()
 	{
+		mIsShowCalled = false;
 		// Team objects are destroyed before control returns to the parent.
 		ResetData ();
 		base.OnBack ();
@@ -441,6 +442,31 @@ public class UIQuickPlayModeTeamSelection : UiOverlayScreen
 
 		gameObject.SetActive (false);
 
+		// Shown by Home as the season's team screen (Show), the chosen team joins the season and
+		// the fixtures open.
+		if (mIsShowCalled) {
+			mIsShowCalled = false;
+			JoinSeason (StaticGameData.Instance.GetQuickPlayTeamInfo () [_myTeam.currentCount + 1]._TeamId);
+			((UiHome)mParent).ShowChildScreen (UiScreenID.SCREEN_SEASON_MODE_FIXTURE);
+		}
+	}
+
+	/// <summary>
+	/// The player's team for the season. Joining this season for the first time also keeps its id
+	/// and the player's own end time. The IPL team id makes Home open the fixtures from now on.
+	/// </summary>
+	private void JoinSeason (int aTeamId)
+	{
+		SeasonModePBData aSeasonModePBData = mSeasonModeData.GetSeasonModePbData ();
+		aSeasonModePBData._CurrentUserTeamID = aTeamId;
+		if (aSeasonModePBData._CurrentSeasonID != mSeasonModeData.SeasonId) {
+			aSeasonModePBData._CurrentSeasonID = mSeasonModeData.SeasonId;
+			aSeasonModePBData._UserSeasonEndDateTime = mSeasonModeData.GetEndDateTimeToSaveInServer (SeasonModeData.StatusFor.eSeasonRelated).ToString ();
+			aSeasonModePBData._TotalTourParticipationCount = aSeasonModePBData._TotalTourParticipationCount + 1;
+		}
+		mSeasonModeData.SaveSeasonModePbData (aSeasonModePBData);
+		mSeasonModeData.UpdateUserSeasonStatus ();
+		OfflineModeProfileData.Instance.SetIPLTeamId_Fixtures (aTeamId, mSeasonModeData.GetTeamIds ().Length);
 	}
 
 	private void OnClickTeam (int teamIndex)

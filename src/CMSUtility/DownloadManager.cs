@@ -84,6 +84,7 @@ namespace CMSUtility
                 msgList.Add("Offline_CricketerData.json");
                 msgList.Add("Offline_FixtureData.json");
                 msgList.Add("Offline_TeamData.json");
+                msgList.Add("SeasonModeData.json");
                 msgList.Add("TipData.json");
                 this.FileNameHolderDic.Add(FileDownloadCheckPoint.eGameLaunchCheckPoint.ToString(), msgList);
             }

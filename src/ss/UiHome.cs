@@ -915,15 +915,15 @@ namespace ss
                 return;
             }
             int IPLTeamId = OfflineModeProfileData.Instance.GetIPLTeamId();
-            // A team ID above 0 means a team is already chosen, so the player goes to screen 37;
-            // otherwise team selection (36) opens.
+            // A team ID above 0 means a team is already chosen, so the player goes to the season's
+            // fixtures; otherwise its team selection opens.
             if (IPLTeamId > 0)  //If IPL team is already selected
             {
-                ShowChildScreen(37);
+                ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_FIXTURE);
             }
             else
             {
-                ShowChildScreen(36);
+                ShowChildScreen(UiScreenID.SCREEN_SEASON_MODE_TEAM_SELECTION_SCREEN);
             }
         }
 

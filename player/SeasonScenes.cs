@@ -1,0 +1,80 @@
+// The season (fixture) mode's part of the scenes: its fixture screen under UiHome (screen 51) with the fixture tile, and the
+// popups it opens (change team, buy the missing coins, the match reward).
+using System;
+using I2.Loc;
+using ss;
+using UnityEditor.Events;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.UI.Extensions;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// The fixture screen, a child of the Home screen (it joins it in its Awake and hides itself in Start): the timeline
+        /// of fixture tiles (a pager over its children) and the change-team button.
+        /// </summary>
+        private static void BuildSeasonScreens(GameObject root)
+        {
+            UISeasonModeFixture fixture = Child(root, "UISeasonModeFixture").AddComponent<UISeasonModeFixture>();
+            fixture._StartDeActive = true;
+            HorizontalScrollSnap timeline = Child(fixture.gameObject, "Timeline").AddComponent<HorizontalScrollSnap>();
+            Set(fixture, "_HorizontalScrollSnap", timeline);
+            Set(fixture, "_FixtureTimelineContainer", timeline.transform);
+            UnityEventTools.AddPersistentListener(fixture._ChangeTeamButton.onClick, fixture.OnClickChangeTeam);
+            Set(fixture, "_SeasonFixturePrefab", sFixtureTile);
+        }
+
+        private static GameObject sFixtureTile;
+
+        /// <summary>
+        /// The fixture tile: the entry fee in a panel of its own (a fixture in progress hides it), the reward count on the
+        /// reward's background, the won and lock badges on theirs, the play button; and the top bar's image (the fixture
+        /// screen switches its raycast target).
+        /// </summary>
+        private static void BuildSeasonAssets()
+        {
+            sFixtureTile = Engine.BuildAsset("PfSeasonModeFixture", go =>
+            {
+                go.AddComponent<RectTransform>();
+                SeasonModeFixture tile = go.AddComponent<SeasonModeFixture>();
+                tile._EntryItemCountText.transform.SetParent(Child(go, "EntryFee").transform, false);
+                tile._RewardItemCountText.transform.SetParent(tile._RewardTextBG.transform, false);
+                tile._WonStatusImage.transform.SetParent(tile._WonOrLockStatusBG.transform, false);
+                tile._LockStatusImage.transform.SetParent(tile._WonOrLockStatusBG.transform, false);
+                tile._RewardTitleText.gameObject.AddComponent<Localize>().Term = LocalizationKey.KEY_REWARD.ToString();
+                Button play = Child(go, "BtnPlay").AddComponent<Button>();
+                UnityEventTools.AddPersistentListener(play.onClick, tile.OnClickPlayButton);
+            });
+            sTopBar.gameObject.AddComponent<Image>();
+        }
+
+        /// <summary>The season's popups: their buttons answer what the fixture screen reads (1 and 2).</summary>
+        private static Action<UiDialog> SeasonDialogParts(string name)
+        {
+            switch (name)
+            {
+                case "PfChangeTeamConfirmationPopup":
+                    return dialog => dialog._TextButton = new[] { DialogButton(dialog, "BtnCancel", 1), DialogButton(dialog, "BtnConfirm", 2) };
+                case "PfPurchaseItemPopup":
+                    return dialog =>
+                    {
+                        dialog._TextButton = new[] { DialogButton(dialog, "BtnBuy", 1), DialogButton(dialog, "BtnClose", 2) };
+                        dialog._TextTitle.gameObject.AddComponent<Localize>().Term = LocalizationKey.KEY_NOCOIN_PURCHASE_POPUP_TITLE.ToString();
+                        dialog._TextBody.gameObject.AddComponent<Localize>().Term = LocalizationKey.KEY_NOCOIN_PURCHASE_POPUP_INFO.ToString();
+                    };
+                case "PfSeasonModeRewardPopup":
+                    return dialog =>
+                    {
+                        SeasonModeRewardPopup reward = (SeasonModeRewardPopup)dialog;
+                        reward._TextButton = new[] { DialogButton(dialog, "BtnClaim", 1) };
+                        Set(reward, "_SeasonRewardBlock", Engine.BuildAsset("PfSeasonRewardBlock", go => go.AddComponent<PfSeasonRewardBlock>()));
+                    };
+                default:
+                    return null;
+            }
+        }
+    }
+}
