@@ -1527,9 +1527,12 @@ public class ProfileManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The game's server is not rebuilt, so it holds no trophy: only the one won here counts.
+	/// </summary>
 	public bool GetCPLTrophyStatusFrmServer()
 	{
-		return true;
+		return false;
 	}
 	private static ProfileManager sInstance;
 

@@ -93,6 +93,11 @@ public class SMStateApplyGameRule : IState
 			{
 				_LastSavedProgression.Add (mGamePlayScriptRef.pScoreCardData.pSavedBallList [index]);
 			}
+			// A fixture of the season (its index is still stored) counts its result there first.
+			if(OfflineModeProfileData.Instance.GetCurrentPlayingMatchIndex(OfflineModeProfileData.ProfileDataFor.eForSeasonMode) > -1)
+			{
+				StaticGameData.Instance.GetSeasonModeData().UpdateAfterMatchResult(mGameResult == GameResult.WON, mGamePlayScriptRef.pScoreCardData);
+			}
 			// Once the result is final the stored match is removed, so it cannot be resumed.
 			mGamePlayScriptRef.DeleteSavedMatch();
 		}

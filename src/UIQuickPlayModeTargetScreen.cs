@@ -71,7 +71,12 @@ public class UIQuickPlayModeTargetScreen : UiOverlayScreen
             Hide();
             base.Show();
             ProfileManager.Instance.SetCurrGameMode(GameMode.QuickPlay);
-            ProfileManager.Instance.SetCurrPlayingMatchData(StaticGameData.Instance.GetQuickPlayModeMatchData());
+            // A fixture of the season (its index is stored) plays the match data the fixture screen
+            // set; quick play plays the last team selection.
+            if (OfflineModeProfileData.Instance.GetCurrentPlayingMatchIndex(OfflineModeProfileData.ProfileDataFor.eForSeasonMode) < 0)
+            {
+                ProfileManager.Instance.SetCurrPlayingMatchData(StaticGameData.Instance.GetQuickPlayModeMatchData());
+            }
             mMatchDataBase = ProfileManager.Instance.GetCurrPlayingMatchData();
 
             CreateTeamPrefabs();

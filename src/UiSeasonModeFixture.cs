@@ -363,6 +363,8 @@ public class UISeasonModeFixture : UiOverlayScreen
         // timeline; nothing further is laid out.
         if (aSeasonModePBData._LastUnlockMacthIndex >= mSeasonModeData.FixtureDetails.Count)
         {
+            // The season won is the trophy the player's profile shows.
+            OfflineModeProfileData.Instance.SetOfflineTrophyStatus(true);
             StaticGameData.Instance.GetSeasonModeData().UpdateUserSeasonStatus();
             mRefUiTopBar.transform.SetSiblingIndex(mPrevSiblingIndexOfTopBar);
             mRefUiTopBar.SetActiveStatusOfNoInternet(false);
@@ -692,11 +694,31 @@ public class UISeasonModeFixture : UiOverlayScreen
         }
     }
 
+    /// <summary>
+    /// This build has no billing service: buying the pack (button 1) is never paid, which answers
+    /// as closing the popup (button 2) does. The change-team popup still open tells which purchase
+    /// it was.
+    /// </summary>
     void ResultOnPopupClicked(int buttonID)
     {
         if (buttonID == (int)UiDialog.ButtonResult.OUT_SIDE_POPUP)
         {
 
+        }
+        else
+        {
+            if (buttonID == (int)UiDialog.ButtonResult.BUTTON_1)
+            {
+                Debug.Log("Season: no billing service, product " + bestFitProduct._ProductId + " is not paid");
+            }
+            if (mChangeTeamConfirmationPopup)
+            {
+                OnPurchaseResultFrmChangeTeam(0);
+            }
+            else
+            {
+                OnPurchaseResultFrmPlay(0);
+            }
         }
     }
 
@@ -950,15 +972,17 @@ public class UISeasonModeFixture : UiOverlayScreen
     /// </summary>
     void OnConfirmChangeTeam()
     {
-        // This resets the whole season progress: the team is cleared to -1, the unlock index to 0,
-        // and any pending rewards, revive data, losses and the in-progress match are wiped. It is
-        // saved before the status updates, which read the saved data.
+        // This resets the whole season progress: the team is cleared to -1 (and Home's team id, so
+        // Home opens the team selection until a team is chosen), the unlock index to 0, and any
+        // pending rewards, revive data, losses and the in-progress match are wiped. It is saved
+        // before the status updates, which read the saved data.
         mChangeTeamConfirmationPopup.HideImmediately();
         SeasonModePBData aSeasonModePBData = StaticGameData.Instance.GetSeasonModeData().GetSeasonModePbData();
         aSeasonModePBData._MilestoneRewardEndDateTime = null;
         aSeasonModePBData._CurrentUserTeamID = -1;
         aSeasonModePBData._LastUnlockMacthIndex = 0;
         StaticGameData.Instance.GetSeasonModeData().SaveSeasonModePbData(aSeasonModePBData);
+        OfflineModeProfileData.Instance.SetIPLTeamId_Fixtures(0, 0);
         OfflineModeProfileData.Instance.SetSeasonModeReviveData(string.Empty);
         OfflineModeProfileData.Instance.SetMatchLoseCount(0);
         OfflineModeProfileData.Instance.SetRewardPendingStatus(string.Empty, string.Empty, true, true);
