@@ -51,7 +51,7 @@ namespace Player
         }
     }
 
-    /// <summary>The typed commands of the device stand-in: wait, click, key, axis, screen, quit.</summary>
+    /// <summary>The typed commands of the device stand-in: wait, click, press, key, axis, screen, quit.</summary>
     public sealed class Commands
     {
         private readonly TextWriter mOut;
@@ -93,6 +93,10 @@ namespace Player
                     Click(parts[1], parts.Skip(2).ToArray());
                     Engine.Step();
                     return true;
+                case "press":
+                    Press(parts[1]);
+                    Engine.Step();
+                    return true;
                 default:
                     mOut.WriteLine("unknown command: " + parts[0]);
                     return true;
@@ -109,6 +113,20 @@ namespace Player
                     mOut.WriteLine("  [" + text.name + "] " + text.text);
                 }
             }
+        }
+
+        /// <summary>A pointer click on the active UI element of that name: a Button runs its onClick listeners, a Toggle flips.</summary>
+        public void Press(string name)
+        {
+            GameObject target = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Selectable>()
+                .Select(s => s.gameObject).FirstOrDefault(go => go.name == name);
+            if (target == null)
+            {
+                mOut.WriteLine("press: no active " + name);
+                return;
+            }
+            UnityEngine.EventSystems.ExecuteEvents.Execute(target, new UnityEngine.EventSystems.PointerEventData(null),
+                UnityEngine.EventSystems.ExecuteEvents.pointerClickHandler);
         }
 
         /// <summary>What a UI button wired in the scene does: calls that public handler on the live instance of the type.</summary>

@@ -15,7 +15,7 @@ using UnityEngine.UI;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         public const string First = "Bootstrapper";
         public const string LoadingScene = "LoadingScene";
@@ -259,6 +259,7 @@ namespace Player
             home.connectionLostPopUp.SetActive(false);
             home._PanelLoading.SetActive(false);
             home._OfflinePanel.SetActive(false);
+            BuildQuickPlayScreens(root, home, middle);
 
             GameObject level = new GameObject("CommonLevel");
             CommonLevel commonLevel = level.AddComponent<CommonLevel>();

@@ -890,8 +890,8 @@ public class StaticGameData : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns null for LEGEND and EVENT. OFFLINE and QuickPlay both return the offline team ids,
-    /// in dictionary key order.
+    /// Returns null for LEGEND and EVENT. OFFLINE returns the offline team ids and QuickPlay the
+    /// quick play team ids (the table GetTeamInfo reads), in dictionary key order.
     /// </summary>
     public int[] GetTeamIds(GameMode aMode)
     {
@@ -911,8 +911,8 @@ public class StaticGameData : MonoBehaviour
         }
         else if (aMode == GameMode.QuickPlay)
         {
-            indexes = new int[mDist_OffilenTeamData.Count];
-            mDist_OffilenTeamData.Keys.CopyTo(indexes, 0);
+            indexes = new int[mDist_EventModeOppoTeamData.Count];
+            mDist_EventModeOppoTeamData.Keys.CopyTo(indexes, 0);
         }
         return indexes;
     }
@@ -1216,9 +1216,12 @@ public class StaticGameData : MonoBehaviour
     }
 
     public SeasonModeData GetSeasonModeData() {
-        SeasonModeData model = null;
-        return model;
+        if (mSeasonModeData == null) {
+            mSeasonModeData = new SeasonModeData();
+        }
+        return mSeasonModeData;
     }
+    SeasonModeData mSeasonModeData;
 
     /// <summary>
     /// Each table must be both registered and marked done. A table that was never requested counts
