@@ -181,6 +181,9 @@ namespace Player
             Set(camerasHandler, "uiCamera", uiCamera);
             // Found when a match loads; none before.
             Set(camerasHandler, "renderCamera", null);
+            // The hero's head and its camera mount join at run time (found by tag, HeadMountObject); none before.
+            Set(camerasHandler, "telreliaHeadMesh", null);
+            Set(camerasHandler, "cameraMountObjectTelreliaHead", null);
 
             GameObject inputRoot = new GameObject("InputControllerHandler");
             InputControllerHandler input = inputRoot.AddComponent<InputControllerHandler>();
@@ -283,46 +286,6 @@ namespace Player
             loadHome.AddComponent<LoadHome>();
         }
 
-        /// <summary>
-        /// The match scene, at its minimum for now: the objects VRManager and CamerasHandler look up by tag and name when
-        /// it loads, the two match canvases (legend, quick play: each switches itself off in the other mode), and
-        /// CommonLevel, which makes the scene active and unloads LoadingScene. The match itself (GameManager, the core
-        /// engine, the characters, the HUD prefabs, the stadium loader) is not built yet.
-        /// </summary>
-        private static void BuildBallPhysics()
-        {
-            GameObject legendUi = new GameObject("UiGame");
-            legendUi.AddComponent<Canvas>();
-            legendUi.AddComponent<UiGame>();
-            GameObject quickPlayUi = new GameObject("UIGameQPM");
-            quickPlayUi.AddComponent<Canvas>();
-            quickPlayUi.AddComponent<UIGameQPM>();
-
-            GameObject level = new GameObject("CommonLevel");
-            CommonLevel commonLevel = level.AddComponent<CommonLevel>();
-            commonLevel._LoadMatchScene = true;
-            GameObject wait = Child(level, "MatchLoaded");
-            CheckStatus status = wait.AddComponent<CheckStatus>();
-            wait.AddComponent<MakeWait>()._WaitTime = 0.5f;
-            commonLevel._WaitPool = new[] { status };
-
-            GameObject ball = new GameObject("ballPhysicsObj");
-            ball.tag = "ball";
-            GameObject redBall = new GameObject("RedBall");
-            redBall.tag = "BallRed";
-            GameObject zoneHit = new GameObject("ZoneHit");
-            zoneHit.tag = "ZoneHit";
-            new GameObject("pfCharacterVariation");
-            GameObject director = new GameObject("★ Director Camera Root");
-            Child(director, "Director Camera").AddComponent<Camera>();
-            GameObject headLeft = new GameObject("HeadRoot_Out_Left");
-            headLeft.tag = "HeadRoot_Out_Left";
-            GameObject headRight = new GameObject("HeadRoot_Out_Right");
-            headRight.tag = "HeadRoot_Out_Right";
-            GameObject headLefty = new GameObject("Head_Root_Lefty");
-            headLefty.tag = "Head_Root_Lefty";
-        }
-
         /// <summary>A stadium: geometry and crowd only, which a scene without art does not have.</summary>
         private static void BuildStadium(string name)
         {
@@ -413,12 +376,13 @@ namespace Player
 
             sTopBar = Engine.BuildAsset("PfUiTopBar", go => go.AddComponent<UiTopBar>()).GetComponent<UiTopBar>();
 
+            BuildMatchAssets();
             AssetRegistry.Register("Audio/PfSoundManagerRuntime",
                 Engine.BuildAsset("PfSoundManagerRuntime", go => go.AddComponent<SoundManagerRuntime>()));
             AssetRegistry.Register("CutScene/pfCutSceneDB",
                 Engine.BuildAsset("pfCutSceneDB", go => go.AddComponent<CutSceneDB>()));
             AssetRegistry.Register("TeamCostume/pfCharacterVariationDB",
-                Engine.BuildAsset("pfCharacterVariationDB", go => go.AddComponent<CharacterVariationDB>()));
+                Engine.BuildAsset("pfCharacterVariationDB", go => CharacterDB(go.AddComponent<CharacterVariationDB>())));
         }
 
         /// <summary>A dialog prefab: the dialog component, its panel and texts, and buttons named as UiDialog matches them.</summary>

@@ -101,6 +101,7 @@ public class GameManager : MonoBehaviour {
             MeshRenderer[] childs = mCoreEngineRef.getBallPhysicsScript().gameObject.GetComponentsInChildren<MeshRenderer>();
             foreach (MeshRenderer child in childs)
             {
+                child.material.shader = Shader.Find("Character/CharacterSurfaceShader_NoShadow");
             }
 
         }
@@ -109,6 +110,7 @@ public class GameManager : MonoBehaviour {
             MeshRenderer[] childs = mCoreEngineRef.getBallPhysicsScript().gameObject.GetComponentsInChildren<MeshRenderer>();
             foreach (MeshRenderer child in childs)
             {
+                child.material.shader = Shader.Find("Character/CharacterSurfaceShader");
             }
         }
 
@@ -126,6 +128,7 @@ public class GameManager : MonoBehaviour {
             MeshRenderer[] childs = mCoreEngineRef.getBallPhysicsScript().gameObject.GetComponentsInChildren<MeshRenderer>();
             foreach (MeshRenderer child in childs)
             {
+                child.material.shader = Shader.Find("Character/CharacterSurfaceShader_NoShadow");
             }
 
         }
@@ -134,6 +137,7 @@ public class GameManager : MonoBehaviour {
             MeshRenderer[] childs = mCoreEngineRef.getBallPhysicsScript().gameObject.GetComponentsInChildren<MeshRenderer>();
             foreach (MeshRenderer child in childs)
             {
+                child.material.shader = Shader.Find("Character/CharacterSurfaceShader");
             }
         }
 
@@ -141,7 +145,7 @@ public class GameManager : MonoBehaviour {
 
     public void Load()
     {
-        // An AudioEventsReceiver is added on every Load; QuickPlay adds a second one below.
+        // An AudioEventsReceiver is added on every Load.
         gameObject.AddComponent<AudioEventsReceiver>();
 
        
@@ -161,7 +165,6 @@ public class GameManager : MonoBehaviour {
                 mCoreEngineRef.setLegendaryMode(false);
                break;
           case GameMode.QuickPlay:
-            gameObject .AddComponent<AudioEventsReceiver>();
                 mCoreEngineRef.setLegendaryMode(false);
                 mGamePlay = gameObject.AddComponent<GamePlaySeasonMode>();
                 break;

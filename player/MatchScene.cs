@@ -1,0 +1,573 @@
+// The match scene, ballphysics: the game manager and the match canvases, the core engine with its batting, bowling,
+// fielding, keeper, running, umpire, ball and camera parts, the characters' prefabs, the stadium loader, and the geometry
+// the core engine's code measures against (pitch, stumps, bat, pads), set plainly where the game's own numbers put them.
+using System;
+using System.Collections.Generic;
+using ss;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// The match: what VRManager and CamerasHandler look up by tag and name when it loads, GameManager (its game play
+        /// is added by mode when it loads), the two match canvases (legend, quick play: each switches itself off in the
+        /// other mode), the core engine, the characters, the stadium loader, and CommonLevel, which makes the scene active
+        /// and unloads LoadingScene once the game and the stadium are loaded.
+        /// </summary>
+        private static void BuildBallPhysics()
+        {
+            GameObject game = new GameObject("Game");
+            GameObject managerObject = Child(game, "GameManager");
+            managerObject.SetActive(false);
+            GameManager manager = managerObject.AddComponent<GameManager>();
+            CheckStatus gameLoaded = managerObject.AddComponent<CheckStatus>();
+
+            GameObject legendUi = Child(game, "UiGame");
+            legendUi.AddComponent<Canvas>();
+            legendUi.AddComponent<UiGame>();
+            GameObject quickPlayUi = Child(game, "UIGameQPM");
+            quickPlayUi.SetActive(false);
+            quickPlayUi.AddComponent<Canvas>();
+            UIGameQPM quickPlay = quickPlayUi.AddComponent<UIGameQPM>();
+            quickPlay._RefGameManager = manager;
+            quickPlay._PFUISeasonModeHud = sQuickPlayHud;
+            quickPlay._PFUISeasonModeBatsmanSelection = sBatsmanSelection;
+            quickPlay._PFUISeasonModeScoreBoard = sScoreBoard;
+            // The bowler's board is not under the canvas: its children are the HUD prefabs only (CamerasHandler waits
+            // for them).
+            GameObject bowlerBoard = Child(game, "BowlerBoard");
+            Set(quickPlay, "bowlerSpeed", Child(bowlerBoard, "bowlerSpeed").AddComponent<Text>());
+            Set(quickPlay, "bowlerName", Child(bowlerBoard, "bowlerName").AddComponent<Text>());
+
+            CoreEngineInterfaceScript engine = BuildCoreEngine();
+            BuildCharacters();
+
+            GameObject cutScenes = new GameObject("CutSceneManager");
+            cutScenes.AddComponent<CutSceneManager>();
+            GameObject thirdUmpire = new GameObject("ThirdUmpireDisplay");
+            thirdUmpire.AddComponent<Animator>();
+            thirdUmpire.AddComponent<ThirdUmpireDisplay>();
+
+            GameObject stadium = new GameObject("LoadScene");
+            CheckStatus stadiumLoaded = stadium.AddComponent<CheckStatus>();
+            stadium.AddComponent<ss.LoadScene>();
+
+            GameObject level = new GameObject("CommonLevel");
+            CommonLevel commonLevel = level.AddComponent<CommonLevel>();
+            commonLevel._LoadMatchScene = true;
+            commonLevel._WaitPool = new[] { gameLoaded, stadiumLoaded };
+
+            GameObject ball = engine.CoreBallModuleObj.GetComponent<CoreBallModuleScript>().ballPhysicsObj;
+            GameObject redBall = new GameObject("RedBall");
+            redBall.tag = "BallRed";
+            GameObject zoneHit = new GameObject("ZoneHit");
+            zoneHit.tag = "ZoneHit";
+            GameObject director = new GameObject("★ Director Camera Root");
+            Child(director, "Director Camera").AddComponent<Camera>();
+            GameObject headLeft = new GameObject("HeadRoot_Out_Left");
+            headLeft.tag = "HeadRoot_Out_Left";
+            headLeft.AddComponent<HeadRootValue>();
+            GameObject headRight = new GameObject("HeadRoot_Out_Right");
+            headRight.tag = "HeadRoot_Out_Right";
+            GameObject headLefty = new GameObject("Head_Root_Lefty");
+            headLefty.tag = "Head_Root_Lefty";
+
+            // Awake order as the scene's: the core engine and the characters are up before the game manager loads.
+            managerObject.SetActive(true);
+            quickPlayUi.SetActive(true);
+        }
+
+        /// <summary>The core engine object and the parts it links (CoreEngineInterfaceScript.Start reads each of them).</summary>
+        private static CoreEngineInterfaceScript BuildCoreEngine()
+        {
+            GameObject paramsObject = new GameObject("GameParams");
+            paramsObject.AddComponent<GameParamsScript>();
+
+            GameObject playData = new GameObject("GamePlayData");
+            playData.SetActive(false);
+            GamePlayData data = playData.AddComponent<GamePlayData>();
+            data._GamePlayParams = sGamePlayParams;
+            playData.SetActive(true);
+
+            GameObject engineObject = new GameObject("CoreEngineInterfaceObj");
+            engineObject.SetActive(false);
+            CoreEngineInterfaceScript engine = engineObject.AddComponent<CoreEngineInterfaceScript>();
+
+            GameObject ballObject = new GameObject("ballPhysicsObj");
+            ballObject.tag = "ball";
+            ballObject.SetActive(false);
+            Child(ballObject, "Trail").AddComponent<TrailRenderer>();
+            ballObject.AddComponent<Rigidbody>();
+            ballObject.AddComponent<SphereCollider>();
+            ballObject.AddComponent<TrailRenderer>();
+            ballObject.AddComponent<MeshRenderer>();
+            ballObject.AddComponent<BallTrailColor>();
+            ballphysicsScript ball = ballObject.AddComponent<ballphysicsScript>();
+
+            GameObject ballModuleObject = Child(engineObject, "CoreBallModuleObj");
+            CoreBallModuleScript ballModule = ballModuleObject.AddComponent<CoreBallModuleScript>();
+            ballModule.coreEngineInterfaceObj = engineObject;
+            ballModule.ballPhysicsObj = ballObject;
+
+            GameObject battingObject = Child(engineObject, "CoreBattingObj");
+            battingObject.tag = "CoreBattingObj";
+            CoreBattingScript batting = battingObject.AddComponent<CoreBattingScript>();
+            RunScript run = battingObject.AddComponent<RunScript>();
+            battingObject.AddComponent<CoreInputControlsScript>();
+            batting.coreEngineInterfaceRef = engine;
+            batting.ballObj = ballObject;
+            batting.gameparamsObj = paramsObject;
+            batting.CoreInputControlObj = battingObject;
+            run.coreEngineInterfaceRef = engine;
+            ballModule.runningScript = run;
+
+            GameObject bowlingObject = Child(engineObject, "CoreBowlingObj");
+            CoreBowlingScript bowling = bowlingObject.AddComponent<CoreBowlingScript>();
+            bowling.gameparamsObj = paramsObject;
+            GameObject dummyBall = Child(bowlingObject, "DummyBall");
+            dummyBall.AddComponent<Rigidbody>();
+            dummyBall.AddComponent<SphereCollider>();
+            bowling._DummyBall = dummyBall.AddComponent<DummyBallScript>();
+
+            GameObject fieldingObject = Child(engineObject, "CoreFieldingObj");
+            fieldingObject.tag = "CoreFieldingObj";
+            CoreFieldingScript fielding = fieldingObject.AddComponent<CoreFieldingScript>();
+            fielding.gameParamsScriptRef = paramsObject.GetComponent<GameParamsScript>();
+
+            GameObject keeperObject = Child(engineObject, "WicketKeeper");
+            WicketKeeperScript keeper = keeperObject.AddComponent<WicketKeeperScript>();
+            keeper.coreEngineInterfaceRef = engine;
+
+            GameObject cameraObject = Child(engineObject, "CoreCameraObj");
+            CoreCameraScript coreCamera = cameraObject.AddComponent<CoreCameraScript>();
+            coreCamera.coreEngineInterfaceRef = engine;
+            fielding.coreCameraObj = cameraObject;
+            batting.coreCameraObj = cameraObject;
+
+            GameObject umpireObject = Child(engineObject, "umpirescript");
+            Umpire umpire = umpireObject.AddComponent<Umpire>();
+            umpire.coreEngineInterfaceScriptRef = engine;
+            umpireObject.AddComponent<BattingTimingDisplay>();
+            umpireObject.AddComponent<DecisionScript>();
+
+            GameObject wickets = BuildWickets(ballModuleObject);
+            keeper.batsmanEndWicket = wickets.GetComponent<wicketScript>().batsmanWickets[1];
+            keeper.bowlerEndWicket = wickets.GetComponent<wicketScript>().bowlingWickets[1];
+
+            ball.coreEngineInterfaceObj = engineObject;
+            ball.coreBattingObj = battingObject;
+            ball.coreBowlingObj = bowlingObject;
+            ball.coreBallModuleObj = ballModuleObject;
+            ball.coreFieldingModuleObj = fieldingObject;
+            ball.coreCameraObj = cameraObject;
+            ball.wicketsObj = wickets;
+
+            engine.CoreBallModuleObj = ballModuleObject;
+            engine.CoreBowlingObj = bowlingObject;
+            engine.coreFieldingScriptRef = fielding;
+            engine.CoreWKObj = keeperObject;
+            engine.WicketKeeper = keeperObject;
+            engine.CoreBattingObj = battingObject;
+            engine.runningScript = battingObject;
+            engine.umpireScriptRef = umpire;
+            engine.CoreCameraObj = cameraObject;
+
+            GameObject pitch = new GameObject("pitch");
+            pitch.AddComponent<BoxCollider>().size = new Vector3(3f, 0.2f, 30f);
+            pitch.transform.position = new Vector3(0f, -0.1f, 0f);
+
+            ballObject.SetActive(true);
+            engineObject.SetActive(true);
+            return engine;
+        }
+
+        /// <summary>The stumps at both ends (wicketScript puts each stump where the game has it), with the trigger the ball hits.</summary>
+        private static GameObject BuildWickets(GameObject ballModule)
+        {
+            GameObject wicketsObject = new GameObject("Wickets");
+            wicketsObject.SetActive(false);
+            wicketScript wickets = wicketsObject.AddComponent<wicketScript>();
+            wickets.batsmanWickets = Stumps(wicketsObject, "BatsmanStump");
+            wickets.bowlingWickets = Stumps(wicketsObject, "BowlerStump");
+            wickets.newBatsmanWickets = Stumps(wicketsObject, "BatsmanWicketPart", 5);
+            wickets.newBowlingWickets = Stumps(wicketsObject, "BowlerWicketPart", 5);
+            wicketsObject.SetActive(true);
+            return wicketsObject;
+        }
+
+        private static GameObject[] Stumps(GameObject parent, string name, int count = 3)
+        {
+            GameObject[] stumps = new GameObject[count];
+            for (int i = 0; i < count; i++)
+            {
+                stumps[i] = Child(parent, name + i);
+                stumps[i].AddComponent<Rigidbody>().isKinematic = true;
+            }
+            return stumps;
+        }
+
+        /// <summary>The character loader with its prefabs (batsman, fielder, keeper), the umpires and the hero model.</summary>
+        private static void BuildCharacters()
+        {
+            GameObject root = new GameObject("pfCharacterVariation");
+            root.SetActive(false);
+            CharacterLoader loader = root.AddComponent<CharacterLoader>();
+            root.AddComponent<CharacterVariation>();
+            CostumeLoader costumes = root.AddComponent<CostumeLoader>();
+            GameObject baker = Child(root, "CostumeBaker");
+            TextureBaker textureBaker = baker.AddComponent<TextureBaker>();
+            Set(costumes, "SSCostumeBaker", textureBaker);
+            Set(loader, "_BatsManGO", sBatsman);
+            Set(loader, "_BatsManOfflineGO", sBatsman);
+            Set(loader, "_WickerKeeperGO", sKeeper);
+            Set(loader, "_FielderBowlerGO", sFielder);
+            Set(loader, "mUmpireGO", Umpire(root, "Umpire"));
+            Set(loader, "mLegUmpireGO", Umpire(root, "LegUmpire"));
+            object hero = new CharacterLoader.TelreliaModelContainer();
+            Set(hero, "_ModelType", SsCommon.EnumStore.TelreliaModelType.Thirty_Five_Years);
+            Set(hero, "_Prefab", sHero.gameObject);
+            Set(loader, "_List_TelreliaModels", new List<CharacterLoader.TelreliaModelContainer> { (CharacterLoader.TelreliaModelContainer)hero });
+            root.SetActive(true);
+        }
+
+        /// <summary>The characters' database: a kit material for each character type (the kits are baked on them).</summary>
+        private static void CharacterDB(CharacterVariationDB db)
+        {
+            List<CharacterTypeDataItem> kits = new List<CharacterTypeDataItem>();
+            foreach (CharacterVariation.CharacterType type in Enum.GetValues(typeof(CharacterVariation.CharacterType)))
+            {
+                CharacterTypeDataItem kit = new CharacterTypeDataItem();
+                kit.characterType = type;
+                kit.characterMaterial = new Material(Shader.Find("Character/CharacterSurfaceShader")) { name = "Kit_" + type };
+                kits.Add(kit);
+            }
+            Set(db, "_List_CharacterTypeMaterials", kits);
+        }
+
+        /// <summary>
+        /// A team's costume prefab (Resources "TeamCostume/" + jersey id, for each jersey of the team tables): a kit for
+        /// each character type, baked by CostumeLoader's texture baker.
+        /// </summary>
+        private static void BuildCostumes()
+        {
+            foreach (string team in new[] { "IND", "AUS", "ENG", "NZ", "HHK", "DFC", "CKG", "VTG", "LHR", "LIR", "LNL", "LSW" })
+            {
+                string jersey = "Jersey_" + team;
+                AssetRegistry.Register("TeamCostume/" + jersey, Engine.BuildAsset(jersey, go =>
+                {
+                    CostumeConfigurator costume = go.AddComponent<CostumeConfigurator>();
+                    List<CostumeConfigurator.CostumeItem> kits = new List<CostumeConfigurator.CostumeItem>();
+                    foreach (CharacterVariation.CharacterType type in Enum.GetValues(typeof(CharacterVariation.CharacterType)))
+                    {
+                        CostumeConfigurator.CostumeItem kit = new CostumeConfigurator.CostumeItem();
+                        kit._CharacterType = type;
+                        kit._CostumeGO = Child(go, type.ToString());
+                        kits.Add(kit);
+                    }
+                    Set(costume, "_List_Costume", kits);
+                }).GetComponent<CostumeConfigurator>());
+            }
+        }
+
+        private static GameObject Umpire(GameObject parent, string name)
+        {
+            GameObject umpire = Child(parent, name);
+            umpire.AddComponent<Animator>();
+            Child(umpire, "Model").AddComponent<SkinnedMeshRenderer>();
+            return umpire;
+        }
+
+        // ---- match prefabs and assets ----
+
+        private static GamePlayParams sGamePlayParams;
+        private static CricketCharacter sBatsman;
+        private static CricketCharacter sHero;
+        private static CricketCharacter sFielder;
+        private static CricketCharacter sKeeper;
+
+        private static UIQuickPlayModeHud sQuickPlayHud;
+        private static UIQuickPlayModeBatsmanSelection sBatsmanSelection;
+        private static UIQuickPlayModeScoreBoard sScoreBoard;
+
+        /// <summary>
+        /// The quick play HUD prefab: its texts and panels are what a canvas without art holds; the buttons the code
+        /// looks into (run, cancel, dive, loft), the current over's six ball slots and the mini map are set here.
+        /// </summary>
+        private static void BuildQuickPlayHudPrefabs()
+        {
+            sQuickPlayHud = Engine.BuildAsset("PfUISeasonModeHud", go =>
+            {
+                go.AddComponent<RectTransform>();
+                go.AddComponent<CanvasGroup>();
+                UIQuickPlayModeHud hud = go.AddComponent<UIQuickPlayModeHud>();
+                hud._ButtonRun = UiButton(go, "_ButtonRun");
+                hud._ButtonCancel = UiButton(go, "_ButtonCancel");
+                hud._ButtonDive = UiButton(go, "_ButtonDive");
+                GameObject loft = Child(go, "_ButtonAgressive");
+                loft.AddComponent<Toggle>();
+                hud._ButtonAgressive = loft;
+                hud._CurrentOverInfo = OverInfo(go, "_CurrentOverInfo");
+                hud._CurrentOverInfoP1 = OverInfo(go, "_CurrentOverInfoP1");
+                hud._CurrentOverInfoP2 = OverInfo(go, "_CurrentOverInfoP2");
+                GameObject miniMap = Child(go, "MiniMap");
+                MiniMap map = miniMap.AddComponent<MiniMap>();
+                map._GroundHeight = map._GroundWidth = 170f;
+                map._MiniMapHeight = map._MiniMapWidth = 170f;
+                map._PfMinimapIcon = Engine.BuildAsset("PfMinimapIcon", icon =>
+                {
+                    icon.AddComponent<RectTransform>();
+                    icon.AddComponent<Image>();
+                    icon.AddComponent<MiniMapIcon>();
+                });
+            }).GetComponent<UIQuickPlayModeHud>();
+
+            sBatsmanSelection = Engine.BuildAsset("PfUISeasonModeBatsmanSelection", go =>
+            {
+                go.AddComponent<RectTransform>();
+                UIQuickPlayModeBatsmanSelection selection = go.AddComponent<UIQuickPlayModeBatsmanSelection>();
+                UIBatsmanSelectionTable table = Child(go, "BatsmanSelectionTable").AddComponent<UIBatsmanSelectionTable>();
+                table._FirstRow = Row<UIBatsmanSelectionTableRow>(table.gameObject, "BatsmanRow");
+            }).GetComponent<UIQuickPlayModeBatsmanSelection>();
+
+            sScoreBoard = Engine.BuildAsset("PfUISeasonModeScoreBoard", go =>
+            {
+                go.AddComponent<RectTransform>();
+                UIQuickPlayModeScoreBoard board = go.AddComponent<UIQuickPlayModeScoreBoard>();
+                foreach (GameObject panel in new[] { board.win, board.lost, board.draw, board.FanfareBtns })
+                {
+                    panel.SetActive(false);
+                }
+                UIBattingScoreTable batting = Child(board.summary, "BattingScoreTable").AddComponent<UIBattingScoreTable>();
+                batting._FirstRow = Row<UIBattingScoreTableRow>(batting.gameObject, "BattingRow");
+                UIBowlingScoreTable bowling = Child(board.summary, "BowlingScoreTable").AddComponent<UIBowlingScoreTable>();
+                bowling._FirstRow = Row<UIBowlingScoreTableRow>(bowling.gameObject, "BowlingRow");
+            }).GetComponent<UIQuickPlayModeScoreBoard>();
+        }
+
+        private static GameObject UiButton(GameObject parent, string name)
+        {
+            GameObject button = Child(parent, name);
+            button.AddComponent<Image>();
+            button.AddComponent<Button>();
+            return button;
+        }
+
+        /// <summary>The current over's panel: six ball slots, each an image with its text.</summary>
+        private static UICurrentOverInfo OverInfo(GameObject parent, string name)
+        {
+            GameObject panel = Child(parent, name);
+            for (int i = 0; i < 6; i++)
+            {
+                GameObject slot = Child(panel, "Ball" + (i + 1));
+                slot.AddComponent<Image>();
+                Child(slot, "Text").AddComponent<Text>();
+            }
+            return panel.AddComponent<UICurrentOverInfo>();
+        }
+
+        /// <summary>A table's first row (the table copies it for the others), a button.</summary>
+        private static T Row<T>(GameObject table, string name) where T : Component
+        {
+            GameObject row = Child(table, name);
+            row.AddComponent<Image>();
+            row.AddComponent<Button>();
+            return row.AddComponent<T>();
+        }
+
+        /// <summary>The GamePlayParams asset (shot data, field presets) and the characters' prefabs.</summary>
+        private static void BuildMatchAssets()
+        {
+            sGamePlayParams = ScriptableObject.CreateInstance<GamePlayParams>();
+            sGamePlayParams.name = "GamePlayData";
+            sGamePlayParams._TelreliaShotData = ScriptableObject.CreateInstance<ShotSelectionData>();
+            sGamePlayParams._OtherShotData = ScriptableObject.CreateInstance<ShotSelectionData>();
+            sGamePlayParams._FieldPresets = FieldPresets();
+            sGamePlayParams._LegendaryFieldPresets = FieldPresets();
+
+            sBatsman = Character("pfBatsman", CharacterVariation.CharacterType.BATSMAN, typeof(CricketCharacter));
+            sHero = Character("pfTelreliaBatsman_35", CharacterVariation.CharacterType.BATSMAN, typeof(HeroCricketerCharacter));
+            sFielder = Character("pfFielder", CharacterVariation.CharacterType.FIELDER_BOWLER, typeof(CricketCharacter));
+            sKeeper = Character("pfWicketKeeper", CharacterVariation.CharacterType.WICKET_KEEPER, typeof(CricketCharacter));
+            BuildCostumes();
+            BuildQuickPlayHudPrefabs();
+        }
+
+        /// <summary>
+        /// A character prefab: the model's parts CricketCharacter and CharacterVariation dress, the Animator, and the bones
+        /// the game finds by name (GetBatsmanBoneObj, GetFielderHandBone, CharacterLoader's shadow), placed on the body.
+        /// </summary>
+        private static CricketCharacter Character(string name, CharacterVariation.CharacterType type, Type characterType)
+        {
+            CricketCharacter character = null;
+            Engine.BuildAsset(name, go =>
+            {
+                go.AddComponent<Animator>();
+                GameObject body = type == CharacterVariation.CharacterType.WICKET_KEEPER ? Child(go, "ss_WKepper_508") : go;
+                GameObject mainRoot = Child(body, "MainRoot");
+                mainRoot.transform.localPosition = new Vector3(0f, 1f, 0f);
+                GameObject rootBone = Child(mainRoot, "Root_J");
+                Child(rootBone, "Spine_J").transform.localPosition = new Vector3(0f, 0.3f, 0f);
+                GameObject head = Child(go, "HeadRoot");
+                head.transform.localPosition = new Vector3(0f, 1.7f, 0f);
+
+                character = (CricketCharacter)go.AddComponent(characterType);
+                Set(character, "_CharacterType", type);
+                Set(character, "_Torso_MeshGO", Mesh(go, "Torso"));
+                Set(character, "_Skin_MeshGO", Mesh(go, "Skin"));
+                Set(character, "_headRoot", head);
+                Set(character, "_headMesh", Mesh(head, "Head"));
+                character._Bat = Mesh(go, "BatMesh");
+                if (character is HeroCricketerCharacter)
+                {
+                    object helmet = new HeroCricketerCharacter.HelmentDetail();
+                    Set(helmet, "_HeadWithHelmetGO", Mesh(head, "HeadWithHelmet"));
+                    Set(character, "_HelmetDetail", helmet);
+                }
+
+                if (type == CharacterVariation.CharacterType.BATSMAN)
+                {
+                    go.AddComponent<IKControl>();
+                    go.AddComponent<GetBatsmanBoneObj>();
+                    BuildBatsmanBones(go);
+                }
+                else
+                {
+                    go.AddComponent<GetFielderHandBone>();
+                    if (type == CharacterVariation.CharacterType.WICKET_KEEPER)
+                    {
+                        go.AddComponent<IKControlWK>();
+                    }
+                    else
+                    {
+                        go.AddComponent<IKControlFielder>();
+                    }
+                    BuildFielderBones(go);
+                }
+            });
+            return character;
+        }
+
+        private static GameObject Mesh(GameObject parent, string name)
+        {
+            GameObject mesh = Child(parent, name);
+            mesh.AddComponent<SkinnedMeshRenderer>();
+            return mesh;
+        }
+
+        /// <summary>
+        /// The batsman's hands and bat (SetMirror puts the bat in the right hand, or in the mirror parent for a
+        /// left-hander): the bat's trigger (batCollisionScript), its points and zones (BatGrid), and the pads' trigger.
+        /// </summary>
+        private static void BuildBatsmanBones(GameObject go)
+        {
+            GameObject rightHand = Child(go, "RHand_J");
+            rightHand.transform.localPosition = new Vector3(0.25f, 1.0f, 0.3f);
+            GameObject leftHand = Child(go, "LHand_J");
+            leftHand.transform.localPosition = new Vector3(0.15f, 1.0f, 0.3f);
+            Child(go, "MirrorParentBat").transform.localPosition = new Vector3(-0.25f, 1.0f, 0.3f);
+            Child(go, "nonStrikerBat").transform.localPosition = new Vector3(0.25f, 0.9f, 0f);
+
+            GameObject bat = Child(rightHand, "bat_J");
+            BoxCollider batCollider = bat.AddComponent<BoxCollider>();
+            batCollider.isTrigger = true;
+            batCollider.center = new Vector3(0f, 0f, -0.45f);
+            batCollider.size = new Vector3(0.12f, 0.06f, 0.9f);
+            bat.AddComponent<batCollisionScript>();
+
+            GameObject points = Child(bat, "batballref");
+            string[] names = { "top", "middle", "bottom", "leftedge", "rightedge" };
+            Vector3[] places =
+            {
+                new Vector3(0f, 0f, -0.2f), new Vector3(0f, 0f, -0.5f), new Vector3(0f, 0f, -0.8f),
+                new Vector3(0f, 0.045f, -0.5f), new Vector3(0f, -0.045f, -0.5f)
+            };
+            for (int i = 0; i < names.Length; i++)
+            {
+                Child(points, names[i]).transform.localPosition = places[i];
+            }
+            GameObject zones = Child(points, "GridParent");
+            BatGrid grid = points.AddComponent<BatGrid>();
+            BoxCollider full = Zone(zones, "Full");
+            full.center = new Vector3(0f, 0f, -0.5f);
+            full.size = new Vector3(0.12f, 0.12f, 1f);
+            grid._Full = full;
+            grid._BatFittingCollider = full;
+            grid._Top = Zone(zones, "Top");
+            grid._Middle = Zone(zones, "Middle");
+            grid._Bottom = Zone(zones, "Bottom");
+            grid._Left = Zone(zones, "Left");
+            grid._Right = Zone(zones, "Right");
+
+            GameObject pads = Child(go, "Pads");
+            pads.tag = "batsmanpad";
+            BoxCollider padCollider = pads.AddComponent<BoxCollider>();
+            padCollider.isTrigger = true;
+            padCollider.center = new Vector3(0f, 0.3f, 0.1f);
+            padCollider.size = new Vector3(0.4f, 0.6f, 0.2f);
+        }
+
+        /// <summary>A bat zone box: only measured against (BatGrid's raycasts), never touched by the ball.</summary>
+        private static BoxCollider Zone(GameObject parent, string name)
+        {
+            BoxCollider zone = Child(parent, name).AddComponent<BoxCollider>();
+            zone.isTrigger = true;
+            zone.enabled = false;
+            return zone;
+        }
+
+        /// <summary>Where a fielder holds the ball (each hand) and where it is at the end of each catch and fielding move.</summary>
+        private static void BuildFielderBones(GameObject go)
+        {
+            Child(go, "RightHandBallPos").transform.localPosition = new Vector3(0.3f, 1.2f, 0.3f);
+            Child(go, "LeftHandBallPos").transform.localPosition = new Vector3(-0.3f, 1.2f, 0.3f);
+            string[] high =
+            {
+                "Sphere_high_catch", "Sphere_high_jump_catch", "on_boundry_sphere", "shoulder_catch_sphere", "whileRunning_catch_sphere",
+                "wk_highcatch", "wk_highcatch_l"
+            };
+            string[] low =
+            {
+                "Sphere_dive_forward_catch", "Sphere_r_side_catch", "dive_backward_sphere", "l_dive_sphere", "lower_catch_sphere",
+                "overarmfieldingsphere", "underarmfieldingsphere", "slidefieldingsphere", "chasebackfieldingsphere", "touchknee2",
+                "underarmflick01", "touchknee2left", "underarmflick01left", "r_dislodge", "l_dislodge", "wk_lowcatch", "wk_r_side_catch",
+                "wk_l_side_catch", "wk_l_wideball", "wk_r_wideball", "wk_l_moving_laterally", "wk_r_moving_laterally", "wk_standandstumping"
+            };
+            foreach (string point in high)
+            {
+                Child(go, point).transform.localPosition = new Vector3(0f, 2f, 0.4f);
+            }
+            foreach (string point in low)
+            {
+                Child(go, point).transform.localPosition = new Vector3(0f, 0.5f, 0.6f);
+            }
+        }
+
+        /// <summary>The field presets (FieldPresetData): for now one powerplay field each hand.</summary>
+        private static FieldPresetData FieldPresets()
+        {
+            FieldPresetData presets = ScriptableObject.CreateInstance<FieldPresetData>();
+            List<FieldPresetData.Preset> list = new List<FieldPresetData.Preset>();
+            foreach (FieldPresetData.BowlerType bowler in Enum.GetValues(typeof(FieldPresetData.BowlerType)))
+            {
+                foreach (FieldPresetData.Hand hand in Enum.GetValues(typeof(FieldPresetData.Hand)))
+                {
+                    FieldPresetData.Preset preset = new FieldPresetData.Preset();
+                    preset._Name = bowler + "_" + hand;
+                    preset._BowlerType = bowler;
+                    preset._BatsmanHand = hand;
+                    int side = hand == FieldPresetData.Hand.RIGHT ? 1 : -1;
+                    preset._Values = new[]
+                    {
+                        string.Join(",", new[] { 4 * side, -24, 12 * side, -18, 25 * side, -12, 25 * side, 5, 10 * side, 20, -10 * side, 20, -25 * side, 2, -25 * side, -12, -20 * side, -50 })
+                    };
+                    list.Add(preset);
+                }
+            }
+            presets._PresetList = list.ToArray();
+            return presets;
+        }
+    }
+}
