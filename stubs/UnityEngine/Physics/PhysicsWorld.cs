@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics simulation step (Unity engine): moves rigidbodies, then sends trigger and collision messages by overlap, with no collision response.
+// Stand-in for Unity's physics simulation step (Unity engine): moves rigidbodies, bounces a moving body off a still collider it hits (restitution only), then sends trigger and collision messages by overlap.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -114,6 +114,7 @@ namespace UnityEngine
 
             Dictionary<PairKey, Pair> now = new Dictionary<PairKey, Pair>();
             List<KeyValuePair<Pair, Vector3>> entered = new List<KeyValuePair<Pair, Vector3>>();
+            List<KeyValuePair<Entry, Entry>> bounces = new List<KeyValuePair<Entry, Entry>>();
             for (int i = 0; i < entries.Count; i++)
             {
                 for (int j = i + 1; j < entries.Count; j++)
@@ -146,6 +147,14 @@ namespace UnityEngine
                     {
                         continue;
                     }
+                    if (!trigger && Still(b) && !Still(a))
+                    {
+                        bounces.Add(new KeyValuePair<Entry, Entry>(a, b));
+                    }
+                    else if (!trigger && Still(a) && !Still(b))
+                    {
+                        bounces.Add(new KeyValuePair<Entry, Entry>(b, a));
+                    }
                     PairKey key = new PairKey(a.collider, b.collider);
                     Pair pair;
                     if (!sTouching.TryGetValue(key, out pair))
@@ -160,6 +169,11 @@ namespace UnityEngine
                     }
                     now[key] = pair;
                 }
+            }
+
+            foreach (KeyValuePair<Entry, Entry> bounce in bounces)
+            {
+                Bounce(bounce.Key, bounce.Value);
             }
 
             List<Pair> left = new List<Pair>();
@@ -201,6 +215,81 @@ namespace UnityEngine
                     Send(p.b, p.rbB, "OnCollisionExit", new Collision(p.a, new ContactPoint[0]));
                 }
             }
+        }
+
+        private static bool Still(Entry e)
+        {
+            return e.rb == null || e.rb.isKinematic;
+        }
+
+        // Unity's collision response, restitution only: the moving body is put back on the face of the still collider's
+        // box it came through, and the part of its velocity into that face is turned back, scaled by the two materials'
+        // bounciness as their combine modes give it. A body already resting inside is pushed out the nearest face.
+        private static void Bounce(Entry body, Entry still)
+        {
+            Vector3 half = (body.max - body.min) * 0.5f;
+            Vector3 center = (body.max + body.min) * 0.5f;
+            Vector3 min = still.min - half;
+            Vector3 max = still.max + half;
+            Vector3 before = center - body.move;
+            float length = body.move.magnitude;
+            float distance;
+            Vector3 normal;
+            Vector3 at;
+            if (length > 1e-9f && Collider.RaycastBox(before, body.move / length, min, max, out distance, out normal) && distance <= length)
+            {
+                at = before + body.move / length * distance;
+            }
+            else
+            {
+                float[] depth = { center.x - min.x, max.x - center.x, center.y - min.y, max.y - center.y, center.z - min.z, max.z - center.z };
+                int face = 0;
+                for (int i = 1; i < 6; i++)
+                {
+                    if (depth[i] < depth[face])
+                    {
+                        face = i;
+                    }
+                }
+                if (depth[face] < 0f)
+                {
+                    return;
+                }
+                float sign = face % 2 == 0 ? -1f : 1f;
+                normal = new Vector3(face / 2 == 0 ? sign : 0f, face / 2 == 1 ? sign : 0f, face / 2 == 2 ? sign : 0f);
+                at = center + normal * depth[face];
+            }
+            Rigidbody rb = body.rb;
+            rb.transform.position = rb.transform.position + (at - center);
+            Vector3 v = rb.velocity;
+            float into = Vector3.Dot(v, normal);
+            if (into < 0f)
+            {
+                float bounciness = Combine(body.collider.material, still.collider.material);
+                rb.velocity = v - normal * ((1f + bounciness) * into);
+            }
+        }
+
+        // Of two combine modes the one Unity ranks higher is used: Maximum, then Multiply, then Minimum, then Average.
+        private static float Combine(PhysicMaterial a, PhysicMaterial b)
+        {
+            PhysicMaterialCombine mode = Rank(a.bounceCombine) >= Rank(b.bounceCombine) ? a.bounceCombine : b.bounceCombine;
+            switch (mode)
+            {
+                case PhysicMaterialCombine.Maximum:
+                    return Math.Max(a.bounciness, b.bounciness);
+                case PhysicMaterialCombine.Multiply:
+                    return a.bounciness * b.bounciness;
+                case PhysicMaterialCombine.Minimum:
+                    return Math.Min(a.bounciness, b.bounciness);
+                default:
+                    return (a.bounciness + b.bounciness) * 0.5f;
+            }
+        }
+
+        private static int Rank(PhysicMaterialCombine mode)
+        {
+            return mode == PhysicMaterialCombine.Maximum ? 3 : mode == PhysicMaterialCombine.Multiply ? 2 : mode == PhysicMaterialCombine.Minimum ? 1 : 0;
         }
 
         // The message goes to the collider's GameObject and, when the rigidbody sits on a parent, to that one too.

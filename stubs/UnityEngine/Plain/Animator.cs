@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator, AnimatorStateInfo, AvatarIKGoal, RuntimeAnimatorController and StateMachineBehaviour (Unity engine): keeps parameters and the current state's name; the state's normalized time runs with game time (each state taken as one second long); moves no bones.
+// Stand-in for UnityEngine.Animator, AnimatorStateInfo, AvatarIKGoal, RuntimeAnimatorController and StateMachineBehaviour (Unity engine): keeps parameters and the current state's name; a new value of an int parameter starts the state its controller's transition names; the state's normalized time runs with game time (each state taken as one second long); moves no bones.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -13,8 +13,16 @@ namespace UnityEngine
         RightHand = 3
     }
 
+    // An animator controller asset: the transitions a new value of an int parameter starts (from any state), as the host's
+    // scene builder gives them (there are no clips or graphs to read them from).
     public class RuntimeAnimatorController : Object
     {
+        internal readonly Dictionary<KeyValuePair<int, int>, int> mIntTransitions = new Dictionary<KeyValuePair<int, int>, int>();
+
+        public void AddTransition(string parameter, int value, string state)
+        {
+            mIntTransitions[new KeyValuePair<int, int>(Animator.StringToHash(parameter), value)] = Animator.StringToHash(state);
+        }
     }
 
     public struct AnimatorStateInfo
@@ -180,7 +188,16 @@ namespace UnityEngine
 
         public void SetInteger(string name, int value)
         {
-            mInts[StringToHash(name)] = value;
+            int id = StringToHash(name);
+            int old;
+            bool changed = !mInts.TryGetValue(id, out old) || old != value;
+            mInts[id] = value;
+            int state;
+            if (changed && runtimeAnimatorController != null
+                && runtimeAnimatorController.mIntTransitions.TryGetValue(new KeyValuePair<int, int>(id, value), out state))
+            {
+                Play(state, -1, 0f);
+            }
         }
 
         public int GetInteger(string name)
