@@ -41,6 +41,7 @@ namespace Player
             GameObject bowlerBoard = Child(game, "BowlerBoard");
             Set(quickPlay, "bowlerSpeed", Child(bowlerBoard, "bowlerSpeed").AddComponent<Text>());
             Set(quickPlay, "bowlerName", Child(bowlerBoard, "bowlerName").AddComponent<Text>());
+            quickPlay.interCom = bowlerBoard.AddComponent<InterCommunication>();
 
             CoreEngineInterfaceScript engine = BuildCoreEngine();
             BuildCharacters();
@@ -63,6 +64,7 @@ namespace Player
             GameObject ball = engine.CoreBallModuleObj.GetComponent<CoreBallModuleScript>().ballPhysicsObj;
             GameObject redBall = new GameObject("RedBall");
             redBall.tag = "BallRed";
+            redBall.AddComponent<MeshRenderer>();
             GameObject zoneHit = new GameObject("ZoneHit");
             zoneHit.tag = "ZoneHit";
             GameObject director = new GameObject("★ Director Camera Root");
@@ -72,6 +74,7 @@ namespace Player
             headLeft.AddComponent<HeadRootValue>();
             GameObject headRight = new GameObject("HeadRoot_Out_Right");
             headRight.tag = "HeadRoot_Out_Right";
+            new GameObject("HeadMount_Telrelia").AddComponent<HeadMountObject>();
             GameObject headLefty = new GameObject("Head_Root_Lefty");
             headLefty.tag = "Head_Root_Lefty";
 
@@ -106,11 +109,18 @@ namespace Player
             ballObject.AddComponent<MeshRenderer>();
             ballObject.AddComponent<BallTrailColor>();
             ballphysicsScript ball = ballObject.AddComponent<ballphysicsScript>();
+            // A cricket ball: the code gives its collider a radius of 0.78 (in the ball's scale) for a delivery.
+            ballObject.transform.localScale = new Vector3(0.05f, 0.05f, 0.05f);
+            GameObject replayHit = new GameObject("ReplayHitTrigger");
+            SphereCollider replayHitCollider = replayHit.AddComponent<SphereCollider>();
+            replayHitCollider.isTrigger = true;
+            replayHitCollider.radius = 0.3f;
+            ball._ReplayHitTrigger = replayHit.AddComponent<ReplayBatHitTrigger>();
 
             GameObject ballModuleObject = Child(engineObject, "CoreBallModuleObj");
             CoreBallModuleScript ballModule = ballModuleObject.AddComponent<CoreBallModuleScript>();
-            ballModule.coreEngineInterfaceObj = engineObject;
-            ballModule.ballPhysicsObj = ballObject;
+            Set(ballModule, "coreEngineInterfaceObj", engineObject);
+            Set(ballModule, "ballPhysicsObj", ballObject);
 
             GameObject battingObject = Child(engineObject, "CoreBattingObj");
             battingObject.tag = "CoreBattingObj";
@@ -118,19 +128,24 @@ namespace Player
             RunScript run = battingObject.AddComponent<RunScript>();
             battingObject.AddComponent<CoreInputControlsScript>();
             batting.coreEngineInterfaceRef = engine;
-            batting.ballObj = ballObject;
-            batting.gameparamsObj = paramsObject;
-            batting.CoreInputControlObj = battingObject;
+            Set(batting, "ballObj", ballObject);
+            Set(batting, "gameparamsObj", paramsObject);
+            Set(batting, "CoreInputControlObj", battingObject);
             run.coreEngineInterfaceRef = engine;
             ballModule.runningScript = run;
 
             GameObject bowlingObject = Child(engineObject, "CoreBowlingObj");
             CoreBowlingScript bowling = bowlingObject.AddComponent<CoreBowlingScript>();
-            bowling.gameparamsObj = paramsObject;
+            Set(bowling, "gameparamsObj", paramsObject);
             GameObject dummyBall = Child(bowlingObject, "DummyBall");
+            dummyBall.transform.localScale = new Vector3(0.05f, 0.05f, 0.05f);
             dummyBall.AddComponent<Rigidbody>();
             dummyBall.AddComponent<SphereCollider>();
             bowling._DummyBall = dummyBall.AddComponent<DummyBallScript>();
+            // Where the dummy ball pitched: the shot's ball length is read from it.
+            GameObject pitchMarker = new GameObject("BallMarker");
+            Set(bowling._DummyBall, "_MarkerObject", pitchMarker);
+            Set(bowling, "_BallMarkerObject", pitchMarker.transform);
 
             GameObject fieldingObject = Child(engineObject, "CoreFieldingObj");
             fieldingObject.tag = "CoreFieldingObj";
@@ -144,8 +159,8 @@ namespace Player
             GameObject cameraObject = Child(engineObject, "CoreCameraObj");
             CoreCameraScript coreCamera = cameraObject.AddComponent<CoreCameraScript>();
             coreCamera.coreEngineInterfaceRef = engine;
-            fielding.coreCameraObj = cameraObject;
-            batting.coreCameraObj = cameraObject;
+            Set(fielding, "coreCameraObj", cameraObject);
+            Set(batting, "coreCameraObj", cameraObject);
 
             GameObject umpireObject = Child(engineObject, "umpirescript");
             Umpire umpire = umpireObject.AddComponent<Umpire>();
@@ -154,26 +169,28 @@ namespace Player
             umpireObject.AddComponent<DecisionScript>();
 
             GameObject wickets = BuildWickets(ballModuleObject);
-            keeper.batsmanEndWicket = wickets.GetComponent<wicketScript>().batsmanWickets[1];
-            keeper.bowlerEndWicket = wickets.GetComponent<wicketScript>().bowlingWickets[1];
+            wicketScript stumps = wickets.GetComponent<wicketScript>();
+            Set(keeper, "batsmanEndWicket", stumps._BatsmanEndWicketCollider.gameObject);
+            Set(keeper, "bowlerEndWicket", stumps._BowlerEndWicketCollider.gameObject);
+            Set(bowling._DummyBall, "_WicketCollider", (BoxCollider)stumps._BatsmanEndWicketCollider);
 
-            ball.coreEngineInterfaceObj = engineObject;
-            ball.coreBattingObj = battingObject;
-            ball.coreBowlingObj = bowlingObject;
-            ball.coreBallModuleObj = ballModuleObject;
-            ball.coreFieldingModuleObj = fieldingObject;
-            ball.coreCameraObj = cameraObject;
-            ball.wicketsObj = wickets;
+            Set(ball, "coreEngineInterfaceObj", engineObject);
+            Set(ball, "coreBattingObj", battingObject);
+            Set(ball, "coreBowlingObj", bowlingObject);
+            Set(ball, "coreBallModuleObj", ballModuleObject);
+            Set(ball, "coreFieldingModuleObj", fieldingObject);
+            Set(ball, "coreCameraObj", cameraObject);
+            Set(ball, "wicketsObj", wickets);
 
-            engine.CoreBallModuleObj = ballModuleObject;
-            engine.CoreBowlingObj = bowlingObject;
+            Set(engine, "CoreBallModuleObj", ballModuleObject);
+            Set(engine, "CoreBowlingObj", bowlingObject);
             engine.coreFieldingScriptRef = fielding;
-            engine.CoreWKObj = keeperObject;
-            engine.WicketKeeper = keeperObject;
-            engine.CoreBattingObj = battingObject;
-            engine.runningScript = battingObject;
+            Set(engine, "CoreWKObj", keeperObject);
+            Set(engine, "WicketKeeper", keeperObject);
+            Set(engine, "CoreBattingObj", battingObject);
+            Set(engine, "runningScript", battingObject);
             engine.umpireScriptRef = umpire;
-            engine.CoreCameraObj = cameraObject;
+            Set(engine, "CoreCameraObj", cameraObject);
 
             GameObject pitch = new GameObject("pitch");
             pitch.AddComponent<BoxCollider>().size = new Vector3(3f, 0.2f, 30f);
@@ -188,14 +205,39 @@ namespace Player
         private static GameObject BuildWickets(GameObject ballModule)
         {
             GameObject wicketsObject = new GameObject("Wickets");
+            // wicketScript's stumps are local to this: their local z 1.233 comes to -StumpsZ, the middle stump's x to 0.
+            wicketsObject.transform.position = new Vector3(-1.774f, -2.13f, -StumpsZ - 1.233f);
             wicketsObject.SetActive(false);
             wicketScript wickets = wicketsObject.AddComponent<wicketScript>();
             wickets.batsmanWickets = Stumps(wicketsObject, "BatsmanStump");
             wickets.bowlingWickets = Stumps(wicketsObject, "BowlerStump");
             wickets.newBatsmanWickets = Stumps(wicketsObject, "BatsmanWicketPart", 5);
             wickets.newBowlingWickets = Stumps(wicketsObject, "BowlerWicketPart", 5);
+            Set(wickets, "_BatsmanEndWicketCollider", Wicket(ballModule, "BatsmanEndWicket", -StumpsZ));
+            Set(wickets, "_BowlerEndWicketCollider", Wicket(ballModule, "BowlerEndWicket", StumpsZ));
             wicketsObject.SetActive(true);
             return wicketsObject;
+        }
+
+        /// <summary>
+        /// The stumps stand where wicketScript puts them: 27.2 apart (its local z 1.233 and 28.45), so 13.6 from the
+        /// pitch's middle, in front of the striker's crease at -12.1 (CoreBattingScript) and behind the bowler's release
+        /// at 12.4 (CoreBowlingScript).
+        /// </summary>
+        private const float StumpsZ = 13.6f;
+
+        /// <summary>A wicket's animated model with the trigger a ball hitting the stumps enters (wicketCollider).</summary>
+        private static BoxCollider Wicket(GameObject ballModule, string name, float z)
+        {
+            GameObject wicket = new GameObject(name);
+            wicket.transform.position = new Vector3(0f, 0f, z);
+            wicket.AddComponent<Animator>();
+            BoxCollider stumps = wicket.AddComponent<BoxCollider>();
+            stumps.isTrigger = true;
+            stumps.center = new Vector3(0f, 0.36f, 0f);
+            stumps.size = new Vector3(0.23f, 0.72f, 0.05f);
+            Set(wicket.AddComponent<wicketCollider>(), "CoreBallModuleObj", ballModule);
+            return stumps;
         }
 
         private static GameObject[] Stumps(GameObject parent, string name, int count = 3)
@@ -272,6 +314,18 @@ namespace Player
             }
         }
 
+        /// <summary>The umpire's and players' calls (SoundManager plays one by its type): a blank clip each, named after it.</summary>
+        private static void VoiceOvers(SoundManagerRuntime sounds)
+        {
+            foreach (SoundManager.VOICE_OVER type in Enum.GetValues(typeof(SoundManager.VOICE_OVER)))
+            {
+                SoundManager.VoiceOver voice = new SoundManager.VoiceOver();
+                voice.mType = type;
+                voice._AudioClip = new[] { new AudioClip { name = type.ToString() } };
+                sounds._VoiceOverList.Add(voice);
+            }
+        }
+
         private static GameObject Umpire(GameObject parent, string name)
         {
             GameObject umpire = Child(parent, name);
@@ -293,8 +347,9 @@ namespace Player
         private static UIQuickPlayModeScoreBoard sScoreBoard;
 
         /// <summary>
-        /// The quick play HUD prefab: its texts and panels are what a canvas without art holds; the buttons the code
-        /// looks into (run, cancel, dive, loft), the current over's six ball slots and the mini map are set here.
+        /// The quick play HUD prefabs (HUD, batsman selection, scoreboard; each starts switched off until the game play
+        /// shows it): their texts and panels are what a canvas without art holds; the buttons the code looks into (run,
+        /// cancel, dive, loft), the current over's six ball slots, the mini map and the tables' first rows are set here.
         /// </summary>
         private static void BuildQuickPlayHudPrefabs()
         {
@@ -303,12 +358,13 @@ namespace Player
                 go.AddComponent<RectTransform>();
                 go.AddComponent<CanvasGroup>();
                 UIQuickPlayModeHud hud = go.AddComponent<UIQuickPlayModeHud>();
-                hud._ButtonRun = UiButton(go, "_ButtonRun");
-                hud._ButtonCancel = UiButton(go, "_ButtonCancel");
-                hud._ButtonDive = UiButton(go, "_ButtonDive");
+                hud._StartDeActive = true;
+                Set(hud, "_ButtonRun", UiButton(go, "_ButtonRun"));
+                Set(hud, "_ButtonCancel", UiButton(go, "_ButtonCancel"));
+                Set(hud, "_ButtonDive", UiButton(go, "_ButtonDive"));
                 GameObject loft = Child(go, "_ButtonAgressive");
                 loft.AddComponent<Toggle>();
-                hud._ButtonAgressive = loft;
+                Set(hud, "_ButtonAgressive", loft);
                 hud._CurrentOverInfo = OverInfo(go, "_CurrentOverInfo");
                 hud._CurrentOverInfoP1 = OverInfo(go, "_CurrentOverInfoP1");
                 hud._CurrentOverInfoP2 = OverInfo(go, "_CurrentOverInfoP2");
@@ -316,18 +372,19 @@ namespace Player
                 MiniMap map = miniMap.AddComponent<MiniMap>();
                 map._GroundHeight = map._GroundWidth = 170f;
                 map._MiniMapHeight = map._MiniMapWidth = 170f;
-                map._PfMinimapIcon = Engine.BuildAsset("PfMinimapIcon", icon =>
+                Set(map, "_PfMinimapIcon", Engine.BuildAsset("PfMinimapIcon", icon =>
                 {
                     icon.AddComponent<RectTransform>();
                     icon.AddComponent<Image>();
                     icon.AddComponent<MiniMapIcon>();
-                });
+                }));
             }).GetComponent<UIQuickPlayModeHud>();
 
             sBatsmanSelection = Engine.BuildAsset("PfUISeasonModeBatsmanSelection", go =>
             {
                 go.AddComponent<RectTransform>();
                 UIQuickPlayModeBatsmanSelection selection = go.AddComponent<UIQuickPlayModeBatsmanSelection>();
+                selection._StartDeActive = true;
                 UIBatsmanSelectionTable table = Child(go, "BatsmanSelectionTable").AddComponent<UIBatsmanSelectionTable>();
                 table._FirstRow = Row<UIBatsmanSelectionTableRow>(table.gameObject, "BatsmanRow");
             }).GetComponent<UIQuickPlayModeBatsmanSelection>();
@@ -336,6 +393,7 @@ namespace Player
             {
                 go.AddComponent<RectTransform>();
                 UIQuickPlayModeScoreBoard board = go.AddComponent<UIQuickPlayModeScoreBoard>();
+                board._StartDeActive = true;
                 foreach (GameObject panel in new[] { board.win, board.lost, board.draw, board.FanfareBtns })
                 {
                     panel.SetActive(false);
@@ -377,9 +435,21 @@ namespace Player
             return row.AddComponent<T>();
         }
 
+        private static RuntimeAnimatorController sBatsmanController;
+
         /// <summary>The GamePlayParams asset (shot data, field presets) and the characters' prefabs.</summary>
         private static void BuildMatchAssets()
         {
+            // The batsman's animator controller: AnimId i starts the shot CoreBattingScript names at i (its table and
+            // the controller's transitions go together).
+            sBatsmanController = new RuntimeAnimatorController { name = "BatsmanController" };
+            string[] shots = Engine.BuildAsset("ShotNames", go => go.AddComponent<CoreBattingScript>())
+                .GetComponent<CoreBattingScript>().currAnimationName;
+            for (int i = 0; i < shots.Length; i++)
+            {
+                sBatsmanController.AddTransition("AnimId", i, shots[i]);
+            }
+
             sGamePlayParams = ScriptableObject.CreateInstance<GamePlayParams>();
             sGamePlayParams.name = "GamePlayData";
             sGamePlayParams._TelreliaShotData = ScriptableObject.CreateInstance<ShotSelectionData>();
@@ -419,7 +489,7 @@ namespace Player
                 Set(character, "_Skin_MeshGO", Mesh(go, "Skin"));
                 Set(character, "_headRoot", head);
                 Set(character, "_headMesh", Mesh(head, "Head"));
-                character._Bat = Mesh(go, "BatMesh");
+                Set(character, "_Bat", Mesh(go, "BatMesh"));
                 if (character is HeroCricketerCharacter)
                 {
                     object helmet = new HeroCricketerCharacter.HelmentDetail();
@@ -429,6 +499,7 @@ namespace Player
 
                 if (type == CharacterVariation.CharacterType.BATSMAN)
                 {
+                    go.GetComponent<Animator>().runtimeAnimatorController = sBatsmanController;
                     go.AddComponent<IKControl>();
                     go.AddComponent<GetBatsmanBoneObj>();
                     BuildBatsmanBones(go);
@@ -463,50 +534,66 @@ namespace Player
         /// </summary>
         private static void BuildBatsmanBones(GameObject go)
         {
-            GameObject rightHand = Child(go, "RHand_J");
-            rightHand.transform.localPosition = new Vector3(0.25f, 1.0f, 0.3f);
-            GameObject leftHand = Child(go, "LHand_J");
-            leftHand.transform.localPosition = new Vector3(0.15f, 1.0f, 0.3f);
-            Child(go, "MirrorParentBat").transform.localPosition = new Vector3(-0.25f, 1.0f, 0.3f);
-            Child(go, "nonStrikerBat").transform.localPosition = new Vector3(0.25f, 0.9f, 0f);
+            // The hands hold the bat upright: each bat parent is turned back by the bat's own pose (GetBatsmanBoneObj's
+            // default rotation, which SetMirror gives the bat), so the bat stands in the batsman's axes.
+            Quaternion upright = Quaternion.Inverse(Quaternion.Euler(-153.164f, 23.965f, -0.69f));
+            GameObject rightHand = Hand(go, "RHand_J", new Vector3(0.25f, 1.0f, 0.3f), upright);
+            Hand(go, "LHand_J", new Vector3(0.15f, 1.0f, 0.3f), upright);
+            Hand(go, "MirrorParentBat", new Vector3(-0.25f, 1.0f, 0.3f), upright);
+            Hand(go, "nonStrikerBat", new Vector3(0.25f, 0.9f, 0f), upright);
 
+            // The bat's reach: the shot's swing (its animation) sweeps the bat through the space in front of the
+            // batsman, from the ground to above his head and about an arm and a bat either side, where the game's
+            // deliveries (BallDataRighty/Lefty) pass him. Bat contact is the ball entering it while a shot plays.
             GameObject bat = Child(rightHand, "bat_J");
             BoxCollider batCollider = bat.AddComponent<BoxCollider>();
             batCollider.isTrigger = true;
-            batCollider.center = new Vector3(0f, 0f, -0.45f);
-            batCollider.size = new Vector3(0.12f, 0.06f, 0.9f);
+            batCollider.center = new Vector3(-0.25f, 0f, 0.3f);
+            batCollider.size = new Vector3(2.6f, 2.2f, 0.6f);
             bat.AddComponent<batCollisionScript>();
 
+            // The blade: its points (the nearest one to the ball names the part of the bat that met it) and BatGrid's
+            // zones along it, top (the handle) to bottom (the toe); the zones' frame turns the blade's length downward.
             GameObject points = Child(bat, "batballref");
             string[] names = { "top", "middle", "bottom", "leftedge", "rightedge" };
             Vector3[] places =
             {
-                new Vector3(0f, 0f, -0.2f), new Vector3(0f, 0f, -0.5f), new Vector3(0f, 0f, -0.8f),
-                new Vector3(0f, 0.045f, -0.5f), new Vector3(0f, -0.045f, -0.5f)
+                new Vector3(0f, -0.1f, 0.3f), new Vector3(0f, -0.45f, 0.3f), new Vector3(0f, -0.85f, 0.3f),
+                new Vector3(0f, -0.45f, 0.348f), new Vector3(0f, -0.45f, 0.252f)
             };
             for (int i = 0; i < names.Length; i++)
             {
                 Child(points, names[i]).transform.localPosition = places[i];
             }
             GameObject zones = Child(points, "GridParent");
+            zones.transform.localPosition = new Vector3(0f, 0f, 0.3f);
+            zones.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
             BatGrid grid = points.AddComponent<BatGrid>();
             BoxCollider full = Zone(zones, "Full");
-            full.center = new Vector3(0f, 0f, -0.5f);
+            full.center = new Vector3(0f, 0f, 0.5f);
             full.size = new Vector3(0.12f, 0.12f, 1f);
-            grid._Full = full;
-            grid._BatFittingCollider = full;
-            grid._Top = Zone(zones, "Top");
-            grid._Middle = Zone(zones, "Middle");
-            grid._Bottom = Zone(zones, "Bottom");
-            grid._Left = Zone(zones, "Left");
-            grid._Right = Zone(zones, "Right");
+            Set(grid, "_Full", full);
+            Set(grid, "_BatFittingCollider", full);
+            Set(grid, "_Top", Zone(zones, "Top"));
+            Set(grid, "_Middle", Zone(zones, "Middle"));
+            Set(grid, "_Bottom", Zone(zones, "Bottom"));
+            Set(grid, "_Left", Zone(zones, "Left"));
+            Set(grid, "_Right", Zone(zones, "Right"));
 
             GameObject pads = Child(go, "Pads");
             pads.tag = "batsmanpad";
             BoxCollider padCollider = pads.AddComponent<BoxCollider>();
             padCollider.isTrigger = true;
-            padCollider.center = new Vector3(0f, 0.3f, 0.1f);
-            padCollider.size = new Vector3(0.4f, 0.6f, 0.2f);
+            padCollider.center = new Vector3(0f, 0.35f, 0.1f);
+            padCollider.size = new Vector3(0.5f, 0.7f, 0.3f);
+        }
+
+        private static GameObject Hand(GameObject go, string name, Vector3 position, Quaternion rotation)
+        {
+            GameObject hand = Child(go, name);
+            hand.transform.localPosition = position;
+            hand.transform.localRotation = rotation;
+            return hand;
         }
 
         /// <summary>A bat zone box: only measured against (BatGrid's raycasts), never touched by the ball.</summary>

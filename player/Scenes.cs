@@ -161,6 +161,8 @@ namespace Player
             GameObject reticle = Child(mainCam, "GvrReticlePointer");
             reticle.AddComponent<CustomReticlePointer>();
             GameObject controllerPointer = Child(player, "GvrControllerPointer");
+            // No Daydream controller: its pointer is off, and the keyboard and joystick play (InputControllerHandler).
+            controllerPointer.SetActive(false);
             GameObject helmet = Child(player, "Helmet");
             GameObject eventSystem = Child(rig, "GvrEventSystem");
             eventSystem.AddComponent<EventSystem>();
@@ -200,6 +202,11 @@ namespace Player
             Set(vr, "gvrRecticlePointer", reticle);
             // Serialized in the scene; the code finds it again only on Startup, but uses it from the first Home.
             Set(vr, "mUIScreenManager", screens);
+            // The controller's stick as a swipe: a full tilt counts as a 100-pixel swipe (CoreBattingScript scales a
+            // swipe by 0.1 into the bat's push); a lofted shot keeps its table's height (GamePlayParams).
+            vr.multiplierValue = 100f;
+            vr.multiplierForCB = 1f;
+            vr.yValue = 1f;
 
             GameObject vibration = new GameObject("VibrationSetting");
             vibration.AddComponent<VibrationSetting>();
@@ -286,10 +293,13 @@ namespace Player
             loadHome.AddComponent<LoadHome>();
         }
 
-        /// <summary>A stadium: geometry and crowd only, which a scene without art does not have.</summary>
+        /// <summary>A stadium: its ground (the ball bounces and rolls on it); the rest is art and crowd, which a scene without art does not have.</summary>
         private static void BuildStadium(string name)
         {
-            new GameObject(name);
+            GameObject stadium = new GameObject(name);
+            BoxCollider ground = Child(stadium, "Ground").AddComponent<BoxCollider>();
+            ground.center = new Vector3(0f, -0.5f, 0f);
+            ground.size = new Vector3(200f, 1f, 200f);
         }
 
         // ---- parts several scenes share ----
@@ -378,7 +388,7 @@ namespace Player
 
             BuildMatchAssets();
             AssetRegistry.Register("Audio/PfSoundManagerRuntime",
-                Engine.BuildAsset("PfSoundManagerRuntime", go => go.AddComponent<SoundManagerRuntime>()));
+                Engine.BuildAsset("PfSoundManagerRuntime", go => VoiceOvers(go.AddComponent<SoundManagerRuntime>())));
             AssetRegistry.Register("CutScene/pfCutSceneDB",
                 Engine.BuildAsset("pfCutSceneDB", go => go.AddComponent<CutSceneDB>()));
             AssetRegistry.Register("TeamCostume/pfCharacterVariationDB",
