@@ -24,6 +24,12 @@ namespace Player
             managerObject.SetActive(false);
             GameManager manager = managerObject.AddComponent<GameManager>();
             CheckStatus gameLoaded = managerObject.AddComponent<CheckStatus>();
+            Commentator commentator = Child(game, "Commentator").AddComponent<Commentator>();
+            commentator._Data = sCommentary;
+            manager._Commentator = commentator;
+            GameObject cutSceneUi = Child(game, "UICutScene");
+            cutSceneUi.AddComponent<Canvas>();
+            manager._UICutScene = cutSceneUi.AddComponent<UICutScene>();
 
             GameObject legendUi = Child(game, "UiGame");
             legendUi.AddComponent<Canvas>();
@@ -159,6 +165,8 @@ namespace Player
             GameObject cameraObject = Child(engineObject, "CoreCameraObj");
             CoreCameraScript coreCamera = cameraObject.AddComponent<CoreCameraScript>();
             coreCamera.coreEngineInterfaceRef = engine;
+            Set(coreCamera, "replayTxt", Child(cameraObject, "replayTxt"));
+            coreCamera.replayTxt.AddComponent<Text>();
             Set(fielding, "coreCameraObj", cameraObject);
             Set(batting, "coreCameraObj", cameraObject);
 
@@ -213,6 +221,10 @@ namespace Player
             wickets.bowlingWickets = Stumps(wicketsObject, "BowlerStump");
             wickets.newBatsmanWickets = Stumps(wicketsObject, "BatsmanWicketPart", 5);
             wickets.newBowlingWickets = Stumps(wicketsObject, "BowlerWicketPart", 5);
+            // A throw's targets: hit points on the stumps at the keeper's end (0, 1) and the bowler's (2, 3), and points
+            // beside them for a miss.
+            Set(wickets, "wicketHitPoints", ThrowTargets("WicketHitPoints", 0.05f));
+            Set(wickets, "wicketMissPoints", ThrowTargets("WicketMissPoints", 0.6f));
             Set(wickets, "_BatsmanEndWicketCollider", Wicket(ballModule, "BatsmanEndWicket", -StumpsZ));
             Set(wickets, "_BowlerEndWicketCollider", Wicket(ballModule, "BowlerEndWicket", StumpsZ));
             wicketsObject.SetActive(true);
@@ -238,6 +250,17 @@ namespace Player
             stumps.size = new Vector3(0.23f, 0.72f, 0.05f);
             Set(wicket.AddComponent<wicketCollider>(), "CoreBallModuleObj", ballModule);
             return stumps;
+        }
+
+        private static GameObject ThrowTargets(string name, float x)
+        {
+            GameObject targets = new GameObject(name);
+            float[] ends = { -StumpsZ, -StumpsZ, StumpsZ, StumpsZ };
+            for (int i = 0; i < ends.Length; i++)
+            {
+                Child(targets, name + i).transform.position = new Vector3(i % 2 == 0 ? -x : x, 0.4f, ends[i]);
+            }
+            return targets;
         }
 
         private static GameObject[] Stumps(GameObject parent, string name, int count = 3)
@@ -436,6 +459,57 @@ namespace Player
         }
 
         private static RuntimeAnimatorController sBatsmanController;
+        private static CommentaryData sCommentary;
+
+        /// <summary>
+        /// The commentary asset: for the game events the commentator hears, the commentary it says (the events of the
+        /// same name, and the boundaries, wickets, leaves and first runs by what they are); each line is a clip named
+        /// after its commentary event.
+        /// </summary>
+        private static CommentaryData Commentary()
+        {
+            CommentaryData data = ScriptableObject.CreateInstance<CommentaryData>();
+            data.name = "CommentaryData";
+            Dictionary<GamePlayEventBroadcasting.Event, CommentaryData.COMMENTARY_EVENT> lines = new Dictionary<GamePlayEventBroadcasting.Event, CommentaryData.COMMENTARY_EVENT>
+            {
+                { GamePlayEventBroadcasting.Event.RUN_FOUR, CommentaryData.COMMENTARY_EVENT.BOUNDARY_FOUR },
+                { GamePlayEventBroadcasting.Event.RUN_FOUR_OVERINFIELD, CommentaryData.COMMENTARY_EVENT.BOUNDARY_FOUR_OVERINFIELD },
+                { GamePlayEventBroadcasting.Event.RUN_SIX, CommentaryData.COMMENTARY_EVENT.BOUNDARY_SIX },
+                { GamePlayEventBroadcasting.Event.CATCH_OUT, CommentaryData.COMMENTARY_EVENT.OUT_CATCH },
+                { GamePlayEventBroadcasting.Event.BOWLED_OUT, CommentaryData.COMMENTARY_EVENT.OUT_BOWLED },
+                { GamePlayEventBroadcasting.Event.RUN_OUT, CommentaryData.COMMENTARY_EVENT.OUT_RUN },
+                { GamePlayEventBroadcasting.Event.EDGED_OUT, CommentaryData.COMMENTARY_EVENT.OUT_EDGED },
+                { GamePlayEventBroadcasting.Event.LEFT_ALONE, CommentaryData.COMMENTARY_EVENT.BATSMAN_LEFT_ALONE },
+                { GamePlayEventBroadcasting.Event.POST_DOT_BALL, CommentaryData.COMMENTARY_EVENT.DOT_BALL },
+                { GamePlayEventBroadcasting.Event.SHOT_DEFENSE, CommentaryData.COMMENTARY_EVENT.DEFENSE_SHOT },
+                { GamePlayEventBroadcasting.Event.CATCH_TRIGGERED, CommentaryData.COMMENTARY_EVENT.OUT_CATCH_TRIGGERED },
+                { GamePlayEventBroadcasting.Event.GOOD_FIELDING, CommentaryData.COMMENTARY_EVENT.FIELDING_GOOD },
+                { GamePlayEventBroadcasting.Event.RUN_FIRST_SINGLE, CommentaryData.COMMENTARY_EVENT.FIRST_RUN_SINGLE },
+                { GamePlayEventBroadcasting.Event.RUN_FIRST_FOUR, CommentaryData.COMMENTARY_EVENT.FIRST_RUN_FOUR },
+                { GamePlayEventBroadcasting.Event.RUN_FIRST_SIX, CommentaryData.COMMENTARY_EVENT.FIRST_RUN_SIX },
+                { GamePlayEventBroadcasting.Event.THIRD_UMPIRE_STATE, CommentaryData.COMMENTARY_EVENT.THIRD_UMPIRE_CALL },
+            };
+            foreach (GamePlayEventBroadcasting.Event gameEvent in Enum.GetValues(typeof(GamePlayEventBroadcasting.Event)))
+            {
+                CommentaryData.COMMENTARY_EVENT sameName;
+                if (!lines.ContainsKey(gameEvent) && Enum.TryParse(gameEvent.ToString(), out sameName))
+                {
+                    lines[gameEvent] = sameName;
+                }
+            }
+            List<CommentaryData.Commentary> list = new List<CommentaryData.Commentary>();
+            foreach (KeyValuePair<GamePlayEventBroadcasting.Event, CommentaryData.COMMENTARY_EVENT> line in lines)
+            {
+                CommentaryData.Commentary commentary = new CommentaryData.Commentary();
+                commentary._Event = line.Key;
+                commentary._Commentary = line.Value;
+                commentary._Clips = new[] { new AudioClip { name = line.Value.ToString() } };
+                commentary._Volume = 1f;
+                list.Add(commentary);
+            }
+            data._CommentaryList = list.ToArray();
+            return data;
+        }
 
         /// <summary>The GamePlayParams asset (shot data, field presets) and the characters' prefabs.</summary>
         private static void BuildMatchAssets()
@@ -450,6 +524,7 @@ namespace Player
                 sBatsmanController.AddTransition("AnimId", i, shots[i]);
             }
 
+            sCommentary = Commentary();
             sGamePlayParams = ScriptableObject.CreateInstance<GamePlayParams>();
             sGamePlayParams.name = "GamePlayData";
             sGamePlayParams._TelreliaShotData = ScriptableObject.CreateInstance<ShotSelectionData>();
@@ -546,32 +621,35 @@ namespace Player
             // batsman, from the ground to above his head and about an arm and a bat either side, where the game's
             // deliveries (BallDataRighty/Lefty) pass him. Bat contact is the ball entering it while a shot plays.
             GameObject bat = Child(rightHand, "bat_J");
+            bat.transform.localPosition = new Vector3(-0.0983f, -0.0418f, 0.0184f);
+            bat.transform.localEulerAngles = new Vector3(-153.164f, 23.965f, -0.69f);
             BoxCollider batCollider = bat.AddComponent<BoxCollider>();
             batCollider.isTrigger = true;
-            batCollider.center = new Vector3(-0.25f, 0f, 0.3f);
-            batCollider.size = new Vector3(2.6f, 2.2f, 0.6f);
+            batCollider.center = new Vector3(-0.1f, 0f, 0.3f);
+            batCollider.size = new Vector3(3.4f, 2.2f, 0.6f);
             bat.AddComponent<batCollisionScript>();
 
-            // The blade: its points (the nearest one to the ball names the part of the bat that met it) and BatGrid's
-            // zones along it, top (the handle) to bottom (the toe); the zones' frame turns the blade's length downward.
+            // The blade, raised in the shot from the handle above the hands down to the toe: its points (the one nearest the ball names the
+            // part of the bat that met it; the edges sit at its sides, behind the face) and BatGrid's zones
+            // along it, top (the handle) to bottom (the toe), left and right edge (the zones' frame stands the blade).
             GameObject points = Child(bat, "batballref");
             string[] names = { "top", "middle", "bottom", "leftedge", "rightedge" };
             Vector3[] places =
             {
-                new Vector3(0f, -0.1f, 0.3f), new Vector3(0f, -0.45f, 0.3f), new Vector3(0f, -0.85f, 0.3f),
-                new Vector3(0f, -0.45f, 0.348f), new Vector3(0f, -0.45f, 0.252f)
+                new Vector3(0f, 0.45f, 0.3f), new Vector3(0f, 0f, 0.3f), new Vector3(0f, -0.45f, 0.3f),
+                new Vector3(0.048f, 0f, 0f), new Vector3(-0.048f, 0f, 0f)
             };
             for (int i = 0; i < names.Length; i++)
             {
                 Child(points, names[i]).transform.localPosition = places[i];
             }
             GameObject zones = Child(points, "GridParent");
-            zones.transform.localPosition = new Vector3(0f, 0f, 0.3f);
-            zones.transform.localRotation = Quaternion.Euler(90f, 0f, 0f);
+            zones.transform.localPosition = new Vector3(0f, 0.5f, 0.3f);
+            zones.transform.localRotation = Quaternion.LookRotation(Vector3.down, Vector3.right);
             BatGrid grid = points.AddComponent<BatGrid>();
             BoxCollider full = Zone(zones, "Full");
             full.center = new Vector3(0f, 0f, 0.5f);
-            full.size = new Vector3(0.12f, 0.12f, 1f);
+            full.size = new Vector3(0.7f, 0.12f, 1f);
             Set(grid, "_Full", full);
             Set(grid, "_BatFittingCollider", full);
             Set(grid, "_Top", Zone(zones, "Top"));

@@ -103,6 +103,7 @@ namespace Player
             }
         }
 
+        // The active texts, and the sprites world-space signs show (the umpire's and the timing decision).
         private void Screen()
         {
             mOut.WriteLine("scenes: " + string.Join(", ", Engine.LoadedSceneNames()) + " (active: " + SceneManager.GetActiveScene().name + ")");
@@ -111,6 +112,13 @@ namespace Player
                 if (text.enabled && !string.IsNullOrEmpty(text.text))
                 {
                     mOut.WriteLine("  [" + text.name + "] " + text.text);
+                }
+            }
+            foreach (SpriteRenderer sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
+            {
+                if (sprite.enabled && sprite.sprite != null)
+                {
+                    mOut.WriteLine("  [" + sprite.name + "] sprite " + sprite.sprite.name);
                 }
             }
         }

@@ -473,7 +473,7 @@ public class CoreEngineInterfaceScript : MonoBehaviour {
 
   // Replay property get, set functions.
   public bool CEI_IsReplayOn() {
-    return false;
+    return isReplayOn;
   }
 
   public void CEI_SetIsReplayOn(bool _value) {

@@ -304,6 +304,10 @@ public class CutSceneManager : MonoBehaviour
 
     public void OnCutSceneTapButtonClicked()
     {
+        // A tap skips the cut scene being played; the tap button goes with it.
+        SkipCutScene = true;
+        EnableTapButton(false);
+        OnCutSceneSkip();
     }
 
     private void EnableTapButton(bool enable_)

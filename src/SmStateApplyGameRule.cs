@@ -436,6 +436,11 @@ public class SMStateApplyGameRule : IState
 			{
 				mGamePlayScriptRef.mLastOutCricketerId = mGamePlayScriptRef.pBattingLineup._BatsManNonStrike.AssignedCricketer._CricketerId;
 			}
+			// A revive is offered only while the feature is on, as in the event mode.
+			if(mIsReviveFeatureOn)
+			{
+				CheckForRevivePopUP();
+			}
 		}
 
 		int aTargetScore = ProfileManager.Instance.GetCurrPlayingMatchData()._TargetScore;

@@ -66,8 +66,17 @@ public partial class UICurrentOverInfo : MonoBehaviour
             onBallPanelUpdate(0, string.Empty, Color.black, Color.white, false);
 
     }
+    /// <summary>
+    /// A revive rebuilds the scorecard without the dismissal, and the slots with it; listeners are
+    /// told each slot as it now stands.
+    /// </summary>
     public void OnReviveReceiver()
     {
+        for (int i = 0; i < mBallBackGround.Length; i++)
+        {
+            if (onBallPanelUpdate != null)
+                onBallPanelUpdate(i, mBallResultText[i].text, mBallResultText[i].color, mBallBackGround[i].color, mBallBackGround[i].gameObject.activeSelf);
+        }
     }
 
     public void UpdateCurrentOverInfo(CurrentOver aCurrentOverData)

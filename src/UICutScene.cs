@@ -76,6 +76,10 @@ public class UICutScene : MonoBehaviour
 
 	public void PlayerCardExit()
 	{
+		// The cards leave with their entry cut scene: the bowler's exit is told once, and his dropdown goes.
+		OnIntroCutSceneCompleted();
+		if (dropdownDisplay != null)
+			Destroy(dropdownDisplay.gameObject);
 	}
 
 	void DestroyCards()

@@ -48,6 +48,10 @@ public class UIHudHeader : MonoBehaviour {
     #endregion
     #region PUBLIC_METHODS
     private void ScoreUpdateReceiver(ScoreCard aScoreInfo) {
+        _TxtRun.text = ((int)aScoreInfo.pScore.Run).ToString();
+        _TxtWicket.text = ((int)aScoreInfo.pScore.Wicket).ToString();
+        // Completed overs, a dot, then the balls into the over: 14 balls reads 2.2.
+        _TxtOver.text = (aScoreInfo.pScore.Ball / 6) + "." + (aScoreInfo.pScore.Ball % 6);
     }
 
     public void Run() {

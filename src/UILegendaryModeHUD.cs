@@ -387,6 +387,7 @@ public class UILegendaryModeHUD : UiOverlayScreen, IGameHUD
 
     public void OnBowlerPanelContinue()
     {
+        mBowlerInfoPanel.SetActive(false);
     }
 
     /// <summary>
