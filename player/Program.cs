@@ -149,7 +149,9 @@ namespace Player
                 mOut.WriteLine("click: no type " + typeName);
                 return;
             }
-            UnityEngine.Object instance = UnityEngine.Object.FindObjectOfType(type);
+            // The live instance of that very type first (a dialog rather than another dialog derived from it).
+            UnityEngine.Object[] live = UnityEngine.Object.FindObjectsOfType(type);
+            UnityEngine.Object instance = live.FirstOrDefault(o => o.GetType() == type) ?? live.FirstOrDefault();
             MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
             if (instance == null || method == null)

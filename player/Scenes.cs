@@ -402,6 +402,9 @@ namespace Player
             Engine.BuildAsset(name, go =>
             {
                 dialog = (UiDialog)go.AddComponent(type);
+                // The panel's and the title's backgrounds (SetBGColor, SetTitleColor tint them).
+                dialog._MainPanel.gameObject.AddComponent<Image>();
+                go.AddComponent<Image>();
                 List<Text> labels = new List<Text>();
                 foreach (string button in new[] { "btn_ok", "btn_cancel", "btn_yes", "btn_no" })
                 {

@@ -40,6 +40,8 @@ namespace UnityEngine
             public AsyncOperation Operation;
             public bool Unload;
             public int FramesLeft;
+            // The scene an unload names, as it is loaded when the unload is asked for (Unity finds it by name then).
+            public SceneData Target;
         }
 
         /// <summary>Seconds of game time one frame lasts (the fixed step of the stand-in's loop).</summary>
@@ -798,7 +800,7 @@ namespace UnityEngine
         internal static AsyncOperation QueueUnload(string name)
         {
             AsyncOperation op = new AsyncOperation();
-            PendingLoad load = new PendingLoad { Name = name, Unload = true, Operation = op };
+            PendingLoad load = new PendingLoad { Name = name, Unload = true, Operation = op, Target = Scenes.FirstOrDefault(x => x.Name == name && x.IsLoaded) };
             op.mIsDone = () => load.Operation == null;
             sLoads.Add(load);
             return op;
@@ -815,8 +817,8 @@ namespace UnityEngine
                 sLoads.Remove(load);
                 if (load.Unload)
                 {
-                    SceneData s = Scenes.FirstOrDefault(x => x.Name == load.Name && x.IsLoaded);
-                    if (s != null)
+                    SceneData s = load.Target;
+                    if (s != null && s.IsLoaded)
                     {
                         UnloadScene(s);
                     }
