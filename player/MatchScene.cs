@@ -353,7 +353,9 @@ namespace Player
         {
             GameObject umpire = Child(parent, name);
             umpire.AddComponent<Animator>();
-            Child(umpire, "Model").AddComponent<SkinnedMeshRenderer>();
+            GameObject model = Child(umpire, "Model");
+            model.AddComponent<SkinnedMeshRenderer>();
+            Child(Child(model, "MainRoot"), "Root_J");
             return umpire;
         }
 
@@ -550,7 +552,9 @@ namespace Player
             Engine.BuildAsset(name, go =>
             {
                 go.AddComponent<Animator>();
-                GameObject body = type == CharacterVariation.CharacterType.WICKET_KEEPER ? Child(go, "ss_WKepper_508") : go;
+                // The keeper's and the hero's bones are under their model (CharacterLoader's night shadow finds them there).
+                GameObject body = type == CharacterVariation.CharacterType.WICKET_KEEPER ? Child(go, "ss_WKepper_508")
+                    : characterType == typeof(HeroCricketerCharacter) ? Child(go, "ss_telreliaBatsman_35") : go;
                 GameObject mainRoot = Child(body, "MainRoot");
                 mainRoot.transform.localPosition = new Vector3(0f, 1f, 0f);
                 GameObject rootBone = Child(mainRoot, "Root_J");

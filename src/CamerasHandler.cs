@@ -579,11 +579,13 @@ public class CamerasHandler : MonoBehaviour {
 		}
 	}
     /// <summary>
-    /// Removes the camera-switch handlers on disable.
+    /// Removes the handlers OnEnable added.
     /// </summary>
     void OnDisable()
     {
-        GamePlayEventBroadcasting.RegisterGamePlayEventCallback(GamePlayEventReceiver);
+        ss.UIPreMatchInfo.onPlayEvent -= OnPlay;
+        ss.UIQuickPlayModeBatsmanSelection.onPlayEventSM -= OnContine;
+        GamePlayEventBroadcasting.UnRegisterGamePlayEventCallback(GamePlayEventReceiver);
         UILegendaryModeHUD.onCameraChangeEvent -= OnSwitchCamera;
         UIQuickPlayModeHud.onCameraChangeEvent -= OnSwitchCamera;
     }
