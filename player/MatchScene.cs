@@ -714,7 +714,7 @@ namespace Player
             }
         }
 
-        /// <summary>The field presets (FieldPresetData): for now one powerplay field each hand.</summary>
+        /// <summary>The field presets (FieldPresetData): one ring field of nine places for every bowler type, mirrored for a left-hander.</summary>
         private static FieldPresetData FieldPresets()
         {
             FieldPresetData presets = ScriptableObject.CreateInstance<FieldPresetData>();
