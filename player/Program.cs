@@ -122,7 +122,7 @@ namespace Player
             }
         }
 
-        /// <summary>What a person sees: the loaded scenes, every active text, and the sliders, toggles and input fields.</summary>
+        /// <summary>What a person sees: the loaded scenes, every active text, the signs shown (the umpire's and the timing decision), and the sliders, toggles and input fields.</summary>
         private void Screen()
         {
             mOut.WriteLine("scenes: " + string.Join(", ", Engine.LoadedSceneNames()) + " (active: " + SceneManager.GetActiveScene().name + ")");
@@ -145,9 +145,15 @@ namespace Player
             {
                 mOut.WriteLine("  [" + field.name + "] " + field.text);
             }
+            foreach (SpriteRenderer sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
+            {
+                if (sprite.enabled && sprite.sprite != null)
+                {
+                    mOut.WriteLine("  [" + sprite.name + "] sprite " + sprite.sprite.name);
+                }
+            }
         }
 
-        /// <summary>A pointer click on the active UI element of that name: a Button runs its onClick listeners, a Toggle flips.</summary>
         /// <summary>What a UI button wired in the scene does: calls that public handler on the live instance of the type.</summary>
         public void Click(string target, string[] args)
         {
@@ -160,7 +166,9 @@ namespace Player
                 mOut.WriteLine("click: no type " + typeName);
                 return;
             }
-            UnityEngine.Object instance = UnityEngine.Object.FindObjectOfType(type);
+            // The live instance of that very type first (a dialog rather than another dialog derived from it).
+            UnityEngine.Object[] live = UnityEngine.Object.FindObjectsOfType(type);
+            UnityEngine.Object instance = live.FirstOrDefault(o => o.GetType() == type) ?? live.FirstOrDefault();
             MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
             if (instance == null || method == null)
