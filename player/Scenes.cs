@@ -164,6 +164,8 @@ namespace Player
             GameObject reticle = Child(mainCam, "GvrReticlePointer");
             reticle.AddComponent<CustomReticlePointer>();
             GameObject controllerPointer = Child(player, "GvrControllerPointer");
+            // No Daydream controller: its pointer is off, and the keyboard and joystick play (InputControllerHandler).
+            controllerPointer.SetActive(false);
             GameObject helmet = Child(player, "Helmet");
             GameObject eventSystem = Child(rig, "GvrEventSystem");
             eventSystem.AddComponent<EventSystem>();
@@ -184,6 +186,9 @@ namespace Player
             Set(camerasHandler, "uiCamera", uiCamera);
             // Found when a match loads; none before.
             Set(camerasHandler, "renderCamera", null);
+            // The hero's head and its camera mount join at run time (found by tag, HeadMountObject); none before.
+            Set(camerasHandler, "telreliaHeadMesh", null);
+            Set(camerasHandler, "cameraMountObjectTelreliaHead", null);
 
             GameObject inputRoot = new GameObject("InputControllerHandler");
             InputControllerHandler input = inputRoot.AddComponent<InputControllerHandler>();
@@ -201,6 +206,11 @@ namespace Player
             // Serialized in the scene; the code finds it again only on Startup, but uses it from the first Home.
             Set(vr, "mUIScreenManager", screens);
             BuildVrCanvas(rig, vr);
+            // The controller's stick as a swipe: a full tilt counts as a 100-pixel swipe (CoreBattingScript scales a
+            // swipe by 0.1 into the bat's push); a lofted shot keeps its table's height (GamePlayParams).
+            vr.multiplierValue = 100f;
+            vr.multiplierForCB = 1f;
+            vr.yValue = 1f;
 
             GameObject vibration = new GameObject("VibrationSetting");
             vibration.AddComponent<VibrationSetting>();
@@ -267,6 +277,7 @@ namespace Player
             BuildEconomyScreens(root);
             BuildSeasonScreens(root);
             BuildHomeScreens(root, home);
+            BuildQuickPlayScreens(root, home, middle);
 
             GameObject level = new GameObject("CommonLevel");
             CommonLevel commonLevel = level.AddComponent<CommonLevel>();
@@ -290,50 +301,13 @@ namespace Player
             loadHome.AddComponent<LoadHome>();
         }
 
-        /// <summary>
-        /// The match scene, at its minimum for now: the objects VRManager and CamerasHandler look up by tag and name when
-        /// it loads, the two match canvases (legend, quick play: each switches itself off in the other mode), and
-        /// CommonLevel, which makes the scene active and unloads LoadingScene. The match itself (GameManager, the core
-        /// engine, the characters, the HUD prefabs, the stadium loader) is not built yet.
-        /// </summary>
-        private static void BuildBallPhysics()
-        {
-            GameObject legendUi = new GameObject("UiGame");
-            legendUi.AddComponent<Canvas>();
-            legendUi.AddComponent<UiGame>();
-            GameObject quickPlayUi = new GameObject("UIGameQPM");
-            quickPlayUi.AddComponent<Canvas>();
-            quickPlayUi.AddComponent<UIGameQPM>();
-
-            GameObject level = new GameObject("CommonLevel");
-            CommonLevel commonLevel = level.AddComponent<CommonLevel>();
-            commonLevel._LoadMatchScene = true;
-            GameObject wait = Child(level, "MatchLoaded");
-            CheckStatus status = wait.AddComponent<CheckStatus>();
-            wait.AddComponent<MakeWait>()._WaitTime = 0.5f;
-            commonLevel._WaitPool = new[] { status };
-
-            GameObject ball = new GameObject("ballPhysicsObj");
-            ball.tag = "ball";
-            GameObject redBall = new GameObject("RedBall");
-            redBall.tag = "BallRed";
-            GameObject zoneHit = new GameObject("ZoneHit");
-            zoneHit.tag = "ZoneHit";
-            new GameObject("pfCharacterVariation");
-            GameObject director = new GameObject("★ Director Camera Root");
-            Child(director, "Director Camera").AddComponent<Camera>();
-            GameObject headLeft = new GameObject("HeadRoot_Out_Left");
-            headLeft.tag = "HeadRoot_Out_Left";
-            GameObject headRight = new GameObject("HeadRoot_Out_Right");
-            headRight.tag = "HeadRoot_Out_Right";
-            GameObject headLefty = new GameObject("Head_Root_Lefty");
-            headLefty.tag = "Head_Root_Lefty";
-        }
-
-        /// <summary>A stadium: its geometry, which a scene without art does not have; the ad boards and the crowd.</summary>
+        /// <summary>A stadium: its ground (the ball bounces and rolls on it); the rest is art and crowd, which a scene without art does not have.</summary>
         private static void BuildStadium(string name)
         {
             GameObject stadium = new GameObject(name);
+            BoxCollider ground = Child(stadium, "Ground").AddComponent<BoxCollider>();
+            ground.center = new Vector3(0f, -0.5f, 0f);
+            ground.size = new Vector3(200f, 1f, 200f);
             BuildAdBoards(stadium);
             BuildCrowd(stadium);
         }
@@ -425,12 +399,18 @@ namespace Player
             BuildEconomyAssets();
             BuildSeasonAssets();
 
+            BuildMatchAssets();
             AssetRegistry.Register("Audio/PfSoundManagerRuntime",
-                Engine.BuildAsset("PfSoundManagerRuntime", go => FillSoundList(go.AddComponent<SoundManagerRuntime>())));
+                Engine.BuildAsset("PfSoundManagerRuntime", go =>
+                {
+                    SoundManagerRuntime sounds = go.AddComponent<SoundManagerRuntime>();
+                    FillSoundList(sounds);
+                    VoiceOvers(sounds);
+                }));
             AssetRegistry.Register("CutScene/pfCutSceneDB",
                 Engine.BuildAsset("pfCutSceneDB", go => go.AddComponent<CutSceneDB>()));
             AssetRegistry.Register("TeamCostume/pfCharacterVariationDB",
-                Engine.BuildAsset("pfCharacterVariationDB", go => go.AddComponent<CharacterVariationDB>()));
+                Engine.BuildAsset("pfCharacterVariationDB", go => CharacterDB(go.AddComponent<CharacterVariationDB>())));
         }
 
         /// <summary>
@@ -443,6 +423,9 @@ namespace Player
             Engine.BuildAsset(name, go =>
             {
                 dialog = (UiDialog)go.AddComponent(type);
+                // The panel's and the title's backgrounds (SetBGColor, SetTitleColor tint them).
+                dialog._MainPanel.gameObject.AddComponent<Image>();
+                go.AddComponent<Image>();
                 if (parts != null)
                 {
                     parts(dialog);

@@ -904,8 +904,8 @@ public class StaticGameData : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns null for LEGEND and EVENT. OFFLINE and QuickPlay both return the offline team ids,
-    /// in dictionary key order.
+    /// Returns null for LEGEND and EVENT. OFFLINE returns the offline team ids and QuickPlay the
+    /// quick play team ids (the table GetTeamInfo reads), in dictionary key order.
     /// </summary>
     public int[] GetTeamIds(GameMode aMode)
     {
@@ -925,8 +925,8 @@ public class StaticGameData : MonoBehaviour
         }
         else if (aMode == GameMode.QuickPlay)
         {
-            indexes = new int[mDist_OffilenTeamData.Count];
-            mDist_OffilenTeamData.Keys.CopyTo(indexes, 0);
+            indexes = new int[mDist_EventModeOppoTeamData.Count];
+            mDist_EventModeOppoTeamData.Keys.CopyTo(indexes, 0);
         }
         return indexes;
     }
