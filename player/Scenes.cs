@@ -275,9 +275,9 @@ namespace Player
             home._PanelLoading.SetActive(false);
             home._OfflinePanel.SetActive(false);
             BuildEconomyScreens(root);
-            BuildSeasonScreens(root);
             BuildHomeScreens(root, home);
             BuildQuickPlayScreens(root, home, middle);
+            BuildSeasonScreens(root);
 
             GameObject level = new GameObject("CommonLevel");
             CommonLevel commonLevel = level.AddComponent<CommonLevel>();

@@ -5,6 +5,7 @@ using I2.Loc;
 using ss;
 using UnityEditor.Events;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 
@@ -14,7 +15,7 @@ namespace Player
     {
         /// <summary>
         /// The fixture screen, a child of the Home screen (it joins it in its Awake and hides itself in Start): the timeline
-        /// of fixture tiles (a pager over its children) and the change-team button.
+        /// of fixture tiles (a pager over its children) and the change-team button; the team selection and target screens.
         /// </summary>
         private static void BuildSeasonScreens(GameObject root)
         {
@@ -25,6 +26,27 @@ namespace Player
             Set(fixture, "_FixtureTimelineContainer", timeline.transform);
             UnityEventTools.AddPersistentListener(fixture._ChangeTeamButton.onClick, fixture.OnClickChangeTeam);
             Set(fixture, "_SeasonFixturePrefab", sFixtureTile);
+
+            // The quick play team selection is the season's team screen too, and the target screen its match start.
+            // Home shows them by id, so they join it once the scene has loaded: they wake once, still hidden. The
+            // season's own Next button chooses the team.
+            GameObject selection = root.transform.Find("UIQuickPlayModeTeamSelection").gameObject;
+            GameObject target = root.transform.Find("UIQuickPlayModeTargetScreen").gameObject;
+            Action<Scene, LoadSceneMode> wake = null;
+            wake = (scene, mode) =>
+            {
+                SceneManager.sceneLoaded -= wake;
+                foreach (GameObject screen in new[] { selection, target })
+                {
+                    screen.SetActive(true);
+                    screen.SetActive(false);
+                }
+            };
+            SceneManager.sceneLoaded += wake;
+            UIQuickPlayModeTeamSelection teams = selection.GetComponent<UIQuickPlayModeTeamSelection>();
+            Button next = Child(selection, "BtnSeasonNext").AddComponent<Button>();
+            Set(teams, "_NextButtonText", Child(next.gameObject, "_NextButtonText").AddComponent<Text>());
+            UnityEventTools.AddPersistentListener(next.onClick, teams.OnNextClick);
         }
 
         private static GameObject sFixtureTile;

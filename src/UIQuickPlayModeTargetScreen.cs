@@ -65,7 +65,12 @@ public class UIQuickPlayModeTargetScreen : UiOverlayScreen
     public override void Show()
     {
         mIsShowCalled = true;
-        if (mIsStartCalled)
+        // Before Start the screen is switched on; its Start then replays Show.
+        if (!mIsStartCalled)
+        {
+            gameObject.SetActive(true);
+        }
+        else
         {
             // The screen is hidden and shown again so the base show logic runs from a clean state.
             Hide();

@@ -125,9 +125,11 @@ public class UIQuickPlayModeTeamSelection : UiOverlayScreen
 	{
 		mIsShowCalled = true;
 
-		// Setup runs here only after Start has run. Before that, Start performs the same reset,
-		// Init and team build itself.
-		if (mIsStartCalled) {
+		// Setup runs here only after Start has run. Before that, the screen is switched on and
+		// Start performs the same reset, Init and team build itself.
+		if (!mIsStartCalled) {
+			gameObject.SetActive (true);
+		} else {
 			Hide ();
 			base.Show ();
 
