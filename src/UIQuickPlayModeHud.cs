@@ -722,6 +722,11 @@ public class UIQuickPlayModeHud : UiOverlayScreen, IGameHUD
 
         mUIGameSM._RefGamePlayAdapter.pLoseReason = "Forfeited";
 
+        // A forfeited fixture of the season (its index is still stored) counts there as lost.
+        if (OfflineModeProfileData.Instance.GetCurrentPlayingMatchIndex(OfflineModeProfileData.ProfileDataFor.eForSeasonMode) > -1)
+        {
+            StaticGameData.Instance.GetSeasonModeData().UpdateAfterMatchResult(false, mUIGameSM._RefGamePlayAdapter.pScoreCardData);
+        }
         mUIGameSM._RefGamePlayAdapter.DeleteSavedMatch();
         mUIGameSM._RefGamePlayAdapter.pResult = GameResult.LOST;
         mUIGameSM._RefGamePlayAdapter.ChangeState(GamePlayState.STATE_GAME_OVER);
