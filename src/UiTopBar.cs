@@ -886,8 +886,10 @@ public partial class UiTopBar : MonoBehaviour
             case SetRewardType.CARD:
                 break;
             case SetRewardType.GRINDCURRENCY:
+                _TextGrindCurrency.gameObject.GetOrAddComponent<AnimateScore>().StartCount(ProfileManager.Instance.GetCurrGrindCurrencyCnt() - aAddValue, ProfileManager.Instance.GetCurrGrindCurrencyCnt(), AnimateScore.AnimateType.Incremental, time);
                 break;
             case SetRewardType.PREMIUMCURRENCY:
+                _TextPremiumCurrency.gameObject.GetOrAddComponent<AnimateScore>().StartCount(ProfileManager.Instance.GetCurrPremiumCurrencyCnt() - aAddValue, ProfileManager.Instance.GetCurrPremiumCurrencyCnt(), AnimateScore.AnimateType.Incremental, time);
                 break;
             case SetRewardType.INVENTORY_ITEM:
                 _TextEventTicket.gameObject.GetOrAddComponent<AnimateScore>().StartCount(ProfileManager.Instance.GetInventoryItemCount(StaticGameData.Instance.pGlobalDataInstance._StoreItemIdForEventTicket)-aAddValue, ProfileManager.Instance.GetInventoryItemCount(StaticGameData.Instance.pGlobalDataInstance._StoreItemIdForEventTicket), AnimateScore.AnimateType.Incremental, time);
