@@ -155,9 +155,11 @@ public partial class UiTopBar : MonoBehaviour
             _GrindCanvasGrp.alpha = 1;
             _GrindDeductionObj.SetActive(true);
             LeanTween.alphaCanvas(_GrindCanvasGrp, 0, duration);
-            // Each tween's completion puts the number back on the icon and destroys the shared
-            // overlay. When both branches run, the first to finish removes it for both.
+            // Each tween's completion shows the new balance, puts the number back on the icon and
+            // destroys the shared overlay. When both branches run, the first to finish removes it
+            // for both.
             LeanTween.moveLocalY(_GrindDeductionObj, distance, duration).setOnComplete(()=>{
+                _TextGrindCurrency.text = ProfileManager.Instance.GetCurrGrindCurrencyCnt().ToString();
                 _GrindDeductionObj.SetActive(false);
                 _GrindDeductionObj.transform.position = IconCoin.transform.parent.transform.position;
                 _RefUiAnimation._ImageIntractableClone.SetActive(false);
@@ -179,6 +181,7 @@ public partial class UiTopBar : MonoBehaviour
             LeanTween.alphaCanvas(_PremiumCanvasGrp, 0, duration);
             LeanTween.moveLocalY(_PremiumDeductionObj, distance, duration).setOnComplete(()=>
                                     {
+                                        _TextPremiumCurrency.text = ProfileManager.Instance.GetCurrPremiumCurrencyCnt().ToString();
                                         _PremiumDeductionObj.SetActive(false);
                 _PremiumDeductionObj.transform.position = IconGem.transform.parent.transform.position;
                                         _RefUiAnimation._ImageIntractableClone.SetActive(false);
