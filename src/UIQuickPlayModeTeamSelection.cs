@@ -81,6 +81,7 @@ public class UIQuickPlayModeTeamSelection : UiOverlayScreen
 
 	void OnDisable ()
 	{
+		mIsShowCalled = false;
 	}
 
 	void HandleSeasonStatusResponse (SeasonModeData.UserSeasonStatus aStatus)
@@ -121,10 +122,12 @@ public class UIQuickPlayModeTeamSelection : UiOverlayScreen
 		CreateTeams ();
 	}
 
+	/// <summary>
+	/// Home shows this screen (by id) as the season's team screen; the flag keeps that until the
+	/// screen is switched off. Quick play switches it on without Show.
+	/// </summary>
 	public override void Show ()
 	{
-		mIsShowCalled = true;
-
 		// Setup runs here only after Start has run. Before that, the screen is switched on and
 		// Start performs the same reset, Init and team build itself.
 		if (!mIsStartCalled) {
@@ -145,6 +148,7 @@ public class UIQuickPlayModeTeamSelection : UiOverlayScreen
 
 			CreateTeams ();
 		}
+		mIsShowCalled = true;
 	}
 
 
@@ -290,7 +294,6 @@ public class UIQuickPlayModeTeamSelection : UiOverlayScreen
 
 	public override void OnBack ()
 	{
-		mIsShowCalled = false;
 		// Team objects are destroyed before control returns to the parent.
 		ResetData ();
 		base.OnBack ();
@@ -442,15 +445,15 @@ public class UIQuickPlayModeTeamSelection : UiOverlayScreen
 
 		TeamDataContainer _dataContainer = StaticGameData.Instance.GetTeamInfo (currentSelectedTeamId, GameMode.QuickPlay);
 
-		gameObject.SetActive (false);
-
-		// Shown by Home as the season's team screen (Show), the chosen team joins the season and
-		// the fixtures open.
+		// Shown by Home as the season's team screen, the chosen team joins the season and the
+		// fixtures open.
 		if (mIsShowCalled) {
-			mIsShowCalled = false;
 			JoinSeason (StaticGameData.Instance.GetQuickPlayTeamInfo () [_myTeam.currentCount + 1]._TeamId);
 			((UiHome)mParent).ShowChildScreen (UiScreenID.SCREEN_SEASON_MODE_FIXTURE);
 		}
+
+		gameObject.SetActive (false);
+
 	}
 
 	/// <summary>
