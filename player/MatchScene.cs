@@ -3,6 +3,7 @@
 // the core engine's code measures against (pitch, stumps, bat, pads), set plainly where the game's own numbers put them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ss;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,6 +28,7 @@ namespace Player
             Commentator commentator = Child(game, "Commentator").AddComponent<Commentator>();
             commentator._Data = sCommentary;
             manager._Commentator = commentator;
+            BuildMatchVfx(game);
             GameObject cutSceneUi = Child(game, "UICutScene");
             cutSceneUi.AddComponent<Canvas>();
             manager._UICutScene = cutSceneUi.AddComponent<UICutScene>();
@@ -499,8 +501,19 @@ namespace Player
                     lines[gameEvent] = sameName;
                 }
             }
+            // A four and a six also have the lines their handlers choose between (the handlers, which keep the four and
+            // six achievement counters, hear only an event with more than one line).
+            List<KeyValuePair<GamePlayEventBroadcasting.Event, CommentaryData.COMMENTARY_EVENT>> all = lines.ToList();
+            foreach (string four in new[] { "CHARGE_FOUR", "CHEEKY_SHOT", "BOWLER_DEATH_BOWLING", "LAST_BALL_BOUNDARY_WIN", "LAST_BALL_BOUNDARY_LOSS" })
+            {
+                all.Add(new KeyValuePair<GamePlayEventBroadcasting.Event, CommentaryData.COMMENTARY_EVENT>(GamePlayEventBroadcasting.Event.RUN_FOUR, Enum.Parse<CommentaryData.COMMENTARY_EVENT>(four)));
+            }
+            foreach (string six in new[] { "CHARGE_SIX", "SIXES_TWO", "SIXES_THREE", "SIXES_FOUR", "SIXES_FIVE", "SIXES_SIX", "BOWLER_DEATH_BOWLING", "LAST_BALL_BOUNDARY_WIN", "LAST_BALL_BOUNDARY_LOSS" })
+            {
+                all.Add(new KeyValuePair<GamePlayEventBroadcasting.Event, CommentaryData.COMMENTARY_EVENT>(GamePlayEventBroadcasting.Event.RUN_SIX, Enum.Parse<CommentaryData.COMMENTARY_EVENT>(six)));
+            }
             List<CommentaryData.Commentary> list = new List<CommentaryData.Commentary>();
-            foreach (KeyValuePair<GamePlayEventBroadcasting.Event, CommentaryData.COMMENTARY_EVENT> line in lines)
+            foreach (KeyValuePair<GamePlayEventBroadcasting.Event, CommentaryData.COMMENTARY_EVENT> line in all)
             {
                 CommentaryData.Commentary commentary = new CommentaryData.Commentary();
                 commentary._Event = line.Key;

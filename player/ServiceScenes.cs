@@ -35,6 +35,24 @@ namespace Player
         }
 
         /// <summary>
+        /// The match's screen effects: VFXManager with a four and a six effect (each a VFXHandler on its animator), which
+        /// VFXEventsReceiver plays on the match's four and six events.
+        /// </summary>
+        private static void BuildMatchVfx(GameObject game)
+        {
+            GameObject vfx = Child(game, "VFX");
+            vfx.AddComponent<Canvas>();
+            Set(vfx.AddComponent<VFXManager>(), "_vFXScreensPrefabList", new[] { VFXManager.VFX_E.Four, VFXManager.VFX_E.Six }
+                .Select(effect => Engine.BuildAsset("Vfx" + effect, go =>
+                {
+                    go.SetActive(false);
+                    go.AddComponent<Animator>();
+                    go.AddComponent<VFXHandler>().trigger = effect;
+                })).ToList());
+            vfx.AddComponent<VFXEventsReceiver>();
+        }
+
+        /// <summary>
         /// VRManager's 2D canvas, shown while the headset is not loaded: the title and the button that loads Daydream
         /// (VRManager.LoadVR), wired as the scene wires it.
         /// </summary>

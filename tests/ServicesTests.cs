@@ -135,6 +135,32 @@ namespace Game.Tests
             Assert.All(crowd.GetComponentsInChildren<SpriteRenderer>(), s => Assert.Same(crowd._NormalCrowdTexture, s.sprite));
         }
 
+        [Fact]
+        public void AFourInAQuickMatchHasTheBakedKitsTheFourEffectTheCheeringCrowdAndCountsOnTheSavedFours()
+        {
+            BootToHome();
+            PlayerPrefsPlus.SetInt("KEY_ACHIEVEMENT_FOUR", 7);
+            UnityEngine.Random.InitState(4);
+            Type("press controller", "press BtnQuickPlay", "wait 1", "press OppTeamNext", "press BtnNext");
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<UIBatsmanSelectionTableRow>() != null, 60f));
+            Type("wait 1", "click UIQuickPlayModeBatsmanSelection.OnContinue", "wait 3", "click UIQuickPlayModeHud.OnBowl");
+            // The perfect shot of QuickPlayTests: the stick up a quarter of a second before the ball reaches the bat.
+            Transform ball = GameObject.Find("ballPhysicsObj").transform;
+            CoreBowlingScript bowling = UnityEngine.Object.FindObjectOfType<CoreBowlingScript>();
+            Assert.True(RunUntil(() => ball.position.z < -8.5f + 0.25f * bowling.getThrowBallParams(bowling.pCurrBallType).Magnitude, 10f));
+            Type("axis Vertical 1", "wait 0.1", "axis Vertical 0");
+            CrowdAnimManager crowd = UnityEngine.Object.FindObjectOfType<CrowdAnimManager>();
+            Assert.True(RunUntil(() => crowd.GetComponentsInChildren<SpriteRenderer>().All(s => s.sprite == crowd._Forrun_Sixrun_CrowdTexture), 8f));
+
+            Assert.True(File.Exists(Path.Combine(DataPath, "TeamCostume", "ss_costume_Jersey_INDTEAM_IND_JERSEY_BATSMAN.jpg")));
+            Assert.True(File.Exists(Path.Combine(DataPath, "TeamCostume", "ss_costume_Jersey_ENGTEAM_ENG_JERSEY_FIELDER_BOWLER.jpg")));
+            Assert.Equal(VFXManager.VFX_E.Four, UnityEngine.Object.FindObjectOfType<VFXHandler>().trigger);
+            Assert.Contains(UnityEngine.Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name == "CROWD_CHEER_FOUR");
+            Restart();
+            BootToHome();
+            Assert.Equal(8, ProfileManager.Instance.pUserData.pAchievementFour);
+        }
+
         private static Texture Board(string ad)
         {
             return GameObject.Find(ad).GetComponent<Renderer>().sharedMaterial.mainTexture;
