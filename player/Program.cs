@@ -116,6 +116,9 @@ namespace Player
                 case "server":
                     ServerCommand(parts[1]);
                     return true;
+                case "seed":
+                    UnityEngine.Random.InitState(int.Parse(parts[1]));
+                    return true;
                 default:
                     mOut.WriteLine("unknown command: " + parts[0]);
                     return true;

@@ -1,5 +1,5 @@
-// The smaller services from the start: permissions, the headset, stadium ads, REST, the server-time timer, sounds and the
-// game's own test scripts.
+// The smaller services from the start: permissions, the headset, stadium ads, REST, the server-time timer, sounds, a match's
+// four (kits, effect, crowd, counter) and the game's own test scripts.
 using System;
 using System.IO;
 using System.Linq;
