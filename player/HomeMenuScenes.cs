@@ -54,6 +54,7 @@ namespace Player
                 go.AddComponent<Button>();
                 go.AddComponent<UiTimelineSetItem>();
             });
+            BuildLegendTimeline(timeline);
             legend.SetActive(true);
 
             GameObject displayName = Child(root, "DisplayNamePopup");

@@ -106,7 +106,7 @@ namespace Player
                     Engine.Step();
                     return true;
                 case "press":
-                    Press(parts[1]);
+                    Press(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 1);
                     Engine.Step();
                     return true;
                 case "set":
@@ -182,11 +182,14 @@ namespace Player
             }
         }
 
-        /// <summary>A pointer click on the active UI element of that name: a Button runs its onClick listeners, a Toggle flips.</summary>
-        public void Press(string name)
+        /// <summary>
+        /// A pointer click on the active UI element of that name (the nth of them, in the order screen lists them): a Button
+        /// runs its onClick listeners, a Toggle flips.
+        /// </summary>
+        public void Press(string name, int nth = 1)
         {
             GameObject target = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Selectable>()
-                .Select(s => s.gameObject).FirstOrDefault(go => go.name == name);
+                .Select(s => s.gameObject).Where(go => go.name == name).Skip(nth - 1).FirstOrDefault();
             if (target == null)
             {
                 mOut.WriteLine("press: no active " + name);

@@ -418,6 +418,7 @@ namespace Player
             }
             sDialogs = dialogs.ToArray();
             sGenericDialog = BuildDialog("PfGenericPopup", typeof(UiDialog)).gameObject;
+            sDialogs = sDialogs.Concat(new[] { BuildSetRewardPopup() }).ToArray();
 
             sTopBar = Engine.BuildAsset("PfUiTopBar", go => BuildTopBar(go.AddComponent<UiTopBar>())).GetComponent<UiTopBar>();
             BuildEconomyAssets();

@@ -572,11 +572,12 @@ public class ProfileManager : MonoBehaviour
 	public bool UpdateLegendaryModeSetReward(int aSetId)
 	{
 		byte[] pSetProgressionArray = this.mUserData.pLegendaryModeSetReward;
-		// State 1 means the reward is available and 2 means it has been claimed. Only a 1 to 2
-		// transition returns true, so a set reward cannot be claimed twice.
+		// State 1 means the set is finished and its reward timer runs, 2 that the time is up and the
+		// reward can be claimed, 3 that it has been claimed (ClaimLegendaryModeSetReward). Only a 1 to
+		// 2 transition returns true.
 		if (pSetProgressionArray[aSetId] == 1)
 		{
-			pSetProgressionArray[aSetId] = 2; // reward claimed
+			pSetProgressionArray[aSetId] = 2; // reward can be claimed
 			this.mUserData.pLegendaryModeSetReward = pSetProgressionArray;
 			SaveLegendaryProgressionData(false);
 			return true;
@@ -585,6 +586,24 @@ public class ProfileManager : MonoBehaviour
 	}
 
 	
+	/// <summary>
+	/// Claims a set reward whose time is up (2): the reward is credited once and the set marked
+	/// claimed (3). Any other state gives nothing and returns false.
+	/// </summary>
+	public bool ClaimLegendaryModeSetReward(int aSetId)
+	{
+		byte[] pSetProgressionArray = this.mUserData.pLegendaryModeSetReward;
+		if (pSetProgressionArray[aSetId] != 2)
+		{
+			return false;
+		}
+		pSetProgressionArray[aSetId] = 3;
+		this.mUserData.pLegendaryModeSetReward = pSetProgressionArray;
+		UpdateSetReward(aSetId);
+		SaveLegendaryProgressionData(true);
+		return true;
+	}
+
 	private bool UpdateLegendaryModeString(int aMatchId)
 	{
 		byte[] pProgressionArray = this.mUserData.pLegendaryModeProgressionData;
@@ -780,9 +799,18 @@ public class ProfileManager : MonoBehaviour
 		}
 		keyValues.Add("KEY_LEGEND_TOTAL_MATCH_WON", "+" + 1);
 		this.pMatchesWon += 1;
-		// The first win on a match also fires the level achievements, shifted by one to the
-		// 1-based id.
-		UpdateLegendaryModeWinString(matchId);
+		// The win's RP (by the balls left, plus the bonus of the fours and sixes), XP and coins are
+		// credited and kept for the win screen; a replay pays their replay share. GetWinRewardRP also
+		// marks the first win, which fires the level achievements, shifted by one to the 1-based id.
+		LegendaryModeMatchData lMatch = StaticGameData.Instance.GetLegendaryMatchInfo(matchId);
+		GlobalData lGlobal = StaticGameData.Instance.pGlobalDataInstance;
+		int winRp = GetWinRewardRP(matchId, aRemainingBall) + aTotal4s * lGlobal._RP_4s + aTotal6s * lGlobal._RP_6s;
+		this.mUserData.pCurrentReultRP = winRp;
+		this.mUserData.pCurrentReultXP = mIsReplay ? (lMatch._XP * lGlobal._PRofXP_Replay) / 100 : lMatch._XP;
+		this.mUserData.pCurrentReultGrindCurrency = mIsReplay ? (lMatch._RewardGrindCurrency * lGlobal._PRofGrindCurrency_Replay) / 100 : lMatch._RewardGrindCurrency;
+		AddReputationPoint(winRp);
+		AddGrindCurrency(this.mUserData.pCurrentReultGrindCurrency);
+		AddXp(this.mUserData.pCurrentReultXP);
 		mIndexOf_CurrentPlayingLegendarySet = aIndexOf_CurrentPlayingLegendarySet;
 		this.SaveLinearProgression(aIndexOf_CurrentPlayingLegendarySet);
 		SaveLegendaryProgressionData(false);
@@ -1457,8 +1485,12 @@ public class ProfileManager : MonoBehaviour
 		return result;
 	}
 
+	/// <summary>
+	/// The progress lives in the saved prefs on this device; they are written out now.
+	/// </summary>
 	public void SaveLegendaryProgressionData(bool forceUpdate = false)
 	{
+		PlayerPrefs.Save();
 	}
 
 	private void InitLegendaryProgressionData()

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.SceneManagement;
 using I2.Loc;
+using TimeWork;
 
 /*
  * This class use for setup and show ui item inside UiLegendaryTimeline...
@@ -164,6 +165,9 @@ public partial class UiTimelineItem : MonoBehaviour
     bool mIsAnimatredSetReward;
     bool mShowRewardPopup;
     UiDialog mLockedPopup;
+    TimedProperty mRewardTimer;
+    SetRewardPopup refSetRewardPopup;
+    NoEnergyPopup refNoEnergyPopup;
     public int pSetIndex
     {
         get
@@ -534,7 +538,10 @@ public partial class UiTimelineItem : MonoBehaviour
     }
     void OnDestroy()
     {
-
+        if (mRewardTimer != null)
+        {
+            mRewardTimer.ClearTimerIds();
+        }
     }
 
     void PlayNeedsLevelState()
@@ -608,14 +615,15 @@ public partial class UiTimelineItem : MonoBehaviour
         if (aVal >= 1)
         {
             ProfileManager.Instance.UpdateLegendaryModeSetReward(_SetIndex);
+            _TextRewardTimer.gameObject.SetActive(false);
         }
 
     }
 
     /// <summary>
-    /// The set reward state is stored per set: 1 and 2 mean claimable, and 3 means already claimed.
-    /// When the state is 2, the timer text is also hidden. Any other value leaves the reward
-    /// locked.
+    /// The set reward state is stored per set: 1 means the set is finished and its reward timer
+    /// runs, 2 that the time is up (the timer text is hidden), 3 that it is claimed. A finished set
+    /// whose state is still 0 unlocks its reward with the unlock animation.
     /// </summary>
     void SetRewardButton(int aLastModeSet, int aLastModeSetItem, int itemCount)
     {
@@ -653,8 +661,6 @@ public partial class UiTimelineItem : MonoBehaviour
             _IsLock = false;
             RewardPanelClaimStatus();
         }
-        // This block only returns early and changes no state, so the lock state is decided
-        // entirely by the checks above.
         if (aLastModeSet > _SetIndex || (aLastModeSet == _SetIndex && aLastModeSetItem >= (itemCount - 1)))
         {
             if (aLastModeSet == _SetIndex && aLastModeSetItem >= (itemCount - 1))
@@ -669,7 +675,21 @@ public partial class UiTimelineItem : MonoBehaviour
                     }
                 }
             }
-
+            if (bTimer[_SetIndex] == 0)
+            {
+                bTimer[_SetIndex] = 1;
+                UserProfileDataContainer lUserData = ProfileManager.Instance.pUserData;
+                lUserData.pLegendaryModeSetReward = bTimer;
+                ProfileManager.Instance.SaveLegendaryProgressionData(false);
+                _IsLock = false;
+                mUiLegendaryTimeline.CallAnimation(this, _RewardsAnimator.gameObject);
+            }
+            if (bTimer[_SetIndex] == 1)
+            {
+                mRewardTimer = new TimedProperty();
+                mRewardTimer.ValueChanged += OnRewardTimerValueChanged;
+                mRewardTimer.Init(rewardTimerName, rewardTime);
+            }
         }
 
     }
@@ -734,14 +754,33 @@ public partial class UiTimelineItem : MonoBehaviour
         RewardType();
         if (bTimer[_SetIndex] == 1)
         {
+            // The timer runs: claim now (by an ad) or wait.
+            ShowSetRewardPopup(true);
         }
         else if (bTimer[_SetIndex] == 2)
         {
+            // Credited once here; the popup's claim plays it into the top bar.
             mUiLegendaryTimeline._RefUiHome._RefUiTopBar._IsScoreAnimationRunning = true;
+            ProfileManager.Instance.ClaimLegendaryModeSetReward(_SetIndex);
+            RewardPanelClaimedStatus();
+            ShowSetRewardPopup(false);
         }
         else if (bTimer[_SetIndex] == 3)
         {
+            ShowSetRewardPopup(false);
         }
+    }
+
+    void ShowSetRewardPopup(bool aTimerRunning)
+    {
+        refSetRewardPopup = UiScreenManager.pInstance.ShowPopup("PfSetRewardPopup", new UiDialog.ButtonPress(ResultPremiumSetRewardPopup)) as SetRewardPopup;
+        refSetRewardPopup._TextTitle.gameObject.GetOrAddComponent<Localize>().Term = mRewardTitle;
+        refSetRewardPopup._LyouEarned.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_YOU_EARNED.ToString();
+        refSetRewardPopup._TextName.gameObject.GetOrAddComponent<Localize>().Term = mRewardName;
+        refSetRewardPopup._TextClaim.text = mRewardValue.ToString();
+        refSetRewardPopup._ButtonAD.gameObject.SetActive(aTimerRunning);
+        refSetRewardPopup._ButtonWait.gameObject.SetActive(aTimerRunning);
+        refSetRewardPopup._ButtonClose.gameObject.SetActive(!aTimerRunning);
     }
     /// <summary>
     /// The reward type is chosen in priority order: coins, gems, energy, event tickets, RP, then
@@ -963,6 +1002,17 @@ public partial class UiTimelineItem : MonoBehaviour
         else
         {
             yield return new WaitForSeconds(0.3f);
+            // A new match costs its energy; short of it, the no-energy popup offers a refill.
+            if (!ProfileManager.Instance.ConsumeEnergy(mEnergyNeed))
+            {
+                mLoadGameByEnergyFlag = false;
+                refNoEnergyPopup = UiScreenManager.pInstance.ShowPopup("PfNoEnergyPopup", new UiDialog.ButtonPress(ResultNoEnergyPopup), true, true) as NoEnergyPopup;
+                refNoEnergyPopup._TextTitle.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_NOENERGY_POPUP_TITLE.ToString();
+                refNoEnergyPopup._TextBody.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_NOENERGY_POPUP_INFO.ToString();
+                refNoEnergyPopup._TextButton[0].gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_WATCH_AD.ToString();
+                refNoEnergyPopup._TextButton[1].text = mPremiumCurrencyNeedToBuyFullEnergy.ToString();
+                yield break;
+            }
         }
         ProfileManager.Instance.SetIndex(_SetIndex, _SetItemIndex);
         ProfileManager.Instance.SetCurrGameMode(GameMode.LEGEND);
@@ -1208,6 +1258,7 @@ public partial class UiTimelineItem : MonoBehaviour
     {
         if (aResult == 3)
         {
+            refSetRewardPopup.Hide();
             if (!mIsAnimatredSetReward && ProfileManager.Instance.pUserData.pLegendaryModeSetReward[_SetIndex] == 3)
             {
                 StartCoroutine(OnSetRewardAnimation(mSetRewardType, mRewardValue, false));
@@ -1230,6 +1281,7 @@ public partial class UiTimelineItem : MonoBehaviour
     void WaitPremiumSetRewardPopup(GameObject g)
     {
         UiAnimationManager.Instance.UnRegisterAnimationCompleteEvent();
+        refSetRewardPopup.Hide();
     }
 
     void byAdPremiumSetRewardPopup(GameObject g)
@@ -1242,11 +1294,20 @@ public partial class UiTimelineItem : MonoBehaviour
         {
             ShowNoInternetPopup();
         }
+        else
+        {
+            // Ads are not served in this build: none is available.
+            ShowNoAdsPopupiOS();
+        }
     }
 
     void ResultNoEnergyPopup(int aResult)
     {
-        if (aResult == 1)
+        if (aResult == 3)
+        {
+            refNoEnergyPopup.Hide();
+        }
+        else if (aResult == 1)
         {
             UiAnimationManager.Instance.RegisterAnimationCompleteEvent(WatchAdNoEnergyPopup);
         }
@@ -1264,11 +1325,19 @@ public partial class UiTimelineItem : MonoBehaviour
         {
             ShowNoInternetPopup();
         }
+        else
+        {
+            ShowNoAdsPopupiOS();
+        }
     }
     void ByGemNoEnergyPopup(GameObject g)
     {
         UiAnimationManager.Instance.UnRegisterAnimationCompleteEvent();
-        ProfileManager.Instance.ConsumePremiumCurrency(mPremiumCurrencyNeedToBuyFullEnergy, false, true, null);
+        if (ProfileManager.Instance.ConsumePremiumCurrency(mPremiumCurrencyNeedToBuyFullEnergy, false, true, null))
+        {
+            ProfileManager.Instance.AddEnergy(ProfileManager.Instance.GetMaxEnergy());
+            refNoEnergyPopup.Hide();
+        }
     }
 
     void ResultNoGemPopup(int aResult)

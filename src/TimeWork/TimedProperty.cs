@@ -1,4 +1,5 @@
 using System;
+using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
 namespace TimeWork
@@ -7,7 +8,9 @@ namespace TimeWork
     /// A countdown registered under an id. Init starts it for a number of seconds (real time, as
     /// the game's frames pass); its value is 0 while it runs and turns to 1 when the time is up,
     /// which ValueChanged reports once. A second Init under the same id replaces the first timer.
-    /// ClearTimerIds stops it and frees its id.
+    /// ClearTimerIds stops it and frees its id. The first start of an id is kept under the id plus
+    /// "TIME" (the device clock's ticks), so a later Init of that id, also after a restart, goes on
+    /// from that start.
     /// </summary>
     public class TimedProperty
     {
@@ -22,7 +25,13 @@ namespace TimeWork
             ClearTimerIds();
             mId = aId;
             mValue = 0;
-            mEndTime = Time.realtimeSinceStartup + aDurationInSec;
+            long lStart;
+            if (!long.TryParse(ObscuredPrefs.GetString(aId + "TIME"), out lStart))
+            {
+                lStart = DateTime.Now.Ticks;
+                ObscuredPrefs.SetString(aId + "TIME", lStart.ToString());
+            }
+            mEndTime = Time.realtimeSinceStartup + aDurationInSec - (float)TimeSpan.FromTicks(DateTime.Now.Ticks - lStart).TotalSeconds;
             TimedPropertyClock.pInstance.Register(aId, this);
         }
 

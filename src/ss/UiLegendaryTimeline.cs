@@ -241,6 +241,14 @@ namespace ss
 
                     counter++;
                 }
+                // The set ends with its reward tile ('R'), which is no item of the set (-1).
+                LegendaryDetails reward = new LegendaryDetails();
+                reward.type = 'R';
+                reward._SetIndex = i;
+                reward._SetItemIndex = -1;
+                reward._SetItemCount = items.Count;
+                mSetData.Add(reward);
+                counter++;
                 // One set button is made per set, in set order, so its child index in the set view
                 // matches the set index used by OnSetChange and OnItemSelectionChanged.
                 InstantiateSetButtons(i + 1, counter);

@@ -1,0 +1,77 @@
+// The legendary mode's part of the scenes: the timeline's pager wired to UiLegendaryTimeline, the tiles' buttons, and the
+// set reward popup.
+using I2.Loc;
+using ss;
+using UnityEditor.Events;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// The timeline's pager, every tile kept (the timeline's set buttons and arrows page it only so), its selection events
+        /// joined to the timeline's handlers, and on the tile prefab the match's play button and the reward button.
+        /// </summary>
+        private static void BuildLegendTimeline(UiLegendaryTimeline timeline)
+        {
+            PooledHorizontalScrollSnap pager = timeline._ScrollSnap;
+            pager._DisablePooling = true;
+            UnityEventTools.AddPersistentListener(pager.OnSelectionChangeStartEvent, timeline.ItemSelectionChangeStarted);
+            UnityEventTools.AddPersistentListener(pager.OnSelectionPageChangedEvent, timeline.OnItemSelectionChanged);
+            UnityEventTools.AddPersistentListener(pager.OnSelectionChangeEndEvent, timeline.ItemSelectionChangeEnded);
+
+            // Each kind of tile holds its own parts: a match, an event, a set reward (whose effects sit in a panel of their own).
+            UiTimelineItem item = timeline._MenuItem.GetComponent<UiTimelineItem>();
+            Under(item._MatchGO, item._Date, item._TextTeamName, item._TextOppoTeamName, item._MatchName, item._MatchLocation,
+                item._TargetValue, item._RewardsValue, item._EnergyRequired, item._ButtonTextPlay, item._ButtonTextContinue,
+                item._ButtonTextRequiredNextLevel, item._LLevel, item._TextLevelNum, item._Energy, item._EffectPlay);
+            Under(item._EventGO, item._EDate, item._EInfo, item._EventButton, item._EButtonText);
+            Under(item._RewardsGO, item._RewardsAnimator, item._RewardLock, item._ButtonReward, item._TextRewardClaim,
+                item._TextRewardTimer, item._HeaderPanel, item._BottomPanel, item._RewardPanelGem, item._RewardPanelEnergy,
+                item._RewardPanelRP, item._RewardPanelCoin, item._RewardPanelEventTicket, item._RewardPanelCard, item._GodRways,
+                item._RewardItemPanel, item._TextReward, item._TextRewardName, item._ClaimBadge);
+            Under(Child(item._RewardsGO, "Effects"), item._RewardEffect);
+            item._BottomPanel.AddComponent<Image>();
+            Button play = Child(item._MatchGO, "BtnPlay").AddComponent<Button>();
+            UnityEventTools.AddPersistentListener(play.onClick, item.OnPlay);
+            UnityEventTools.AddPersistentListener(item._ButtonReward.onClick, item.OnReward);
+        }
+
+        /// <summary>Moves the parts (GameObjects or components' objects) under the parent.</summary>
+        private static void Under(GameObject parent, params Object[] parts)
+        {
+            foreach (Object part in parts)
+            {
+                GameObject go = part is Component ? ((Component)part).gameObject : (GameObject)part;
+                go.transform.SetParent(parent.transform, false);
+            }
+        }
+
+        /// <summary>The set reward popup: claim now (an ad) and wait while its timer runs, OK once it can be claimed.</summary>
+        private static UiDialog BuildSetRewardPopup()
+        {
+            return BuildDialog("PfSetRewardPopup", typeof(SetRewardPopup), dialog =>
+            {
+                SetRewardPopup popup = (SetRewardPopup)dialog;
+                popup._TextButton = new[]
+                {
+                    PopupButton(popup, popup._ButtonAD, 1, LocalizationKey.KEY_INSTANT_CLAIM),
+                    PopupButton(popup, popup._ButtonWait, 2, LocalizationKey.KEY_WAIT),
+                    PopupButton(popup, popup._ButtonClose, 3, LocalizationKey.KEY_OK)
+                };
+            });
+        }
+
+        /// <summary>A popup's button answering its result through ButtonClick, with its press animation and its label's term.</summary>
+        private static Text PopupButton(UiDialog dialog, Button button, int result, LocalizationKey label)
+        {
+            button.gameObject.AddComponent<UiAnimationHandler>();
+            UnityEventTools.AddIntPersistentListener(button.onClick, dialog.ButtonClick, result);
+            Text text = Child(button.gameObject, "Text").AddComponent<Text>();
+            text.gameObject.AddComponent<Localize>().Term = label.ToString();
+            return text;
+        }
+    }
+}
