@@ -1387,8 +1387,15 @@ public class ProfileManager : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// A finished tutorial is kept on this device (the legendary one under KEY_LEGENDARY_FTUE_COMPLETE).
+    /// </summary>
     public void SaveFtue(ProfileData.FTUEMode aType, string aTag = null)
 	{
+		if (aType == ProfileData.FTUEMode.LEGENDARY)
+		{
+			PlayerPrefsPlus.SetInt("KEY_LEGENDARY_FTUE_COMPLETE", 1);
+		}
 	}
 
 	/// <summary>

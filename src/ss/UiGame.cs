@@ -40,6 +40,7 @@ namespace ss
 		private LegendaryModeMatchData mMatchData;
 
         private UiDialog refReviveByAd;
+        private UiDialog refReviveByGem;
 		private int GemCount;
         private UiDialog refNoInternetPopup;
         public void Init(GameManager aRef)
@@ -247,7 +248,7 @@ namespace ss
 				if(StaticGameData.Instance.GetLegendaryMatchInfo(CurrMatchId)._FirstReviveAd == true
 					&& InternetReachabilityVerifier.Instance.status == InternetReachabilityVerifier.Status.NetVerified)
 				{
-	                CallGemRevivePopup();
+	                CallAdRevivePopup();
                     
 				}
 				else
@@ -261,7 +262,7 @@ namespace ss
 				if(StaticGameData.Instance.GetLegendaryMatchInfo(CurrMatchId)._SecondReviveAd == true
 					&& InternetReachabilityVerifier.Instance.status == InternetReachabilityVerifier.Status.NetVerified)
 				{
-					CallGemRevivePopup();
+					CallAdRevivePopup();
 				}
 				else
 				{
@@ -274,7 +275,7 @@ namespace ss
 				if(StaticGameData.Instance.GetLegendaryMatchInfo(CurrMatchId)._ThirdReviveAd == true
 					&& InternetReachabilityVerifier.Instance.status == InternetReachabilityVerifier.Status.NetVerified)
 				{
-					CallGemRevivePopup();
+					CallAdRevivePopup();
 				}
 				else
 				{
@@ -321,7 +322,7 @@ namespace ss
 		}
 
 		/// <summary>
-		/// The gem path shows no popup; it goes straight to cancelling the revive.
+		/// The gem path offers to give up or to revive for GemCount gems.
 		/// </summary>
 		IEnumerator WaitCallGemRevivePopup()
 		{
@@ -332,9 +333,12 @@ namespace ss
             }
             SoundManager.Instance.StopCommentary();
 
-            VRManager.pVRManagerInstance.pCameraHandlerInstance.telreliaHeadMesh.SetActive(true);
-            UiAnimationManager.Instance.UnRegisterAnimationCompleteEvent();
-            _RefGamePlayAdapter.CancelRevive();
+			refReviveByGem = UiScreenManager.pInstance.ShowPopup("PfGenericPopup2Btn", ResultByGemRevivePopup,false,true);
+
+			refReviveByGem._TextTitle.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_OUT_POPUP_TITLE.ToString();
+			refReviveByGem._TextBody.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_REVIVE_BUY_PRODUCT_INFO.ToString();
+			refReviveByGem._TextButton[0].gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_GIVE_UP.ToString();
+			refReviveByGem._TextButton[1].text = GemCount.ToString();
 		}
 		public void ShowAnimationHUD()
 		{
@@ -389,7 +393,9 @@ namespace ss
             // unlocked and the no-internet notice is shown.
             if(InternetReachabilityVerifier.Instance.status == InternetReachabilityVerifier.Status.NetVerified || InternetReachabilityVerifier.Instance.status == InternetReachabilityVerifier.Status.PendingVerification)
             {
-
+                // Ads are not served in this build: none is available, the ad fails.
+                ShowToast.Instance.ShowToastOnUiThread(I2Utility.Instance.GetTermValue(LocalizationKey.KEY_NO_ADS_AVAILABLE.ToString()));
+                AdRewardFailed();
             }else{
                 refReviveByAd._CanvasGroup.interactable = true;
                 ShowNoInternetPopup();
@@ -415,7 +421,7 @@ namespace ss
 			}
 			else if(aResult == 4)//Revive
 			{
-
+				UiAnimationManager.Instance.RegisterAnimationCompleteEvent(ByGemRevivePopup);
 			}
 
 				
@@ -433,6 +439,7 @@ namespace ss
    			VRManager.pVRManagerInstance.pCameraHandlerInstance.telreliaHeadMesh.SetActive(true);
 			UiAnimationManager.Instance.UnRegisterAnimationCompleteEvent();
 			_RefGamePlayAdapter.CancelRevive();
+			refReviveByGem.Hide();
 		}
 		public void ByGemRevivePopup(GameObject g)
 		{
@@ -445,6 +452,7 @@ namespace ss
 				int Runs = mMatchData._MatchStartScore + mMatchData._TargetScore - aCurrScorecard.pScore.Run;
 				
 				SoundManager.Instance.PlaySFXSound(SoundManager.SFX.CROWD_AMBIENT, true, 1.0f);
+				refReviveByGem.Hide();
 			}else{
 				
 			}

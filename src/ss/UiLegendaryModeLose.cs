@@ -93,10 +93,21 @@ namespace ss
 			mIsLaunched = true;
 		}
 
+		/// <summary>
+		/// A retry is a new attempt: it costs its energy, or the no-energy popup offers a refill.
+		/// </summary>
 		public void RetryButtonClickEvent()
 		{
 			SoundManager.Instance.StopSFXSound();
-			mRefUiGame._RefGamePlayAdapter.Restart();
+			if (!ProfileManager.Instance.ConsumeEnergy(mEnergyNeed))
+			{
+				refNoEnergyPopup = UiScreenManager.pInstance.ShowPopup("PfNoEnergyPopup", ResultNoEnergyPopup, true, true) as NoEnergyPopup;
+				refNoEnergyPopup._TextTitle.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_NOENERGY_POPUP_TITLE.ToString();
+				refNoEnergyPopup._TextBody.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_NOENERGY_POPUP_INFO.ToString();
+				refNoEnergyPopup._TextButton[0].gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_WATCH_AD.ToString();
+				refNoEnergyPopup._TextButton[1].text = mPremiumCurrencyNeedToBuyFullEnergy.ToString();
+				return;
+			}
 			ResumeGame();
 		}
 
@@ -243,36 +254,10 @@ namespace ss
 		}
 
 		/// <summary>
-		/// Records this attempt and restarts the chase. The scorecard values are read before
-		/// pGamePlayInstance.Restart is called.
+		/// Restarts the chase; the loss was recorded when the match ended.
 		/// </summary>
 		private void ResumeGame()
 		{
-			mMatchData = ((GamePlayLegendaryMode)mRefUiGame._RefGamePlayAdapter).pLegendaryMatchData;
-
-			ScoreCard scoreCard = mRefUiGame._RefGameManager.pGamePlayInstance.pScoreCardData;
-			// Balls left for this attempt: _BallsPlayed + _BallsToPlay - balls faced. For example,
-			// 10 + 30 - 12 = 28.
-			int aBallsPlayed = mMatchData._BallsPlayed + mMatchData._BallsToPlay - (int)scoreCard.pScore.Ball;
-			// Runs still needed: start score + target - runs scored. For example, 50 + 80 - 30 =
-			// 100.
-			int aChaseScore = mMatchData._MatchStartScore + mMatchData._TargetScore - (int)scoreCard.pScore.Run;
-
-			int aSixes = (int) scoreCard.pBattingLineup._BatsManOnStrike.Fours;
-			int aFours = (int) scoreCard.pBattingLineup._BatsManOnStrike.Sixs;
-			int aDownTheGrounds = (int) scoreCard.pBattingLineup._BatsManOnStrike.Run;
-
-			ProfileManager.Instance.UpdateLegendaryModeProgression(ProfileManager.Instance.pUserData.pIndexOf_CurrentLegendaryModeSet
-																, ProfileManager.Instance.pUserData.pIndexOf_CurrentLegendaryModeSetItem
-																, false
-																, 0
-																, aSixes
-																, aFours
-																, 0
-																, 0
-																, aDownTheGrounds
-																, aChaseScore
-																, aBallsPlayed);
 			SoundManager.Instance.StopAllAudio();
 
 			// The pause is cleared both before and after Restart, so the engine is unpaused
