@@ -39,7 +39,7 @@ namespace TimeWork
         {
             if (mId != null)
             {
-                TimedPropertyClock.pInstance.Unregister(mId, this);
+                TimedPropertyClock.Unregister(mId, this);
                 mId = null;
             }
         }

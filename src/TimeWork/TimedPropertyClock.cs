@@ -31,12 +31,13 @@ namespace TimeWork
             mTimers[aId] = aTimer;
         }
 
-        internal void Unregister(string aId, TimedProperty aTimer)
+        /// <summary>Takes the timer off the clock, if there is one (a clock gone with the game is not made again).</summary>
+        internal static void Unregister(string aId, TimedProperty aTimer)
         {
             TimedProperty registered;
-            if (mTimers.TryGetValue(aId, out registered) && registered == aTimer)
+            if (sInstance != null && sInstance.mTimers.TryGetValue(aId, out registered) && registered == aTimer)
             {
-                mTimers.Remove(aId);
+                sInstance.mTimers.Remove(aId);
             }
         }
 
