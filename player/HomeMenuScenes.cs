@@ -98,6 +98,9 @@ namespace Player
                     return dialog => BuildSettingPopup((SettingPopup)dialog);
                 case "PfPlayerProfilePopup":
                     return dialog => BuildPlayerProfilePopup((PlayerProfilePopup)dialog);
+                case "PfResumeMatchPopup":
+                case "PfLoseRpPopup":
+                    return LegendDialogParts(name);
                 default:
                     return null;
             }

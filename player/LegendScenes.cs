@@ -64,6 +64,22 @@ namespace Player
             });
         }
 
+        /// <summary>
+        /// The legend's dialogs whose buttons answer other results than the four UiDialog matches by name: a saved match's
+        /// forfeit (1), resume (2) and close (3); the lost RP notice's continue (3).
+        /// </summary>
+        private static System.Action<UiDialog> LegendDialogParts(string name)
+        {
+            if (name == "PfResumeMatchPopup")
+            {
+                return dialog => dialog._TextButton = new[]
+                {
+                    DialogButton(dialog, "BtnForfeit", 1), DialogButton(dialog, "BtnResume", 2), DialogButton(dialog, "BtnClose", 3)
+                };
+            }
+            return dialog => dialog._TextButton = new[] { DialogButton(dialog, "BtnContinue", 3) };
+        }
+
         /// <summary>A popup's button answering its result through ButtonClick, with its press animation and its label's term.</summary>
         private static Text PopupButton(UiDialog dialog, Button button, int result, LocalizationKey label)
         {
