@@ -39,6 +39,83 @@ namespace Player
             UnityEventTools.AddPersistentListener(item._ButtonReward.onClick, item.OnReward);
         }
 
+        /// <summary>
+        /// The legend match's canvas (UiGame; it shows its screens when the game has loaded): the pre-match screen, the HUD,
+        /// the win and lose screens, each a prefab UiGame puts under itself, with the buttons a person taps.
+        /// </summary>
+        private static void BuildLegendGame(UiGame ui, GameManager manager)
+        {
+            ui._RefGameManager = manager;
+            // The HUD hides the scene's log panel when it wakes.
+            new GameObject("Log").tag = "Log";
+            // The hero's parts the camera finds by tag when the legend match starts.
+            sHero.transform.Find("ss_telreliaBatsman_35/MainRoot").tag = "MainRoot";
+            sHero.transform.Find("RHand_J/bat_J").tag = "Bat";
+            sHero.transform.Find("HeadRoot/HeadWithHelmet").tag = "Helmet";
+            sHero.transform.Find("HeadRoot/Head").tag = "TelreliaHeadMesh";
+
+            ui._PreMatchInfo = Engine.BuildAsset("PfUIPreMatchInfo", go =>
+            {
+                go.AddComponent<RectTransform>();
+                UIPreMatchInfo info = go.AddComponent<UIPreMatchInfo>();
+                info._StartDeActive = true;
+                UnityEventTools.AddPersistentListener(Child(go, "BtnPlayMatch").AddComponent<Button>().onClick, info.OnPlay);
+            });
+
+            ui._LegendaryHud1 = Engine.BuildAsset("PfUILegendaryModeHud", go =>
+            {
+                go.AddComponent<RectTransform>();
+                go.AddComponent<CanvasGroup>();
+                UILegendaryModeHUD hud = go.AddComponent<UILegendaryModeHUD>();
+                hud._StartDeActive = true;
+                foreach (string button in new[] { "_ButtonRun", "_ButtonDive", "_ButtonCancel", "_ButtonBowl", "_ButtonReplySkip", "_ButtonPause", "_ButtonDefend" })
+                {
+                    Set(hud, button, UiButton(go, button));
+                }
+                GameObject loft = Child(go, "_ButtonAgressive");
+                loft.AddComponent<Toggle>();
+                Set(hud, "_ButtonAgressive", loft);
+                foreach (Toggle toggle in new[] { hud.SoundToggle, hud.CameraToggle })
+                {
+                    toggle.targetGraphic = Child(toggle.gameObject, "Off").AddComponent<Image>();
+                    toggle.graphic = Child(toggle.gameObject, "On").AddComponent<Image>();
+                }
+                hud._UICurrentOverInfo = OverInfo(go, "_UICurrentOverInfo");
+                MiniMap map = Child(hud._ImageMiniMap, "MiniMap").AddComponent<MiniMap>();
+                map._GroundHeight = map._GroundWidth = 170f;
+                map._MiniMapHeight = map._MiniMapWidth = 170f;
+                Set(map, "_PfMinimapIcon", Engine.BuildAsset("PfMinimapIcon", icon =>
+                {
+                    icon.AddComponent<RectTransform>();
+                    icon.AddComponent<Image>();
+                    icon.AddComponent<MiniMapIcon>();
+                }));
+            });
+
+            ui._Resultwin = Engine.BuildAsset("PfUILegendaryModeWin", go =>
+            {
+                go.AddComponent<RectTransform>();
+                UiLegendaryModeWin win = go.AddComponent<UiLegendaryModeWin>();
+                win._StartDeActive = true;
+                // The win slides the top bar in by its RectTransform.
+                if (sTopBar.GetComponent<RectTransform>() == null)
+                {
+                    sTopBar.gameObject.AddComponent<RectTransform>();
+                }
+                win._PfUiTopBar = sTopBar;
+                UnityEventTools.AddPersistentListener(win._BtnContinue.onClick, win.OnContinue);
+            });
+
+            ui._ResultLose = Engine.BuildAsset("PfUILegendaryModeLose", go =>
+            {
+                go.AddComponent<RectTransform>();
+                UiLegendaryModeLose lose = go.AddComponent<UiLegendaryModeLose>();
+                lose._StartDeActive = true;
+                UnityEventTools.AddPersistentListener(lose._BtnContinue.onClick, lose.ContinueButtonClickEvent);
+                UnityEventTools.AddPersistentListener(lose._BtnRetry.onClick, lose.RetryButtonClickEvent);
+            });
+        }
+
         /// <summary>Moves the parts (GameObjects or components' objects) under the parent.</summary>
         private static void Under(GameObject parent, params Object[] parts)
         {

@@ -32,8 +32,9 @@ namespace Player
             manager._UICutScene = cutSceneUi.AddComponent<UICutScene>();
 
             GameObject legendUi = Child(game, "UiGame");
+            legendUi.SetActive(false);
             legendUi.AddComponent<Canvas>();
-            legendUi.AddComponent<UiGame>();
+            BuildLegendGame(legendUi.AddComponent<UiGame>(), manager);
             GameObject quickPlayUi = Child(game, "UIGameQPM");
             quickPlayUi.SetActive(false);
             quickPlayUi.AddComponent<Canvas>();
@@ -87,6 +88,7 @@ namespace Player
             // Awake order as the scene's: the core engine and the characters are up before the game manager loads.
             managerObject.SetActive(true);
             quickPlayUi.SetActive(true);
+            legendUi.SetActive(true);
         }
 
         /// <summary>The core engine object and the parts it links (CoreEngineInterfaceScript.Start reads each of them).</summary>
@@ -294,7 +296,13 @@ namespace Player
             object hero = new CharacterLoader.TelreliaModelContainer();
             Set(hero, "_ModelType", SsCommon.EnumStore.TelreliaModelType.Thirty_Five_Years);
             Set(hero, "_Prefab", sHero.gameObject);
-            Set(loader, "_List_TelreliaModels", new List<CharacterLoader.TelreliaModelContainer> { (CharacterLoader.TelreliaModelContainer)hero });
+            // The legend's young hero (the matches' _WhichTelrelia 0): the same blank model.
+            object young = new CharacterLoader.TelreliaModelContainer();
+            Set(young, "_Prefab", sHero.gameObject);
+            Set(loader, "_List_TelreliaModels", new List<CharacterLoader.TelreliaModelContainer>
+            {
+                (CharacterLoader.TelreliaModelContainer)hero, (CharacterLoader.TelreliaModelContainer)young
+            });
             root.SetActive(true);
         }
 

@@ -92,7 +92,7 @@ namespace ss
 
 		/// <summary>
 		/// Continue is hidden first and re-enabled only after the progression has been saved with
-		/// SaveLegendaryProgressionData(true).
+		/// SaveLegendaryProgressionData(true) (OnSyncCompleted).
 		/// </summary>
 		public void SetWinReward()
 		{
@@ -116,7 +116,12 @@ namespace ss
 			// stop the win sound.
 			Invoke("PlaySound", 1.0f);
 
-			ProfileManager.Instance.SaveLegendaryProgressionData(true);
+			// What the win gave, credited when the progression was updated; kept on this device, so
+			// the sync has succeeded and the reward animation plays.
+			_TextRP.text = ProfileManager.Instance.pUserData.pCurrentReultRP.ToString();
+			_TextXP.text = ProfileManager.Instance.pUserData.pCurrentReultXP.ToString();
+			_TextGrindCurrency.text = ProfileManager.Instance.pUserData.pCurrentReultGrindCurrency.ToString();
+			OnSyncCompleted(true);
 
 			_BtnContinue.gameObject.SetActive(true);
 		}
