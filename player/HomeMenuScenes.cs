@@ -100,6 +100,7 @@ namespace Player
                     return dialog => BuildPlayerProfilePopup((PlayerProfilePopup)dialog);
                 case "PfResumeMatchPopup":
                 case "PfLoseRpPopup":
+                case "PfPausePopup":
                     return LegendDialogParts(name);
                 default:
                     return null;

@@ -126,10 +126,13 @@ namespace Player
             }
         }
 
-        /// <summary>The set reward popup: claim now (an ad) and wait while its timer runs, OK once it can be claimed.</summary>
-        private static UiDialog BuildSetRewardPopup()
+        /// <summary>
+        /// The legend's dialogs: the set reward popup (claim now by an ad and wait while its timer runs, OK once it can be
+        /// claimed).
+        /// </summary>
+        private static UiDialog[] BuildLegendDialogs()
         {
-            return BuildDialog("PfSetRewardPopup", typeof(SetRewardPopup), dialog =>
+            return new[] { BuildDialog("PfSetRewardPopup", typeof(SetRewardPopup), dialog =>
             {
                 SetRewardPopup popup = (SetRewardPopup)dialog;
                 popup._TextButton = new[]
@@ -138,15 +141,32 @@ namespace Player
                     PopupButton(popup, popup._ButtonWait, 2, LocalizationKey.KEY_WAIT),
                     PopupButton(popup, popup._ButtonClose, 3, LocalizationKey.KEY_OK)
                 };
-            });
+            }) };
         }
 
         /// <summary>
         /// The legend's dialogs whose buttons answer other results than the four UiDialog matches by name: a saved match's
-        /// forfeit (1), resume (2) and close (3); the lost RP notice's continue (3).
+        /// forfeit (1), resume (2) and close (3); the lost RP notice's continue (3); the match's pause popup, whose resume (1),
+        /// restart (2), help (3) and exit (4) the HUD answers once their press animation is over, and forfeit (5), with the
+        /// camera view's two buttons (their press colours).
         /// </summary>
         private static System.Action<UiDialog> LegendDialogParts(string name)
         {
+            if (name == "PfPausePopup")
+            {
+                return dialog =>
+                {
+                    PausePopup pause = (PausePopup)dialog;
+                    pause._TextButton = new[] { DialogButton(pause, "BtnResume", 1), DialogButton(pause, "BtnRestart", 2), DialogButton(pause, "BtnHelp", 3) };
+                    foreach (Button button in new[] { pause._ImageVibrationOn.gameObject.AddComponent<Button>(),
+                        pause._ImageVibrationOff.gameObject.AddComponent<Button>(), pause._ExitButton })
+                    {
+                        button.gameObject.AddComponent<UiAnimationHandler>();
+                    }
+                    UnityEventTools.AddIntPersistentListener(pause._ExitButton.onClick, pause.ButtonClick, 4);
+                    UnityEventTools.AddIntPersistentListener(pause._ForfietButton.onClick, pause.ButtonClick, 5);
+                };
+            }
             if (name == "PfResumeMatchPopup")
             {
                 return dialog => dialog._TextButton = new[]

@@ -392,7 +392,7 @@ namespace Player
             }
             sDialogs = dialogs.ToArray();
             sGenericDialog = BuildDialog("PfGenericPopup", typeof(UiDialog)).gameObject;
-            sDialogs = sDialogs.Concat(new[] { BuildSetRewardPopup() }).ToArray();
+            sDialogs = sDialogs.Concat(BuildLegendDialogs()).ToArray();
 
             sTopBar = Engine.BuildAsset("PfUiTopBar", go => BuildTopBar(go.AddComponent<UiTopBar>())).GetComponent<UiTopBar>();
             BuildEconomyAssets();
