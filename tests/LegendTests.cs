@@ -26,6 +26,53 @@ namespace Game.Tests
             return Type("screen");
         }
 
+        private static GamePlayLegendaryMode Game
+        {
+            get { return UnityEngine.Object.FindObjectOfType<GamePlayLegendaryMode>(); }
+        }
+
+        private static ScoreCard Score
+        {
+            get { return Game.pScoreCardData; }
+        }
+
+        private static bool Loaded(string scene)
+        {
+            return SceneManager.GetActiveScene().name != "Home" == (scene != "Home")
+                && SceneManager.GetSceneByName(scene).isLoaded && !SceneManager.GetSceneByName("LoadingScene").IsValid();
+        }
+
+        /// <summary>From the timeline, the nth match tile's button to the pre-match screen (its Play), to the first ball.</summary>
+        private string PlayMatch(int nth)
+        {
+            Type("press controller", "press BtnLegend", "wait 2", "press BtnPlay " + nth);
+            Assert.True(RunUntil(() => Loaded("ballphysics") && UnityEngine.Object.FindObjectOfType<UIPreMatchInfo>() != null, 60f));
+            string preMatch = Type("wait 1", "screen");
+            Type("press BtnPlayMatch");
+            Assert.True(RunUntil(() => Game.pCurrGamePlayState == GamePlayState.STATE_WAIT_FOR_USER_INPUT, 20f));
+            return preMatch;
+        }
+
+        /// <summary>
+        /// One ball: the bowl tap, the stick up when the ball is lead seconds from the bat (early: the ball goes into the
+        /// field), up again to run; then until the ball's result is applied or a popup asks.
+        /// </summary>
+        private void Ball(float lead)
+        {
+            int balls = Score.pSavedBallList.Count;
+            Type("click UILegendaryModeHUD.OnBowl");
+            Transform ball = GameObject.Find("ballPhysicsObj").transform;
+            CoreEngineInterfaceScript engine = UnityEngine.Object.FindObjectOfType<CoreEngineInterfaceScript>();
+            Assert.True(RunUntil(() => engine.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.BALLRELEASE && ball.position.z < 12f, 10f));
+            CoreBowlingScript bowling = engine.CoreBowlingObj.GetComponent<CoreBowlingScript>();
+            float speed = bowling.getThrowBallParams(bowling.pCurrBallType).Magnitude;
+            RunUntil(() => ball.position.z < -8.5f + lead * speed, 5f);
+            Type("axis Vertical 1", "wait 0.1", "axis Vertical 0", "wait 0.5", "axis Vertical 1", "wait 0.1", "axis Vertical 0");
+            Assert.True(RunUntil(() => Game.pCurrGamePlayState == GamePlayState.STATE_GAME_OVER || Score.pSavedBallList.Count > balls
+                || UiScreenManager.pInstance.GetDialog(), 30f));
+            Type("wait 2");
+        }
+
         [Fact]
         public void LegendaryOpensOnItsDownloadedFilesAndItsSetsArePaged()
         {
@@ -60,6 +107,101 @@ namespace Game.Tests
             Do("press BtnPlay", "wait 2");
             Assert.Equal(1, Profile.GetCurrEnergy());
             Assert.True(RunUntil(() => SceneManager.GetSceneByName("ballphysics").IsValid(), 10f));
+        }
+
+        [Fact]
+        public void TheFirstMatchChasedFromItsStartIsWonItsRewardsShownAndTheNextMatchStaysUnlockedAfterARestart()
+        {
+            BootToHome();
+            UnityEngine.Random.InitState(1);
+            string preMatch = PlayMatch(1);
+            Assert.Contains("[TextTargetScore] 12(30)", preMatch);
+            Assert.Contains("[TextCurrentScore] 201/5", preMatch);
+            Assert.Contains("[_TextTeamScore] 201/5", Type("screen"));
+            while (Game.pCurrGamePlayState != GamePlayState.STATE_GAME_OVER)
+            {
+                Ball(0.5f);
+            }
+            string win = Type("wait 3", "screen");
+            Assert.Contains("[_TextTitle] You Won!", win);
+            Assert.Contains("[_TextRP] 40", win);
+            Assert.Contains("[_TextXP] 50", win);
+            Assert.Contains("[_TextGrindCurrency] 100", win);
+
+            Type("press _BtnContinue");
+            Assert.True(RunUntil(() => Loaded("Home"), 30f));
+            Restart();
+            BootToHome();
+            string timeline = Do("press BtnLegend", "wait 2");
+            Assert.Contains("[_ButtonTextPlay] Replay", timeline);
+            Assert.Contains("[_ButtonTextPlay] Play", timeline);
+            Assert.Equal(100, Profile.GetCurrGrindCurrencyCnt());
+            Assert.Equal(1, Profile.pMatchesWon);
+        }
+
+        [Fact]
+        public void ADismissalOffersARevivetakenForGemsThenRefusedTheLossShowsItsRpAndRetryCostsEnergyOnce()
+        {
+            BootToHome();
+            UserProfileDataContainer data = Profile.pUserData;
+            data.pIndexOf_LastUnlockedLegendaryModeSetItem = 1;
+            Profile.AddPremiumCurrency(20);
+            UnityEngine.Random.InitState(1);
+            PlayMatch(2);
+            // Run out going for a second run.
+            Ball(0.35f);
+            string offer = Type("wait 2", "screen");
+            Assert.Contains("[_TextTitle] You Are Out", offer);
+            Assert.Contains("[Text] 5", offer);
+            Type("press btn_no", "wait 3");
+            Assert.Equal(15, Profile.GetCurrPremiumCurrencyCnt());
+            Assert.True(RunUntil(() => Game.pCurrGamePlayState == GamePlayState.STATE_WAIT_FOR_USER_INPUT, 30f));
+
+            Ball(0.35f);
+            Assert.Contains("[Text] 10", Type("wait 2", "screen"));
+            string lose = Type("press btn_yes", "wait 5", "screen");
+            Assert.Contains("[_TextTitle] You Lost", lose);
+            Assert.Contains("[_TextRP] -2", lose);
+            Assert.Equal(-2, Profile.GetCurrRP());
+            Assert.Equal(15, Profile.GetCurrPremiumCurrencyCnt());
+
+            Type("press _BtnRetry", "wait 5");
+            Assert.Equal(3, Profile.GetCurrEnergy());
+            Assert.Equal(1, Profile.pUserData.pTotalLoseCount);
+            Assert.Contains("[_TextRemainingBall] 36", Type("screen"));
+        }
+
+        [Fact]
+        public void AMatchLeftInTheMiddleIsResumedAfterARestartOrForfeitedFromAnotherMatch()
+        {
+            BootToHome();
+            UnityEngine.Random.InitState(1);
+            PlayMatch(1);
+            Ball(0.5f);
+            Ball(0.5f);
+            Assert.Contains("[_TextTitle] Exit Match", Type("click UILegendaryModeHUD.OnPause True", "wait 1", "press _ExitButton", "wait 1", "screen"));
+            Type("press btn_yes");
+            Assert.True(RunUntil(() => Loaded("Home"), 30f));
+            Assert.Equal("0_0", PlayerPrefsPlus.GetString("KEY_LAST_SAVED_LEGEND_MATCH_ID", string.Empty));
+
+            Restart();
+            BootToHome();
+            Assert.Contains("[_ButtonTextContinue] Continue", Do("press BtnLegend", "wait 2"));
+            PlayMatch(1);
+            Assert.Contains("[_TextTeamScore] 203/5", Type("screen"));
+            Assert.Equal(4, Profile.GetCurrEnergy());
+            Type("click UILegendaryModeHUD.OnPause True", "wait 1", "press _ExitButton", "wait 1", "press btn_yes");
+            Assert.True(RunUntil(() => Loaded("Home"), 30f));
+
+            // The second match, unlocked: the saved one must be resumed or forfeited first.
+            UserProfileDataContainer data = Profile.pUserData;
+            data.pIndexOf_LastUnlockedLegendaryModeSetItem = 1;
+            string popup = Do("press BtnLegend", "wait 2", "press BtnPlay 2", "wait 1");
+            Assert.Contains("[_TextRP] -2", popup);
+            Assert.Contains("[Text] Forfeit", popup);
+            Assert.Contains("[_LYouLost] You lost reputation points", Do("press BtnForfeit", "wait 1", "press btn_yes", "wait 2"));
+            Assert.Equal(-2, Profile.GetCurrRP());
+            Assert.False(PlayerPrefsPlus.HasKey("KEY_LAST_SAVED_LEGEND_MATCH_ID"));
         }
 
         [Fact]
