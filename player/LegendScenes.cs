@@ -92,6 +92,8 @@ namespace Player
                 }));
             });
 
+            ui._FTUE = BuildLegendTutorial();
+
             ui._Resultwin = Engine.BuildAsset("PfUILegendaryModeWin", go =>
             {
                 go.AddComponent<RectTransform>();
@@ -114,6 +116,94 @@ namespace Player
                 UnityEventTools.AddPersistentListener(lose._BtnContinue.onClick, lose.ContinueButtonClickEvent);
                 UnityEventTools.AddPersistentListener(lose._BtnRetry.onClick, lose.RetryButtonClickEvent);
             });
+        }
+
+        /// <summary>
+        /// The in-match tutorial, which UiGame puts beside itself until it is completed: its canvas, the swipe recorder, and
+        /// the step-by-step guide (UIFTUEWaitForInput), shown when the game waits for the player's input, with its popup
+        /// (text, the rewards at the end, its Continue), the run and loft buttons and the mini map.
+        /// </summary>
+        private static GameObject BuildLegendTutorial()
+        {
+            return Engine.BuildAsset("PfUiIngameFTUE", go =>
+            {
+                go.AddComponent<RectTransform>();
+                go.AddComponent<Canvas>();
+                UiIngameFTUE tutorial = go.AddComponent<UiIngameFTUE>();
+                tutorial._SwipeRecorder.AddComponent<UIFTUESwipeRecoreder>();
+                GameObject guideObject = Child(go, "UIFTUEWaitForInput");
+                UIFTUEWaitForInput guide = guideObject.AddComponent<UIFTUEWaitForInput>();
+                // The first ball's prompts, shown in that state only.
+                GameObject prompts = Child(go, "FirstBallPrompts");
+                Under(prompts, tutorial._TextFtueSwipe1, tutorial._TextFtueTapRun, tutorial._TextFtueTapLoft, tutorial._TextFtueSwipe2,
+                    tutorial._TextFtueFinish, tutorial._TextTapToContinue);
+                Set(tutorial, "_List_FTUEUI", new System.Collections.Generic.List<UiIngameFTUE.Item>
+                {
+                    new UiIngameFTUE.Item { _State = GamePlayState.STATE_WAIT_FOR_USER_INPUT, _UIGO = guideObject },
+                    new UiIngameFTUE.Item { _State = GamePlayState.STATE_FTUE_IN_CORE_LOOP_FIRST_BALL, _UIGO = prompts }
+                });
+                guide._PfFTUEPopUp = Engine.BuildAsset("PfFTUEPopUp", popupObject =>
+                {
+                    popupObject.AddComponent<RectTransform>();
+                    FTUEPopUp popup = popupObject.AddComponent<FTUEPopUp>();
+                    Under(Child(popupObject, "RewardXP"), popup._RewardXPText);
+                    Under(Child(popupObject, "RewardRP"), popup._RewardRPText);
+                    Under(Child(popupObject, "RewardCurrency"), popup._RewardCurrencyText);
+                    popup._PfUiTopBar = sTopBar;
+                }).GetComponent<FTUEPopUp>();
+                UnityEventTools.AddPersistentListener(guide._ContinueButton.onClick, guide.OnClickContinue);
+                UnityEventTools.AddPersistentListener(guide._RunAnimObj.AddComponent<Button>().onClick, guide.OnClickRunButton);
+                UnityEventTools.AddPersistentListener(guide._LoftAnimObj.AddComponent<Button>().onClick, guide.OnClickLoftButton);
+                MiniMap map = guide._MinimapFieldObj.AddComponent<MiniMap>();
+                map._GroundHeight = map._GroundWidth = 170f;
+                map._MiniMapHeight = map._MiniMapWidth = 170f;
+                Set(map, "_PfMinimapIcon", Engine.BuildAsset("PfMinimapIcon", icon =>
+                {
+                    icon.AddComponent<RectTransform>();
+                    icon.AddComponent<Image>();
+                    icon.AddComponent<MiniMapIcon>();
+                }));
+            });
+        }
+
+        /// <summary>
+        /// The tutorial's seven deliveries (a spin ball played by the guided swipe, then by the player, one for runs, a medium
+        /// fast ball guided and then played, a charge and a power shot, both guided) and the pauses after its steps.
+        /// </summary>
+        private static FtueParams LegendTutorialParams()
+        {
+            FtueParams tutorial = ScriptableObject.CreateInstance<FtueParams>();
+            System.Collections.Generic.List<FtueParams.Data> deliveries = new System.Collections.Generic.List<FtueParams.Data>
+            {
+                Delivery("OffSpin_Good_Middle", CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.OFF_SPINNER_1, new Vector3(0f, 6f, 22f), "straightdrive", 0.6f),
+                Delivery("OffSpin_Good_Middle", CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.OFF_SPINNER_1, new Vector3(0f, 6f, 22f), "straightdrive", 0.6f),
+                Delivery("OffSpin_Good_Off", CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.OFF_SPINNER_1, new Vector3(0f, 2f, 14f), "straightdrive", 0.6f),
+                Delivery("Medium_Good_Middle", CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.MEDIUM_PACER_1, new Vector3(0f, 6f, 24f), "straightdrive", 0.4f),
+                Delivery("Medium_Good_Middle", CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.MEDIUM_PACER_1, new Vector3(0f, 6f, 24f), "straightdrive", 0.4f),
+                Delivery("OffSpin_Flighted_Off", CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.OFF_SPINNER_1, new Vector3(0f, 10f, 26f), "charge_straight_drive", 0.6f),
+                Delivery("Medium_Good_Middle", CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID.MEDIUM_PACER_1, new Vector3(0f, 16f, 30f), "straightdrive", 0.4f),
+            };
+            Set(tutorial, "_List_FTUE_Delivery", deliveries);
+            FtueParams.TimeParam pauses = new FtueParams.TimeParam
+            {
+                _AfterSpineSwipeSuccessDelay = 2f, _AfterSpineSwipeHitDelay = 2f, _AfterRunBallHitDelay = 1f,
+                _AfterMediumFastSwipeSuccessDelay = 2f, _AfterMediumFastSwipeHitDelay = 2f, _AfterChargeSwipeSuccessDelay = 2f,
+                _AfterPowerSwipeSuccessDelay = 2f
+            };
+            Set(tutorial, "_Time_Param", pauses);
+            return tutorial;
+        }
+
+        /// <summary>A tutorial delivery: the ball, its bowler, the guided shot (straight) and when the guide stops the ball for it.</summary>
+        private static FtueParams.Data Delivery(string ball, CoreEngineInterfaceScript.CEI_BOWLER_TYPE_ID bowler, Vector3 force, string shot, float timing)
+        {
+            return new FtueParams.Data
+            {
+                _BallDeliveryType = ball,
+                _BowlerType = bowler,
+                _ForceShotParam = new FtueParams.ForceShotParam { _ForceVector = force, _Region = "Straight", _ShotType = shot, _Timing = timing },
+                _NaturalShotParam = new FtueParams.NaturalShotParam { _MinMagnitude = 10f, _MaxMagnitude = 20f }
+            };
         }
 
         /// <summary>Moves the parts (GameObjects or components' objects) under the parent.</summary>

@@ -334,6 +334,7 @@ namespace Player
             }
             // The content is shipped plain.
             tables._Encrypted = false;
+            tables._FTUEParam = LegendTutorialParams();
 
             data.AddComponent<I2Utility>();
             data.AddComponent<GameSocialAdapter>();

@@ -45,6 +45,8 @@ public class GamePlayLegendaryMode : GamePlayBase
 			this.mStateController.RegisterState(new StateFtueInCoreloopFirstBall( (int)GamePlayState.STATE_FTUE_IN_CORE_LOOP_FIRST_BALL,this));
 			this.mStateController.RegisterState(new StateFtueInCoreLoopSecondBall( (int)GamePlayState.STATE_FTUE_IN_CORE_LOOP_SECOND_BALL,this));
 			this.mStateController.RegisterState(new StateFtueIngameFinished( (int)GamePlayState.STATE_FTUE_INGAME_FINISHED,this));
+			this.mStateController.RegisterState(new StateFtueIngameIntro( (int)GamePlayState.STATE_FTUE_INGAME_INTRO,this));
+			this.mStateController.RegisterState(new StateFtueFinalCenematic( (int)GamePlayState.STATE_FTUE_FINAL_CENEMATICS,this));
 		}
 
 		QualitySettingHandler.OnQualityUpdated += QualitySettingHandler_OnQualityUpdated;

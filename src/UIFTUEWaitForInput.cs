@@ -912,8 +912,9 @@ public class UIFTUEWaitForInput : MonoBehaviour
                 ProfileManager.Instance.AddPremiumCurrency(StaticGameData.Instance.pGlobalDataInstance._FtueRewardPremiumCurrency, true, false, "TAG_SYNC_POINT_WALLET_UPDATE_SYNC");
                 ProfileManager.Instance.SaveFtue(ProfileData.FTUEMode.LEGENDARY, "TAG_SYNC_POINT_USER_ATTRIB_SYNC");
                 // The escape stack count is reset to 0 after granting, so back navigation does not
-                // leave the flow.
+                // leave the flow. The rewards are kept on this device: the sync is complete.
                 UiScreenManager.pInstance.StackCountOnEscap(0);
+                OnSyncCompleted(true);
             }
             else
             {

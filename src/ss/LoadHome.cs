@@ -156,14 +156,22 @@ namespace ss
 
         IEnumerator LoadFTUE(bool waitForLogin=false)
         {
-            // Legendary data is requested only if it has not already loaded.
+            // Legendary data is requested only if it has not already loaded, once the legend's files
+            // are downloaded at their checkpoint (as the legend screen does).
             if (!StaticGameData.Instance.FetchLegendaryRelatedDataSuccess())
             {
+                CMSUtility.DownloadManager.Instance.StartRequireFilesDownload(CMSUtility.FileDownloadCheckPoint.eLegendaryModeCheckPoint);
+                yield return new WaitUntil(() => FileManager.Instance.GetDownloadStatus(CMSUtility.FileDownloadCheckPoint.eLegendaryModeCheckPoint));
                 StaticGameData.Instance.FetchLegendaryRelatedData();
             
                 yield return new WaitUntil(() => StaticGameData.Instance.FetchLegendaryRelatedDataSuccess());
             }
           
+            // The cut scenes load as Home loads them; the tutorial comes before Home.
+            if (StaticGameData.Instance.pCutSceneDBRef == null)
+            {
+                StartCoroutine(StaticGameData.Instance.LoadCutSceneDB());
+            }
             if (waitForLogin)
             {
                 yield return new WaitUntil(() => StaticGameData.Instance.pCutSceneDBRef != null);

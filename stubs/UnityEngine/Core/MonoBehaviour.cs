@@ -22,7 +22,7 @@ namespace UnityEngine
             {
                 return null;
             }
-            if (!isActiveAndEnabled)
+            if (!gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
@@ -44,7 +44,7 @@ namespace UnityEngine
                 return null;
             }
             IEnumerator routine = (IEnumerator)m.Invoke(this, value == null ? new object[0] : new[] { value });
-            if (!isActiveAndEnabled)
+            if (!gameObject.activeInHierarchy)
             {
                 return null;
             }
