@@ -54,6 +54,7 @@ namespace Player
                 go.AddComponent<Button>();
                 go.AddComponent<UiTimelineSetItem>();
             });
+            BuildLegendTimeline(timeline);
             legend.SetActive(true);
 
             GameObject displayName = Child(root, "DisplayNamePopup");
@@ -97,6 +98,10 @@ namespace Player
                     return dialog => BuildSettingPopup((SettingPopup)dialog);
                 case "PfPlayerProfilePopup":
                     return dialog => BuildPlayerProfilePopup((PlayerProfilePopup)dialog);
+                case "PfResumeMatchPopup":
+                case "PfLoseRpPopup":
+                case "PfPausePopup":
+                    return LegendDialogParts(name);
                 default:
                     return null;
             }

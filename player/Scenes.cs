@@ -334,6 +334,7 @@ namespace Player
             }
             // The content is shipped plain.
             tables._Encrypted = false;
+            tables._FTUEParam = LegendTutorialParams();
 
             data.AddComponent<I2Utility>();
             data.AddComponent<GameSocialAdapter>();
@@ -392,6 +393,7 @@ namespace Player
             }
             sDialogs = dialogs.ToArray();
             sGenericDialog = BuildDialog("PfGenericPopup", typeof(UiDialog)).gameObject;
+            sDialogs = sDialogs.Concat(BuildLegendDialogs()).ToArray();
 
             sTopBar = Engine.BuildAsset("PfUiTopBar", go => BuildTopBar(go.AddComponent<UiTopBar>())).GetComponent<UiTopBar>();
             BuildEconomyAssets();
