@@ -103,7 +103,7 @@ namespace Player
                 case "PfPausePopup":
                     return LegendDialogParts(name);
                 default:
-                    return null;
+                    return SeasonDialogParts(name);
             }
         }
 

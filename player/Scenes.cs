@@ -65,6 +65,7 @@ namespace Player
             Table("_OfflineCricketerDBURL", "Offline_CricketerData"),
             Table("_OfflineTeamDBURL", "Offline_TeamData"),
             Table("_OfflineFixtureBDURL", "Offline_FixtureData"),
+            Table("_SeasonModeDBURL", "SeasonModeData"),
         };
 
         /// <summary>The UiScreenManager dialogs, by the names the code asks ShowPopup for, with the component each carries.</summary>
@@ -276,6 +277,7 @@ namespace Player
             BuildEconomyScreens(root);
             BuildHomeScreens(root, home);
             BuildQuickPlayScreens(root, home, middle);
+            BuildSeasonScreens(root);
 
             GameObject level = new GameObject("CommonLevel");
             CommonLevel commonLevel = level.AddComponent<CommonLevel>();
@@ -397,6 +399,7 @@ namespace Player
 
             sTopBar = Engine.BuildAsset("PfUiTopBar", go => BuildTopBar(go.AddComponent<UiTopBar>())).GetComponent<UiTopBar>();
             BuildEconomyAssets();
+            BuildSeasonAssets();
 
             BuildMatchAssets();
             AssetRegistry.Register("Audio/PfSoundManagerRuntime",

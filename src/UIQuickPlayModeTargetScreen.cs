@@ -65,13 +65,23 @@ public class UIQuickPlayModeTargetScreen : UiOverlayScreen
     public override void Show()
     {
         mIsShowCalled = true;
-        if (mIsStartCalled)
+        // Before Start the screen is switched on; its Start then replays Show.
+        if (!mIsStartCalled)
+        {
+            gameObject.SetActive(true);
+        }
+        else
         {
             // The screen is hidden and shown again so the base show logic runs from a clean state.
             Hide();
             base.Show();
             ProfileManager.Instance.SetCurrGameMode(GameMode.QuickPlay);
-            ProfileManager.Instance.SetCurrPlayingMatchData(StaticGameData.Instance.GetQuickPlayModeMatchData());
+            // A fixture of the season (its index is stored) plays the match data the fixture screen
+            // set; quick play plays the last team selection.
+            if (OfflineModeProfileData.Instance.GetCurrentPlayingMatchIndex(OfflineModeProfileData.ProfileDataFor.eForSeasonMode) < 0)
+            {
+                ProfileManager.Instance.SetCurrPlayingMatchData(StaticGameData.Instance.GetQuickPlayModeMatchData());
+            }
             mMatchDataBase = ProfileManager.Instance.GetCurrPlayingMatchData();
 
             CreateTeamPrefabs();
