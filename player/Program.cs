@@ -52,7 +52,7 @@ namespace Player
         }
     }
 
-    /// <summary>The typed commands of the device stand-in: wait, click, press, set, key, axis, seed, server, screen, quit; and add (what a developer does in the editor: drop one of the game's scripts into the open scene).</summary>
+    /// <summary>The typed commands of the device stand-in: wait, click, press, set, key, axis, server, screen, quit; and add (what a developer does in the editor: drop one of the game's scripts into the open scene).</summary>
     public sealed class Commands
     {
         private readonly TextWriter mOut;
@@ -93,10 +93,6 @@ namespace Player
                     return true;
                 case "axis":
                     Input.SetAxis(parts[1], float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture));
-                    return true;
-                case "seed":
-                    // Random's numbers from here on: a script then plays the same every time.
-                    UnityEngine.Random.InitState(int.Parse(parts[1]));
                     return true;
                 case "screen":
                     Screen();
