@@ -733,10 +733,15 @@ public class UIQuickPlayModeHud : UiOverlayScreen, IGameHUD
     }
     /// <summary>
     /// Reports progression for the current legendary mode set item. A state of 0 passes true; any
-    /// other value passes false.
+    /// other value passes false. A quick match or a season fixture is no legend match: the
+    /// legend's progression and its match rewards are not theirs.
     /// </summary>
     public void UpdateQuickPlayModeProgression(int state)
     {
+        if (ProfileManager.Instance.GetCurrGameMode() != GameMode.LEGEND)
+        {
+            return;
+        }
         ScoreCard aScoreCard = mUIGameSM._RefGamePlayAdapter.pScoreCardData;
         // Example: 120 balls to play with 30 bowled gives 90 remaining; a target of 150 with 45
         // scored gives 105 remaining. Both can go below zero.
