@@ -471,6 +471,7 @@ namespace Player
         }
 
         private static RuntimeAnimatorController sBatsmanController;
+        private static RuntimeAnimatorController sFielderController;
         private static CommentaryData sCommentary;
 
         /// <summary>
@@ -547,6 +548,14 @@ namespace Player
                 sBatsmanController.AddTransition("AnimId", i, shots[i]);
             }
 
+            // The fielders' (and bowlers') controller: the off-spinners' run-up clips last 5 s, so the release comes 3.3 s
+            // after the run starts at a tenth of the clip (the tutorial shows its mini map 3 s into that run-up).
+            sFielderController = new RuntimeAnimatorController { name = "FielderController" };
+            foreach (string runUp in new[] { "r_offspin_bowler_01", "r_offspin_bowler_02", "l_offspin_bowler_01", "l_offspin_bowler_02" })
+            {
+                sFielderController.SetLength(runUp, 5f);
+            }
+
             sCommentary = Commentary();
             sGamePlayParams = ScriptableObject.CreateInstance<GamePlayParams>();
             sGamePlayParams.name = "GamePlayData";
@@ -607,6 +616,7 @@ namespace Player
                 else
                 {
                     go.AddComponent<GetFielderHandBone>();
+                    go.GetComponent<Animator>().runtimeAnimatorController = sFielderController;
                     if (type == CharacterVariation.CharacterType.WICKET_KEEPER)
                     {
                         go.AddComponent<IKControlWK>();

@@ -52,7 +52,7 @@ namespace Player
         }
     }
 
-    /// <summary>The typed commands of the device stand-in: wait, click, press, set, key, axis, server, screen, quit; and add (what a developer does in the editor: drop one of the game's scripts into the open scene).</summary>
+    /// <summary>The typed commands of the device stand-in: wait, click, press, set, key, swipe, axis, server, screen, quit; and add (what a developer does in the editor: drop one of the game's scripts into the open scene).</summary>
     public sealed class Commands
     {
         private readonly TextWriter mOut;
@@ -89,6 +89,12 @@ namespace Player
                         ? (KeyCode)Enum.Parse(typeof(KeyCode), parts[1].ToUpperInvariant())
                         : (KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true);
                     Input.PressKey(key);
+                    Engine.Step();
+                    return true;
+                case "swipe":
+                    Input.Swipe(new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 8f, 0f),
+                        new Vector3(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), 0f));
+                    Engine.Step();
                     Engine.Step();
                     return true;
                 case "axis":

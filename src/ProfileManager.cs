@@ -1235,7 +1235,7 @@ public class ProfileManager : MonoBehaviour
 	}
 
 	public bool IsLegendaryFtueCompleted(){
-		return true;
+		return PlayerPrefsPlus.GetInt("KEY_LEGENDARY_FTUE_COMPLETE", 0) == 1;
 	}
 
 	public bool IsEventModeFtueCompleted(){

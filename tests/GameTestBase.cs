@@ -31,8 +31,20 @@ namespace Game.Tests
             Engine.Reset();
         }
 
-        /// <summary>Starts the game as the player does (game server, Bootstrapper) and runs it until Home is up.</summary>
+        /// <summary>
+        /// Starts the game as the player does (game server, Bootstrapper) and runs it until Home is up, for a profile that
+        /// has played the legend tutorial (a new one plays it first: LegendTests).
+        /// </summary>
         protected void BootToHome()
+        {
+            PlayerPrefsPlus.SetInt("KEY_LEGENDARY_FTUE_COMPLETE", 1);
+            Boot();
+            Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Home"
+                && !SceneManager.GetSceneByName("LoadingScene").IsValid(), 60f), "Home was not reached");
+        }
+
+        /// <summary>Starts the game as the player does: the game server, then Bootstrapper.</summary>
+        protected void Boot()
         {
             string root = Program.FindRepoRoot();
             Resources.Root = Path.Combine(root, "src", "Resources");
@@ -43,8 +55,6 @@ namespace Game.Tests
             }
             Scenes.Register(Server.BaseUrl);
             Engine.LoadSceneNow(Scenes.First, LoadSceneMode.Single);
-            Assert.True(RunUntil(() => SceneManager.GetActiveScene().name == "Home"
-                && !SceneManager.GetSceneByName("LoadingScene").IsValid(), 60f), "Home was not reached");
         }
 
         /// <summary>Runs frames until the condition holds (true) or the game time runs out (false).</summary>

@@ -1,5 +1,5 @@
-// Legendary mode: the timeline (its files downloaded when opened), paging its sets, playing a match for its energy, the win's
-// rewards, the set reward's timer and its claim.
+// Legendary mode: the tutorial match a new profile plays first, the timeline (its files downloaded when opened), paging its
+// sets, playing a match for its energy, the win's rewards, the set reward's timer and its claim.
 using System;
 using CodeStage.AntiCheat.ObscuredTypes;
 using ss;
@@ -71,6 +71,41 @@ namespace Game.Tests
             Assert.True(RunUntil(() => Game.pCurrGamePlayState == GamePlayState.STATE_GAME_OVER || Score.pSavedBallList.Count > balls
                 || UiScreenManager.pInstance.GetDialog(), 30f));
             Type("wait 2");
+        }
+
+        /// <summary>The tutorial played through (README "Legendary mode"): each step's Continue, the swipes, the run and loft buttons.</summary>
+        public static readonly string[] Tutorial =
+        {
+            "press _ContinueButton", "wait 2", "press _ContinueButton", "wait 4.5", "press _ContinueButton", "wait 2",
+            "swipe 0 100", "wait 4", "press _ContinueButton", "wait 5", "press _ContinueButton", "wait 4.4", "swipe 0 100", "wait 4",
+            "press _ContinueButton", "wait 8", "press _ContinueButton", "wait 4.4", "swipe 0 100", "wait 2.5", "press _RunAnimObj", "wait 3",
+            "press _ContinueButton", "wait 6", "press _ContinueButton", "wait 2", "swipe 0 100", "wait 4", "press _ContinueButton", "wait 6",
+            "press _ContinueButton", "wait 1.8", "swipe 0 100", "wait 4.5", "press _ContinueButton", "wait 8", "press _ContinueButton",
+            "wait 5", "swipe 0 100", "wait 4", "press _ContinueButton", "wait 14", "press _LoftAnimObj", "wait 6", "swipe 0 100", "wait 5",
+            "press _ContinueButton", "wait 14", "press _ContinueButton", "wait 3"
+        };
+
+        [Fact]
+        public void ANewProfilePlaysTheTutorialMatchFirstItsRewardsThenHomeAndNotAgain()
+        {
+            Boot();
+            Assert.True(RunUntil(() => Type("screen").Contains("[_FTUEText] Welcome to the legend journey"), 60f));
+            Assert.True(SceneManager.GetSceneByName("ballphysics").isLoaded);
+            Type("wait 2");
+            string result = string.Concat(System.Linq.Enumerable.Select(Tutorial, line => Type(line, "screen")));
+            Assert.Contains("[_FTUEText] Great shot!", result);
+            Assert.Contains("[_FTUEText] Runs on the board!", result);
+            Assert.Contains("[_FTUEText] That is huge!", result);
+            Assert.Contains("[_RewardXPText] 50", result);
+            Type("press _ContinueButton");
+            Assert.True(RunUntil(() => Loaded("Home"), 30f));
+            Assert.Equal(50, Profile.GetCurrXp());
+            Assert.Equal(20, Profile.GetCurrRP());
+            Assert.Equal(10, Profile.GetCurrPremiumCurrencyCnt());
+
+            Restart();
+            Boot();
+            Assert.True(RunUntil(() => Loaded("Home"), 60f));
         }
 
         [Fact]

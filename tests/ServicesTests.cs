@@ -64,6 +64,7 @@ namespace Game.Tests
         public void OkOnTheNoticeRunsTheChainAndDeniedPermissionsStillLoadHome()
         {
             UniAndroidPermission.GrantOnRequest = false;
+            PlayerPrefsPlus.SetInt("KEY_LEGENDARY_FTUE_COMPLETE", 1);
             Scenes.Register(StartServer());
             Engine.LoadSceneNow(Scenes.First, LoadSceneMode.Single);
             Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<PermissionPopup>() != null, 60f));

@@ -133,6 +133,8 @@ namespace UnityEngine
         /// <summary>Every line logged, for the host and tests (the console's stand-in).</summary>
         public static event Action<LogType, string> Logged;
 
+        private static readonly System.Collections.Generic.HashSet<string> sPrintedExceptions = new System.Collections.Generic.HashSet<string>();
+
         private static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
@@ -141,6 +143,11 @@ namespace UnityEngine
                 Logged(type, text);
             }
             if (!sLogger.logEnabled)
+            {
+                return;
+            }
+            // As the console's Collapse: an exception already printed (same text, same place) is not printed again.
+            if (type == LogType.Exception && !sPrintedExceptions.Add(text))
             {
                 return;
             }

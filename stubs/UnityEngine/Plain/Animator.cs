@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Animator, AnimatorStateInfo, AvatarIKGoal, RuntimeAnimatorController and StateMachineBehaviour (Unity engine): keeps parameters and the current state's name; a new value of an int parameter starts the state its controller's transition names; the state's normalized time runs with game time (each state taken as one second long); moves no bones.
+// Stand-in for UnityEngine.Animator, AnimatorStateInfo, AvatarIKGoal, RuntimeAnimatorController and StateMachineBehaviour (Unity engine): keeps parameters and the current state's name; a new value of an int parameter starts the state its controller's transition names; the state's normalized time runs with game time (each state taken as one second long, unless its controller gives the clip's length); moves no bones.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -13,11 +13,17 @@ namespace UnityEngine
         RightHand = 3
     }
 
-    // An animator controller asset: the transitions a new value of an int parameter starts (from any state), as the host's
-    // scene builder gives them (there are no clips or graphs to read them from).
+    // An animator controller asset: the transitions a new value of an int parameter starts (from any state) and the lengths of
+    // its clips, as the host's scene builder gives them (there are no clips or graphs to read them from).
     public class RuntimeAnimatorController : Object
     {
         internal readonly Dictionary<KeyValuePair<int, int>, int> mIntTransitions = new Dictionary<KeyValuePair<int, int>, int>();
+        internal readonly Dictionary<int, float> mLengths = new Dictionary<int, float>();
+
+        public void SetLength(string state, float seconds)
+        {
+            mLengths[Animator.StringToHash(state)] = seconds;
+        }
 
         public void AddTransition(string parameter, int value, string state)
         {
@@ -79,7 +85,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        // Every state is taken as this long (seconds of game time at speed 1): there are no clips.
+        // A state is taken as this long (seconds of game time at speed 1) unless the controller gives its clip's length.
         private const float StateLength = 1f;
 
         private static bool sHooked;
@@ -265,7 +271,12 @@ namespace UnityEngine
                 if (animator.enabled && animator.mLastAdvancedFrame != frame)
                 {
                     animator.mLastAdvancedFrame = frame;
-                    animator.mNormalizedTime += delta * animator.speed / StateLength;
+                    float length;
+                    if (animator.runtimeAnimatorController == null || !animator.runtimeAnimatorController.mLengths.TryGetValue(animator.mStateHash, out length))
+                    {
+                        length = StateLength;
+                    }
+                    animator.mNormalizedTime += delta * animator.speed / length;
                 }
             }
         }

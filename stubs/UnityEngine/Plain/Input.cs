@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input, Touch and TouchPhase (Unity engine): reads what the device stand-in (the player's typed commands, tests) sets: a pressed key is down and held for one frame and up the next; axes hold their value; no touches.
+// Stand-in for UnityEngine.Input, Touch and TouchPhase (Unity engine): reads what the device stand-in (the player's typed commands, tests) sets: a pressed key is down and held for one frame and up the next; axes hold their value; a swipe drags the pointer (mouse button 0) over two frames; no touches.
 using System;
 using System.Collections.Generic;
 
@@ -28,6 +28,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, float> sAxes = new Dictionary<string, float>();
         private static string sInputString = "";
         private static Vector3 sMousePosition;
+        private static Vector3? sSwipeEnd;
 
         static Input()
         {
@@ -58,6 +59,16 @@ namespace UnityEngine
         public static void SetMousePosition(Vector3 position)
         {
             sMousePosition = position;
+        }
+
+        // A touch swipe: the pointer goes down at the start during the next frame, is held there moved by the offset the
+        // frame after, and is lifted in the one after that.
+        public static void Swipe(Vector3 start, Vector3 offset)
+        {
+            sMousePosition = start;
+            sSwipeEnd = start + offset;
+            sDown.Add(KeyCode.Mouse0);
+            sHeld.Add(KeyCode.Mouse0);
         }
 
         // ---- Unity's side ----
@@ -151,6 +162,13 @@ namespace UnityEngine
             sHeld.Clear();
             sDown.Clear();
             sInputString = "";
+            if (sSwipeEnd.HasValue)
+            {
+                sUp.Remove(KeyCode.Mouse0);
+                sHeld.Add(KeyCode.Mouse0);
+                sMousePosition = sSwipeEnd.Value;
+                sSwipeEnd = null;
+            }
         }
 
         private static void Clear()
@@ -161,6 +179,7 @@ namespace UnityEngine
             sAxes.Clear();
             sInputString = "";
             sMousePosition = new Vector3(0f, 0f, 0f);
+            sSwipeEnd = null;
         }
 
         private static string CharacterOf(KeyCode key)
