@@ -31,6 +31,7 @@ namespace Player
                         break;
                     }
                 }
+                Engine.SendToAll("OnApplicationQuit", null);
             }
             return 0;
         }
@@ -52,7 +53,7 @@ namespace Player
         }
     }
 
-    /// <summary>The typed commands of the device stand-in: wait, click, press, set, key, axis, server, screen, quit; and add (what a developer does in the editor: drop one of the game's scripts into the open scene).</summary>
+    /// <summary>The typed commands of the device stand-in: wait, click, press, set, key, axis, server, background, foreground, screen, quit; and add (what a developer does in the editor: drop one of the game's scripts into the open scene).</summary>
     public sealed class Commands
     {
         private readonly TextWriter mOut;
@@ -115,6 +116,16 @@ namespace Player
                     return true;
                 case "server":
                     ServerCommand(parts[1]);
+                    return true;
+                case "background":
+                    // The player leaves the game (home button): focus lost, then paused.
+                    Engine.SendToAll("OnApplicationFocus", false);
+                    Engine.SendToAll("OnApplicationPause", true);
+                    return true;
+                case "foreground":
+                    Engine.SendToAll("OnApplicationPause", false);
+                    Engine.SendToAll("OnApplicationFocus", true);
+                    Engine.Step();
                     return true;
                 case "seed":
                     UnityEngine.Random.InitState(int.Parse(parts[1]));

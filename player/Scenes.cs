@@ -342,6 +342,7 @@ namespace Player
             data.AddComponent<GameSocialAdapter>();
             data.AddComponent<ShowToast>();
             data.AddComponent<UiBadgeManager>();
+            data.AddComponent<ClaimRewardLocalNotificationManager>();
 
             SoundManager sound = data.AddComponent<SoundManager>();
             Set(sound, "_No_Sfx_AudioSource_Pool", 4);

@@ -1,14 +1,16 @@
-// The smaller services from the start: permissions, the headset, stadium ads, REST, the server-time timer, sounds, a match's
-// four (kits, effect, crowd, counter) and the game's own test scripts.
+// The smaller services from the start: permissions, the headset, stadium ads, REST, the server-time timer, the set reward's
+// notification, achievements' sign-in, sounds, a match's four (kits, effect, crowd, counter) and the game's own test scripts.
 using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Player;
 using ss;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.XR;
+using Unity.Notifications.Android;
 using Xunit;
 
 namespace Game.Tests
@@ -197,6 +199,38 @@ namespace Game.Tests
             Assert.True(RunUntil(() => mLog.ToString().Contains("** TT Done **"), 12f));
             Assert.Contains("[Text] Start Timer", Type("screen"));
             Assert.False(PlayerPrefsPlus.HasKey("GlobalTimerSTS"));
+        }
+
+        [Fact]
+        public void ASetRewardStillCountingDownIsNotifiedAtItsEndWhenTheGameGoesToTheBackground()
+        {
+            BootToHome();
+            Type("click ProfileManager.UnlockAll", "press BtnLegend", "wait 2", "background");
+            AndroidNotification notification = Assert.Single(AndroidNotificationCenter.Scheduled);
+            Assert.Equal("Reward ready", notification.Title);
+            Assert.Equal("Your set reward is ready to claim.", notification.Text);
+            Assert.InRange((notification.FireTime - DateTime.Now).TotalHours, 3.99, 4.0);
+            Type("foreground");
+            Assert.Empty(AndroidNotificationCenter.Scheduled);
+
+            // Three hours later on the device clock, one is left.
+            long start = long.Parse(ObscuredPrefs.GetString("RewardTimer_SetIndex0TIME"));
+            ObscuredPrefs.SetString("RewardTimer_SetIndex0TIME", (start - TimeSpan.FromHours(3).Ticks).ToString());
+            Type("background");
+            Assert.InRange((Assert.Single(AndroidNotificationCenter.Scheduled).FireTime - DateTime.Now).TotalHours, 0.99, 1.0);
+        }
+
+        [Fact]
+        public void AchievementsInSettingsTryTheSignInOrShowNoInternetOffline()
+        {
+            BootToHome();
+            Type("press _BtnSetting", "wait 1", "press BtnAchievements", "wait 2");
+            Assert.Equal(1, Count("GameSocialAdapter: sign-in failed"));
+
+            Commands.Server = Server;
+            string screen = Type("server stop", "wait 1", "press BtnAchievements", "wait 2", "screen");
+            Assert.Equal(1, Count("GameSocialAdapter: sign-in failed"));
+            Assert.Contains("[_TextTitle] No Internet", screen);
         }
 
         [Fact]

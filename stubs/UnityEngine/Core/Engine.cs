@@ -198,6 +198,21 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// What the device tells the game, as Unity does: the message (OnApplicationFocus, OnApplicationPause,
+        /// OnApplicationQuit) to every behaviour on an active object.
+        /// </summary>
+        public static void SendToAll(string message, object arg)
+        {
+            foreach (MonoBehaviour mb in sBehaviours.ToArray())
+            {
+                if (IsLive(mb))
+                {
+                    Message(mb, message, arg);
+                }
+            }
+        }
+
         internal static bool IsLive(Component c)
         {
             GameObject go = c.gameObject;
