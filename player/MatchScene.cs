@@ -108,6 +108,9 @@ namespace Player
             GameObject engineObject = new GameObject("CoreEngineInterfaceObj");
             engineObject.SetActive(false);
             CoreEngineInterfaceScript engine = engineObject.AddComponent<CoreEngineInterfaceScript>();
+            // Under the engine, the parameters go with the scene: its own GameParamsScript.DontDestroyOnLoad keeps nothing, so
+            // the next match's scene reads its own copy.
+            paramsObject.transform.SetParent(engineObject.transform, false);
 
             GameObject ballObject = new GameObject("ballPhysicsObj");
             ballObject.tag = "ball";

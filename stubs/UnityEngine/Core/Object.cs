@@ -120,7 +120,13 @@ namespace UnityEngine
             {
                 return;
             }
-            Engine.MoveToDontDestroy(go.transform.root.gameObject);
+            // As Unity: only a root object is kept; a child stays with its scene.
+            if (go.transform.parent != null)
+            {
+                Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.");
+                return;
+            }
+            Engine.MoveToDontDestroy(go);
         }
 
         public static T Instantiate<T>(T original) where T : Object
