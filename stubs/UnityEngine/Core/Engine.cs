@@ -508,25 +508,38 @@ namespace UnityEngine
             }
         }
 
+        // Scene order (roots, then each object before its children); an inactive or destroyed object's subtree is skipped whole,
+        // as none of it is active in the hierarchy.
         internal static IEnumerable<Object> FindObjects(Type type)
         {
-            foreach (GameObject go in AllSceneObjects())
+            List<Object> found = new List<Object>();
+            foreach (GameObject root in AllRoots().ToArray())
             {
-                if (!go.activeInHierarchy)
+                CollectActive(root, type, found);
+            }
+            return found;
+        }
+
+        private static void CollectActive(GameObject go, Type type, List<Object> found)
+        {
+            if (go.mDestroyed || !go.mActiveSelf)
+            {
+                return;
+            }
+            if (type.IsInstanceOfType(go))
+            {
+                found.Add(go);
+            }
+            foreach (Component c in go.mComponents)
+            {
+                if (type.IsInstanceOfType(c) && !c.mDestroyed)
                 {
-                    continue;
+                    found.Add(c);
                 }
-                if (type.IsInstanceOfType(go))
-                {
-                    yield return go;
-                }
-                foreach (Component c in go.mComponents.ToArray())
-                {
-                    if (type.IsInstanceOfType(c) && !c.mDestroyed)
-                    {
-                        yield return c;
-                    }
-                }
+            }
+            foreach (Transform child in go.transform.Children)
+            {
+                CollectActive(child.gameObject, type, found);
             }
         }
 
