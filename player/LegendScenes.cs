@@ -81,15 +81,7 @@ namespace Player
                     toggle.graphic = Child(toggle.gameObject, "On").AddComponent<Image>();
                 }
                 hud._UICurrentOverInfo = OverInfo(go, "_UICurrentOverInfo");
-                MiniMap map = Child(hud._ImageMiniMap, "MiniMap").AddComponent<MiniMap>();
-                map._GroundHeight = map._GroundWidth = 170f;
-                map._MiniMapHeight = map._MiniMapWidth = 170f;
-                Set(map, "_PfMinimapIcon", Engine.BuildAsset("PfMinimapIcon", icon =>
-                {
-                    icon.AddComponent<RectTransform>();
-                    icon.AddComponent<Image>();
-                    icon.AddComponent<MiniMapIcon>();
-                }));
+                AddMiniMap(Child(hud._ImageMiniMap, "MiniMap"));
             });
 
             ui._FTUE = BuildLegendTutorial();
@@ -154,15 +146,7 @@ namespace Player
                 UnityEventTools.AddPersistentListener(guide._ContinueButton.onClick, guide.OnClickContinue);
                 UnityEventTools.AddPersistentListener(guide._RunAnimObj.AddComponent<Button>().onClick, guide.OnClickRunButton);
                 UnityEventTools.AddPersistentListener(guide._LoftAnimObj.AddComponent<Button>().onClick, guide.OnClickLoftButton);
-                MiniMap map = guide._MinimapFieldObj.AddComponent<MiniMap>();
-                map._GroundHeight = map._GroundWidth = 170f;
-                map._MiniMapHeight = map._MiniMapWidth = 170f;
-                Set(map, "_PfMinimapIcon", Engine.BuildAsset("PfMinimapIcon", icon =>
-                {
-                    icon.AddComponent<RectTransform>();
-                    icon.AddComponent<Image>();
-                    icon.AddComponent<MiniMapIcon>();
-                }));
+                AddMiniMap(guide._MinimapFieldObj);
             });
         }
 

@@ -406,16 +406,7 @@ namespace Player
                 hud._CurrentOverInfo = OverInfo(go, "_CurrentOverInfo");
                 hud._CurrentOverInfoP1 = OverInfo(go, "_CurrentOverInfoP1");
                 hud._CurrentOverInfoP2 = OverInfo(go, "_CurrentOverInfoP2");
-                GameObject miniMap = Child(go, "MiniMap");
-                MiniMap map = miniMap.AddComponent<MiniMap>();
-                map._GroundHeight = map._GroundWidth = 170f;
-                map._MiniMapHeight = map._MiniMapWidth = 170f;
-                Set(map, "_PfMinimapIcon", Engine.BuildAsset("PfMinimapIcon", icon =>
-                {
-                    icon.AddComponent<RectTransform>();
-                    icon.AddComponent<Image>();
-                    icon.AddComponent<MiniMapIcon>();
-                }));
+                AddMiniMap(Child(go, "MiniMap"));
             }).GetComponent<UIQuickPlayModeHud>();
 
             sBatsmanSelection = Engine.BuildAsset("PfUISeasonModeBatsmanSelection", go =>
@@ -632,6 +623,20 @@ namespace Player
                 }
             });
             return character;
+        }
+
+        /// <summary>A mini map of the 170 m ground on a 170-unit panel, with its fielder icon prefab.</summary>
+        private static void AddMiniMap(GameObject go)
+        {
+            MiniMap map = go.AddComponent<MiniMap>();
+            map._GroundHeight = map._GroundWidth = 170f;
+            map._MiniMapHeight = map._MiniMapWidth = 170f;
+            Set(map, "_PfMinimapIcon", Engine.BuildAsset("PfMinimapIcon", icon =>
+            {
+                icon.AddComponent<RectTransform>();
+                icon.AddComponent<Image>();
+                icon.AddComponent<MiniMapIcon>();
+            }));
         }
 
         private static GameObject Mesh(GameObject parent, string name)
