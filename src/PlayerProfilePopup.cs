@@ -286,10 +286,10 @@ public class PlayerProfilePopup : ss.UiDialog {
     // Set level info
     private void SetLevelInfo()
     {
-        // Both values are fixed at zero here, so the bar and the XP texts show zeros and the
-        // next-level text reads 0 XP.
-        int lNextLevelXP = 0;
-        int lCurrentLevelXP = 0;
+        int lLevel = ProfileManager.Instance.GetCurrLevel();
+        int lLevelXP = StaticGameData.Instance.GetLevelUpInfo(lLevel - 1).pUserXPRequired;
+        int lCurrentLevelXP = ProfileManager.Instance.GetCurrXp() - lLevelXP;
+        int lNextLevelXP = lLevel < StaticGameData.Instance.GetLevelUpInfoCount() ? StaticGameData.Instance.GetLevelUpInfo(lLevel).pUserXPRequired - lLevelXP : lCurrentLevelXP;
 
          _ImageLevelBar.fillAmount = GetLevelBar(lCurrentLevelXP, lNextLevelXP);
 

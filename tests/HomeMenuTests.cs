@@ -70,6 +70,7 @@ namespace Game.Tests
             {
                 ProfileManager.Instance.UpdateLegendaryModeProgression(0, 0, false, 0, 0, 0, 0, 0, runs, 5, 5);
             }
+            ProfileManager.Instance.AddXpLocally(120);
 
             Restart();
             BootToHome();
@@ -78,6 +79,11 @@ namespace Game.Tests
             Assert.Contains("[_TextPlayerId] (UID: " + SystemInfo.deviceUniqueIdentifier + ")", profile);
             Assert.Contains("[TextMatchRuns0] 20", profile);
             Assert.Contains("[TextMatchRuns2] 40", profile);
+            // The level bar's XP, as the top bar shows it: 20 of level 2's 150.
+            Assert.Contains("[_TextLevelXp] 20", profile);
+            Assert.Contains("[_TextLevelXpReq] /150", profile);
+            Assert.Contains("[_TextXP] 20/150", profile);
+            Assert.Contains("[_TextNextLevelXP] Next level in 130 XP", profile);
             Assert.True(ProfileManager.Instance.pUserData.pIsUserName);
         }
 
