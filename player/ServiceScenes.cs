@@ -120,6 +120,14 @@ namespace Player
                         animated.AddComponent<Animator>();
                     }
                 }
+                else if (type == typeof(CrowdTest))
+                {
+                    // The crowd sheet's sprite renderer, two by two cells played in a loop.
+                    go.AddComponent<SpriteRenderer>();
+                    CrowdTest crowd = go.AddComponent<CrowdTest>();
+                    crowd.row = crowd.col = 2;
+                    crowd.animationVariationList = new[] { new CrowdTest.AnimationVariation { cellSequence = new[] { 0, 1, 2, 3 } } };
+                }
                 else
                 {
                     go.AddComponent(type);

@@ -253,6 +253,11 @@ namespace Game.Tests
             Assert.Contains("Plain text: Hello, world!", screen);
             Assert.Contains("AA1Call 552.55xx", mLog.ToString());
             Assert.Contains("STATE CHANGE CALL BACK RECEVIED :S_3", mLog.ToString());
+            // The crowd sheet steps to its next cell each second.
+            Material sheet = GameObject.Find("CrowdTest").GetComponent<SpriteRenderer>().material;
+            Vector2 cell = sheet.mainTextureOffset;
+            Type("wait 1.5");
+            Assert.NotEqual(cell, sheet.mainTextureOffset);
             Assert.Contains("add: no component NoSuchScript", Type("add NoSuchScript"));
         }
 
