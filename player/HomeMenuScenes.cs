@@ -94,6 +94,9 @@ namespace Player
                         dialog._TextButton = new[] { DialogButton(dialog, "btn_ok", -1) };
                         dialog._TextTitle.gameObject.AddComponent<Localize>().Term = LocalizationKey.KEY_HELP.ToString();
                     };
+                case "PfEventUnlockedPopup":
+                    // Its Events button answers once its press animation is over.
+                    return dialog => dialog._TextButton = new[] { DialogButton(dialog, "btn_ok", -1) };
                 case "PfSettingPopup":
                     return dialog => BuildSettingPopup((SettingPopup)dialog);
                 case "PfPlayerProfilePopup":

@@ -14,8 +14,8 @@ namespace Player
     {
         /// <summary>
         /// The match: what VRManager and CamerasHandler look up by tag and name when it loads, GameManager (its game play
-        /// is added by mode when it loads), the two match canvases (legend, quick play: each switches itself off in the
-        /// other mode), the core engine, the characters, the stadium loader, and CommonLevel, which makes the scene active
+        /// is added by mode when it loads), the three match canvases (legend, quick play, event: each switches itself off
+        /// in the other modes), the core engine, the characters, the stadium loader, and CommonLevel, which makes the scene active
         /// and unloads LoadingScene once the game and the stadium are loaded.
         /// </summary>
         private static void BuildBallPhysics()
@@ -37,6 +37,10 @@ namespace Player
             legendUi.SetActive(false);
             legendUi.AddComponent<Canvas>();
             BuildLegendGame(legendUi.AddComponent<UiGame>(), manager);
+            GameObject eventUi = Child(game, "UiEventGame");
+            eventUi.SetActive(false);
+            eventUi.AddComponent<Canvas>();
+            BuildEventGame(eventUi.AddComponent<UiEventGame>(), manager);
             GameObject quickPlayUi = Child(game, "UIGameQPM");
             quickPlayUi.SetActive(false);
             quickPlayUi.AddComponent<Canvas>();
@@ -91,6 +95,7 @@ namespace Player
             managerObject.SetActive(true);
             quickPlayUi.SetActive(true);
             legendUi.SetActive(true);
+            eventUi.SetActive(true);
         }
 
         /// <summary>The core engine object and the parts it links (CoreEngineInterfaceScript.Start reads each of them).</summary>

@@ -262,6 +262,7 @@ namespace Player
                 tabs.Add(Child(button, "Text" + tab).AddComponent<Text>());
             }
 
+            GameObject[] eventScreens = BuildEventScreens(root);
             UiHome home = root.AddComponent<UiHome>();
             Set(home, "mPanel", middle);
             Set(home, "_MiddlePanel", middle);
@@ -278,6 +279,10 @@ namespace Player
             BuildHomeScreens(root, home);
             BuildQuickPlayScreens(root, home, middle);
             BuildSeasonScreens(root);
+            foreach (GameObject screen in eventScreens)
+            {
+                screen.SetActive(true);
+            }
 
             GameObject level = new GameObject("CommonLevel");
             CommonLevel commonLevel = level.AddComponent<CommonLevel>();
@@ -337,6 +342,7 @@ namespace Player
             // The content is shipped plain.
             tables._Encrypted = false;
             tables._FTUEParam = LegendTutorialParams();
+            tables._EventSpecificFTUE = EventParams();
 
             data.AddComponent<I2Utility>();
             data.AddComponent<GameSocialAdapter>();

@@ -445,6 +445,10 @@ public class CamerasHandler : MonoBehaviour {
                 {
                     VRManager.pVRManagerInstance.pUIGame.GetComponent<Canvas>().renderMode = RenderMode.WorldSpace;
                 }
+                else if (ProfileManager.Instance.GetCurrGameMode() == GameMode.EVENT)
+                {
+                    FindObjectOfType<ss.UiEventGame>().GetComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+                }
                 else
                 {
                     VRManager.pVRManagerInstance.pUIGameSM.GetComponent<Canvas>().renderMode = RenderMode.WorldSpace;

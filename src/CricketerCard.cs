@@ -201,14 +201,30 @@ public class CricketerCard
     }
 
     /// <summary>
-    /// Kept per card in the saved prefs; a card starts with full stamina.
+    /// Kept per card in the saved prefs; a card starts with full stamina. Below its max it gains a
+    /// point each TimeToIncrementStamina seconds of the game server's clock from the time kept
+    /// under CARD_ATTRIBUTE_START_TIME_STAMP.
     /// </summary>
     public int pCurrentStamina
     {
         get
         {
-            return PlayerPrefsPlus.GetInt(CARD_ATTRIBUTE_STAMINA + mProduct._ProductId, mCricketer._MaxStamina);
+            int lStamina = PlayerPrefsPlus.GetInt(CARD_ATTRIBUTE_STAMINA + mProduct._ProductId, mCricketer._MaxStamina);
+            int lStart = PlayerPrefsPlus.GetInt(CARD_ATTRIBUTE_START_TIME_STAMP + mProduct._ProductId, 0);
+            if (lStamina < mCricketer._MaxStamina && lStart > 0 && TimeToIncrementStamina() > 0 && Now() > lStart)
+            {
+                lStamina += (Now() - lStart) / TimeToIncrementStamina();
+            }
+            return UnityEngine.Mathf.Min(lStamina, mCricketer._MaxStamina);
         }
+    }
+
+    /// <summary>
+    /// The game server's time in seconds; 0 until it has come, when no time counts as passed.
+    /// </summary>
+    private static int Now()
+    {
+        return TimeSynchronizer.Instance.RealTimeStamp;
     }
 
     private void MStamina_ValueChanged(int aValue)
@@ -236,7 +252,18 @@ public class CricketerCard
     /// </summary>
     public void AddStamina(int aStamina)
     {
+        // The point being recharged keeps the time it has had; a full card starts recharging now.
+        int lStart = PlayerPrefsPlus.GetInt(CARD_ATTRIBUTE_START_TIME_STAMP + mProduct._ProductId, 0);
+        if (pCurrentStamina < mCricketer._MaxStamina && lStart > 0 && TimeToIncrementStamina() > 0)
+        {
+            lStart += UnityEngine.Mathf.Max(0, Now() - lStart) / TimeToIncrementStamina() * TimeToIncrementStamina();
+        }
+        else
+        {
+            lStart = Now();
+        }
         PlayerPrefsPlus.SetInt(CARD_ATTRIBUTE_STAMINA + mProduct._ProductId, UnityEngine.Mathf.Min(pCurrentStamina + aStamina, mCricketer._MaxStamina));
+        PlayerPrefsPlus.SetInt(CARD_ATTRIBUTE_START_TIME_STAMP + mProduct._ProductId, lStart);
         MStamina_ValueChanged(pCurrentStamina);
     }
 
@@ -274,6 +301,11 @@ public class CricketerCard
     public double CalculateRemainingTimeToIncrementFullStamina()
     {
         double timeRemaining = 0;
+        if (pCurrentStamina < mCricketer._MaxStamina)
+        {
+            int lStart = PlayerPrefsPlus.GetInt(CARD_ATTRIBUTE_START_TIME_STAMP + mProduct._ProductId, 0);
+            timeRemaining = (mCricketer._MaxStamina - pCurrentStamina) * TimeToIncrementStamina() - UnityEngine.Mathf.Max(0, Now() - lStart) % UnityEngine.Mathf.Max(1, TimeToIncrementStamina());
+        }
         return timeRemaining;
     }
 
@@ -324,9 +356,13 @@ public class CricketerCard
         return maxTime;
     }
 
+    /// <summary>
+    /// The time to full stamina as hours, minutes and seconds; empty at full stamina.
+    /// </summary>
     public string GetFormatedTime()
     {
-        return string.Empty;
+        double lSeconds = CalculateRemainingTimeToIncrementFullStamina();
+        return lSeconds > 0 ? TimeSpan.FromSeconds(lSeconds).ToString(@"hh\:mm\:ss") : string.Empty;
     }
 
     public bool pIsBadgeNewCardShowing

@@ -59,6 +59,7 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
     //interface methods
     public void Entry()
     {
+        CutSceneManager.OnCutScenesPlayCompletedEvent += cbCutSceneOver;
         mIsInActionReplay = false;
         // Read the striker before UpdateScore, which may change the lineup or strike.
         int aStrikerID = mGamePlayScriptRef.pBattingLineup._BatsManOnStrike.AssignedCricketer._CricketerId;
@@ -76,6 +77,10 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
             // returns early, so no cutscene or replay runs until Revive or CancelRevive.
             if (mGamePlayScriptRef._MaxReviveCnt > ProfileManager.Instance.pUserData.pReviveCount)
             {
+                // A revive plays on from before the ball that lost the match.
+                List<ScoreCard.BallResultData> lSavedBalls = mGamePlayScriptRef.pScoreCardData.pSavedBallList;
+                _LastSavedProgression.Clear();
+                _LastSavedProgression.AddRange(lSavedBalls.GetRange(0, lSavedBalls.Count - 1));
                 mIsInWaitForRevive = true;
                 mGamePlayScriptRef.BroadcastReviveTriggeredEvent();
                 return;
@@ -105,6 +110,7 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
 
     public void Exit()
     {
+        CutSceneManager.OnCutScenesPlayCompletedEvent -= cbCutSceneOver;
         // Core engine reset happens only if user control was left on by a cutscene.
         if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON)
         {
@@ -151,6 +157,7 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
     {
         mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.setUserControlStatus(true);
         mIsCutScenePlaying = true;
+        mGamePlayScriptRef.pCutSceneManagerInstance.PlayInGameCutScene(_aArray);
     }
 
     public void CbOnSingleIngameCutSceneStarted(CutSceneType aCutscenneType)
@@ -283,6 +290,8 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
         // Any running replay is skipped before Replay so it cannot finish and fire
         // ActionReplayOver after the revive.
         mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_handleReplaySkip();
+        // Replay starts the states again without leaving this one.
+        CutSceneManager.OnCutScenesPlayCompletedEvent -= cbCutSceneOver;
         mGamePlayScriptRef.Replay();
 
 
@@ -349,6 +358,7 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
     {
         mGameResult = GameResult.IN_PROGRESS;
         mIsReviveCancled = false;
+        mIsReviveFeatureOn = false;
         mIsGameOverWithoutLoosingWicket = false;
         mIsNewBowlerRequired = false;
         mIsNewBatsmanRequired = false;
@@ -366,6 +376,7 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
         }
         else if (aDeliveryCnt == mCurrGameDecisionParameters._ValidBallCnt)
         {
+            mIsGameOverWithoutLoosingWicket = true;
             if (mCurrGameDecisionParameters._TotalRun == aTargetScore - 1)
             {
                 mCutSceneList.Add(CutSceneType.Batsman_Lose_Reaction);
@@ -380,6 +391,8 @@ public class EMStateApplyGameRule : IState, ICutsceneHandler
         }
         else if (mCurrGameDecisionParameters._IsLastWicket == true)
         {
+            // Only the last wicket can be revived.
+            mIsReviveFeatureOn = true;
             mCutSceneList.Add(CutSceneType.Fielder_Match_Win_Reaction);
             mCutSceneList.Add(CutSceneType.Batsman_Lose_Exit);
             mGameResult = GameResult.LOST;

@@ -25,6 +25,9 @@ public class EMStateInitiateGame : IState, ICutsceneHandler
     //interface methods
     public void Entry()
     {
+        CutSceneManager.OnCutScenesPlayCompletedEvent += cbCutSceneOver;
+        CutSceneManager.OnSingleCutSceneCompletedEvent += CbOnSingleIngameCutSceneOver;
+        CutSceneManager.OnSingleCutSceneStartedEvent += CbOnSingleIngameCutSceneStarted;
         if (mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.CEI_GetGAMESTATE() == CoreEngineInterfaceScript.CEI_GAMESTATE.USER_CONTROL_ON)
         {
             PlayCutScene(new CutSceneType[] { CutSceneType.Stadium_Intro, CutSceneType.Two_Batsman_Entry, CutSceneType.BowlerEntry });
@@ -45,7 +48,9 @@ public class EMStateInitiateGame : IState, ICutsceneHandler
 
     public void Exit()
     {
-
+        CutSceneManager.OnCutScenesPlayCompletedEvent -= cbCutSceneOver;
+        CutSceneManager.OnSingleCutSceneCompletedEvent -= CbOnSingleIngameCutSceneOver;
+        CutSceneManager.OnSingleCutSceneStartedEvent -= CbOnSingleIngameCutSceneStarted;
     }
 
     public void Update()
@@ -63,6 +68,7 @@ public class EMStateInitiateGame : IState, ICutsceneHandler
 
     public void PlayCutScene(CutSceneType[] type_)
     {
+        mGamePlayScriptRef.pCutSceneManagerInstance.PlayInGameCutScene(type_);
     }
 
     public void CbOnSingleIngameCutSceneStarted(CutSceneType aCutscenneType)

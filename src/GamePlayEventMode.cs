@@ -18,6 +18,7 @@ public class GamePlayEventMode : GamePlayBase
 
 	string[] mBallArray;
 	private int mWideCount;
+	ss.UiEventGame mUIGame;
 
 	public GamePlayEventMode()
 	{
@@ -49,6 +50,7 @@ public class GamePlayEventMode : GamePlayBase
 	void Start()
 	{
 		StartCoroutine( LoadGame() );
+		mUIGame = transform.parent.GetComponentInChildren<ss.UiEventGame>();
 	}
 	
 	void OnEnable()
@@ -62,12 +64,32 @@ public class GamePlayEventMode : GamePlayBase
 		// leaves the subscription count balanced.
 		GameManager.RegisterGameManagerStateChangeCallBack(GameStateChangeReceiver);
 		mStateController.RegisterCallBack(StateChangeReceiver);
+		CutSceneManager.OnCutScenesPlayCompletedEvent += cbCutSceneOver;
+		CutSceneManager.OnSingleCutSceneStartedEvent += CbOnSingleIngameCutSceneStarted;
+		InterruptHandler.OnApplicationPauseEvent += OnAppPauseOrResumeByUser;
 	}
 
 	void OnDisable()
 	{
 		GameManager.UnRegisterGameManagerStateChangeCallBack(GameStateChangeReceiver);
 		mStateController.UnRegisterCallBack(StateChangeReceiver);
+		CutSceneManager.OnCutScenesPlayCompletedEvent -= cbCutSceneOver;
+		CutSceneManager.OnSingleCutSceneStartedEvent -= CbOnSingleIngameCutSceneStarted;
+		InterruptHandler.OnApplicationPauseEvent -= OnAppPauseOrResumeByUser;
+
+		// Leaving the scene mid-match keeps the balls played for resuming, as the other modes do.
+		if (null != mScoreCard && GameResult.IN_PROGRESS == mGameResult)
+		{
+			SaveMatch();
+		}
+	}
+
+	void OnAppPauseOrResumeByUser(bool aIsPause)
+	{
+		if (aIsPause && null != mScoreCard && GameResult.IN_PROGRESS == mGameResult)
+		{
+			SaveMatch();
+		}
 	}
 
 	public void Update()
@@ -192,6 +214,19 @@ public class GamePlayEventMode : GamePlayBase
 		mGameManagerRef.pCoreEngineRef.setWKId(this.mBowlingLineup.GetCurrWicketKeeperAbsoluteIndex());
 		mCharacterLoader = FindObjectOfType<CharacterLoader>();
 		this.mScoreCard = new ScoreCard(this);
+		// A new match clears the saved balls; a match left in the middle goes on from them.
+		if (pCurrMatchData._IsNewMatch)
+		{
+			DeleteSavedMatch();
+		}
+		else
+		{
+			int[] lSavedBalls = ReadDataFromBinary(GetUniqueMatchID());
+			if (lSavedBalls != null)
+			{
+				mScoreCard.ResumeSavedMatch(GameMode.EVENT, ScoreCard.BallResultData.CreateList(lSavedBalls));
+			}
+		}
 		mGameManagerRef.SetWhiteball();
 		mGameManagerRef.InitCommentator(mTotalOvers ,pCurrMatchData._TargetScore, mScoreCard);		
 		
@@ -227,6 +262,7 @@ public class GamePlayEventMode : GamePlayBase
 		mGameManagerRef.pCoreEngineRef.setFielderY(0.0f);
 		
 		mCutSceneManager = FindObjectOfType<CutSceneManager>();
+		mCutSceneManager.InitCutSceneManager(this, pCurrMatchData._StadiumSceneName);
 		mCharacterLoader.List_FielderGO[mBowlingLineup.GetCurrBowlerAbsoluteIndex()].GetComponent<CricketCharacter>().SetCap(false);
 		
 		mGameManagerRef.pCoreEngineRef.CEI_setStartBowlingStatus(false);
@@ -405,8 +441,17 @@ public class GamePlayEventMode : GamePlayBase
 
 	public override void ShowHUD(bool show)
 	{
-		// do nothing
-		return;
+		if (null != mUIGame)
+		{
+			if (show)
+			{
+				mUIGame.ShowHUD();
+			}
+			else
+			{
+				mUIGame.HideHUD();
+			}
+		}
 	}
 
 	

@@ -214,6 +214,18 @@ public class PlayerProfilePopup : ss.UiDialog {
         // cards gives "12/40".
         _TextCricketerOwned.text = ProfileManager.Instance.GetOwnedCricketerCards().Length + "/" + ProfileManager.Instance.pEventModeCricketerCardDict.Count;
 
+        // Event stats: the events entered (the one the game knows), its trophies and rank as kept, and
+        // the event matches' wins, fours, sixes and runs.
+        UserProfileDataContainer.EventProgressionData lEventProgression = new UserProfileDataContainer.EventProgressionData();
+        bool lIsEventEntered = ProfileManager.Instance.GetParticipatedEventInfo(StaticGameData.Instance.pEventSpecificFTUE._FTUE_EventId, ref lEventProgression);
+        _TextEventParticipate.text = (lIsEventEntered ? 1 : 0).ToString();
+        _TextEventTrophy.text = lEventProgression._TrophyCnt.ToString();
+        _TextHighestRank.text = lEventProgression._Rank.ToString();
+        _TextEventMatchWon.text = PlayerPrefsPlus.GetInt("KEY_EVENT_TOTAL_MATCH_WON", 0).ToString();
+        _TextEvent4s.text = PlayerPrefsPlus.GetInt("KEY_EVENT_TOTAL_4S", 0).ToString();
+        _TextEvent6s.text = PlayerPrefsPlus.GetInt("KEY_EVENT_TOTAL_6S", 0).ToString();
+        _TextEventRunScored.text = PlayerPrefsPlus.GetInt("KEY_EVENT_TOTAL_SCORE", 0).ToString();
+
 
 		// A stored string of one character or less is treated as empty, so the list kept on
 		// VRManager from an earlier opening is left unchanged.

@@ -1137,9 +1137,13 @@ public class ProfileManager : MonoBehaviour
 		
 	}
 
+	/// <summary>
+	/// An event's progression is kept in the saved prefs under KEY_EVENT_ plus its id; entering once
+	/// more is refused.
+	/// </summary>
 	public bool EnterToEvent(string aEventId)
 	{
-		string value = string.Empty;
+		string value = PlayerPrefsPlus.GetString(KEY_EVENT + aEventId, string.Empty);
 		if (!string.IsNullOrEmpty(value))
 		{
 			return false;
@@ -1151,6 +1155,7 @@ public class ProfileManager : MonoBehaviour
 		eventProgressionData._WinStreakCnt = 0;
 		eventProgressionData._Rank = 0;
 		string value2 = JsonUtility.ToJson(eventProgressionData);
+		PlayerPrefsPlus.SetString(KEY_EVENT + aEventId, value2);
 		return true;
 	}
 
@@ -1160,7 +1165,7 @@ public class ProfileManager : MonoBehaviour
 		{
 			return false;
 		}
-		string value = string.Empty;
+		string value = PlayerPrefsPlus.GetString(KEY_EVENT + aEventId, string.Empty);
 		if (!string.IsNullOrEmpty(value))
 		{
 			UserProfileDataContainer.EventProgressionData eventProgressionData = JsonUtility.FromJson<UserProfileDataContainer.EventProgressionData>(value);
@@ -1172,6 +1177,47 @@ public class ProfileManager : MonoBehaviour
 			return true;
 		}
 		return false;
+	}
+
+	/// <summary>
+	/// An event match's result: the trophies of its fours and sixes less those of the wickets lost,
+	/// and on a win the event's match reward (its trophies and currencies by their multipliers, its
+	/// XP as it stands), credited to the event's progression (never below no trophy), the wallet and
+	/// the event stats. A win lengthens the win streak, any other result ends it. Returns the
+	/// trophies the match changed.
+	/// </summary>
+	public int UpdateEventModeProgression(string aEventId, GameResult aResult, int aTotal4s, int aTotal6s, int aWicketLost, int aTotalScore)
+	{
+		EventModeGlobalData lGlobal = StaticGameData.Instance.pEventModeGlobalData;
+		EventSpecificFTUE.MatchReward lReward = StaticGameData.Instance.pEventSpecificFTUE._FTUE_Match_Reward_Data;
+		int trophies = aTotal4s * lGlobal._TrophyCntOnRunFour + aTotal6s * lGlobal._TrophyCntOnRunSix - aWicketLost * lGlobal._TrophyDiductionOnWicketLost;
+		bool lIsWon = aResult == GameResult.WON;
+		this.mUserData.pCurrentReultXP = lIsWon ? lReward._BaseXP : 0;
+		this.mUserData.pCurrentReultGrindCurrency = lIsWon ? lReward._BaseGrind * lReward._CurrencyMultipler : 0;
+		this.mUserData.pCurrentReultPremiumCurrency = lIsWon ? lReward._BasePremium * lReward._CurrencyMultipler : 0;
+		if (lIsWon)
+		{
+			trophies += lReward._BaseTrophy * lReward._TrophyMultipler;
+			AddXp(this.mUserData.pCurrentReultXP);
+			AddGrindCurrency(this.mUserData.pCurrentReultGrindCurrency);
+			AddPremiumCurrency(this.mUserData.pCurrentReultPremiumCurrency);
+			PlayerPrefsPlus.SetInt("KEY_EVENT_TOTAL_MATCH_WON", PlayerPrefsPlus.GetInt("KEY_EVENT_TOTAL_MATCH_WON", 0) + 1);
+			CheckForEventMatchWinAchievenment(PlayerPrefsPlus.GetInt("KEY_EVENT_TOTAL_MATCH_WON", 0));
+		}
+		PlayerPrefsPlus.SetInt("KEY_EVENT_TOTAL_4S", PlayerPrefsPlus.GetInt("KEY_EVENT_TOTAL_4S", 0) + aTotal4s);
+		PlayerPrefsPlus.SetInt("KEY_EVENT_TOTAL_6S", PlayerPrefsPlus.GetInt("KEY_EVENT_TOTAL_6S", 0) + aTotal6s);
+		PlayerPrefsPlus.SetInt("KEY_EVENT_TOTAL_SCORE", PlayerPrefsPlus.GetInt("KEY_EVENT_TOTAL_SCORE", 0) + aTotalScore);
+
+		UserProfileDataContainer.EventProgressionData lProgression = new UserProfileDataContainer.EventProgressionData();
+		GetParticipatedEventInfo(aEventId, ref lProgression);
+		lProgression._Id = aEventId;
+		lProgression._TrophyCnt = Mathf.Max(0, lProgression._TrophyCnt + trophies);
+		lProgression._WinStreakCnt = lIsWon ? lProgression._WinStreakCnt + 1 : 0;
+		PlayerPrefsPlus.SetString(KEY_EVENT + aEventId, JsonUtility.ToJson(lProgression));
+		CheckForSingleEventTrophyAchievement(lProgression._TrophyCnt);
+		resetReviveCount();
+		SaveFtue(ProfileData.FTUEMode.EVENT);
+		return trophies;
 	}
 
    public void SetCurrGameMode(GameMode aTargetGameMode)
@@ -1239,8 +1285,7 @@ public class ProfileManager : MonoBehaviour
 	}
 
 	public bool IsEventModeFtueCompleted(){
-		return true;
-		
+		return PlayerPrefsPlus.GetInt("KEY_EVENT_FTUE_COMPLETE", 0) == 1;
 	}
 	
 	
@@ -1395,6 +1440,10 @@ public class ProfileManager : MonoBehaviour
 		if (aType == ProfileData.FTUEMode.LEGENDARY)
 		{
 			PlayerPrefsPlus.SetInt("KEY_LEGENDARY_FTUE_COMPLETE", 1);
+		}
+		else
+		{
+			PlayerPrefsPlus.SetInt("KEY_EVENT_FTUE_COMPLETE", 1);
 		}
 	}
 
@@ -1581,6 +1630,7 @@ public class ProfileManager : MonoBehaviour
 	private const string KEY_RP = "KEY_RP";
 	private const string KEY_ENERGY = "KEY_ENERGY";
 	private const string KEY_INVENTORY = "KEY_INVENTORY_";
+	private const string KEY_EVENT = "KEY_EVENT_";
 
 	private UserProfileDataContainer mUserData;
 

@@ -68,6 +68,8 @@ public class StateGetBowlerAndBatsmanReady : IState, ICutsceneHandler {
 	public void PlayCutScene(CutSceneType[] _aArray)
 	{
 		this.mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.setUserControlStatus(true);
+		CutSceneManager.OnCutScenesPlayCompletedEvent += cbCutSceneOver;
+		this.mGamePlayScriptRef.pCutSceneManagerInstance.PlayInGameCutScene(_aArray);
 	}
 	//BowlerEntry
 	public void CbOnSingleIngameCutSceneStarted(CutSceneType aCutscenneType) {
@@ -96,8 +98,11 @@ public class StateGetBowlerAndBatsmanReady : IState, ICutsceneHandler {
 	}
 	public void cbCutSceneOver()
 	{
+		CutSceneManager.OnCutScenesPlayCompletedEvent -= cbCutSceneOver;
 		this.mGamePlayEventMode.SetAllCharcterPosOnGround ();
 		this.mGamePlayScriptRef.pGameManagerRef.pCoreEngineRef.ResetGame(false);
+		// The manager reports the end of the whole list: the bowler's entry, its one scene, is over.
+		CbOnSingleIngameCutSceneOver(null, CutSceneType.BowlerEntry);
 	}
 	/* callback to cutscene complete delegate... - END */
 

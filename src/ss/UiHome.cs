@@ -73,6 +73,7 @@ namespace ss
         private bool mIsLevelUpInProgress = false;
 
         private UiDialog refEventUnlockedPopup;
+        private UiDialog refNoLevelPopup;
         private bool doneOnce = false;
         private PromocodeRedeemRewardPopup refPurchedItemPopup;
         StoreProductData mStoreProductData;
@@ -683,19 +684,43 @@ namespace ss
             }
         }
 
+        /// <summary>
+        /// Below the unlock level the tab stays shut and says so; the first time it opens unlocked,
+        /// the event-unlocked popup comes first (its Events button opens the tab).
+        /// </summary>
         bool OnEventLockClick()
         {
-            return true;
+            int lUnlockLevel = StaticGameData.Instance.pEventModeGlobalData._EventModeUnlockLevenNo;
+            if (ProfileManager.Instance.GetCurrLevel() < lUnlockLevel)
+            {
+                refNoLevelPopup = UiScreenManager.pInstance.ShowPopup("PfGenericPopup2Btn", ResultrefNoLevelPopup, true, true);
+                refNoLevelPopup.SetTitleText(LocalizationKey.KEY_NOT_ENOUGH_LEVEL_POPUP_TITLE);
+                refNoLevelPopup.SetBodyText(I2Utility.Instance.GetTermValue(LocalizationKey.KEY_NOT_ENOUGH_LEVEL_POPUP_INFO.ToString()) + " "
+                    + I2Utility.Instance.GetTermValue(LocalizationKey.KEY_UNLOCK_AT.ToString()) + " " + I2Utility.Instance.GetTermValue(LocalizationKey.KEY_LVL.ToString()) + " " + lUnlockLevel);
+                refNoLevelPopup._TextButton[0].gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_NOT_ENOUGH_LEVEL_POPUP_BUTTONTXT.ToString();
+                refNoLevelPopup._TextButton[1].transform.parent.gameObject.SetActive(false);
+                return false;
+            }
+            return !CallEventUnlockedPopup();
         }
 
+        /// <summary>
+        /// OK closes the popup and goes on to the legend, where levels are earned.
+        /// </summary>
         private void ResultrefNoLevelPopup(int aResult)
         {
+            if (aResult == UiDialog.BTN_YES)
+            {
+                refNoLevelPopup._CanvasGroup.interactable = false;
+                UiAnimationManager.Instance.RegisterAnimationCompleteEvent(PlayNoLevelPopup);
+            }
         }
 
         private void PlayNoLevelPopup(GameObject g)
         {
             UiAnimationManager.Instance.UnRegisterAnimationCompleteEvent();
             UiScreenManager.pInstance.RegisterAnimationCompleteEvent(new UiScreenManager.PopupAnimationComlete(CallLegendScrren));
+            refNoLevelPopup.Hide();
         }
 
         private void CallLegendScrren()
@@ -850,9 +875,10 @@ namespace ss
 
         private bool CallEventUnlockedPopup()
         {
-            // Shown only once: EventUnlocked is recorded before the pop-up appears, and the pop-up
-            // is skipped if the event tutorial is already completed.
-            if (!ProfileManager.Instance.pUserData.pIsEventUnlocked && !ProfileManager.Instance.IsEventModeFtueCompleted())
+            // Shown only once, from the unlock level: EventUnlocked is recorded before the pop-up
+            // appears, and the pop-up is skipped if the event tutorial is already completed.
+            if (!ProfileManager.Instance.pUserData.pIsEventUnlocked && !ProfileManager.Instance.IsEventModeFtueCompleted()
+                && ProfileManager.Instance.GetCurrLevel() >= StaticGameData.Instance.pEventModeGlobalData._EventModeUnlockLevenNo)
             {
                 ProfileManager.Instance.EventUnlocked();
                 refEventUnlockedPopup = UiScreenManager.pInstance.ShowPopup("PfEventUnlockedPopup",
