@@ -563,7 +563,8 @@ namespace Player
             sGamePlayParams._FieldPresets = FieldPresets();
             sGamePlayParams._LegendaryFieldPresets = FieldPresets();
 
-            sBatsman = Character("pfBatsman", CharacterVariation.CharacterType.BATSMAN, typeof(CricketCharacter));
+            // The batsmen carry a helmet too (an event match's striker takes it off; a left-handed hero is one of them).
+            sBatsman = Character("pfBatsman", CharacterVariation.CharacterType.BATSMAN, typeof(HeroCricketerCharacter));
             sHero = Character("pfTelreliaBatsman_35", CharacterVariation.CharacterType.BATSMAN, typeof(HeroCricketerCharacter));
             sFielder = Character("pfFielder", CharacterVariation.CharacterType.FIELDER_BOWLER, typeof(CricketCharacter));
             sKeeper = Character("pfWicketKeeper", CharacterVariation.CharacterType.WICKET_KEEPER, typeof(CricketCharacter));
@@ -583,7 +584,7 @@ namespace Player
                 go.AddComponent<Animator>();
                 // The keeper's and the hero's bones are under their model (CharacterLoader's night shadow finds them there).
                 GameObject body = type == CharacterVariation.CharacterType.WICKET_KEEPER ? Child(go, "ss_WKepper_508")
-                    : characterType == typeof(HeroCricketerCharacter) ? Child(go, "ss_telreliaBatsman_35") : go;
+                    : name == "pfTelreliaBatsman_35" ? Child(go, "ss_telreliaBatsman_35") : go;
                 GameObject mainRoot = Child(body, "MainRoot");
                 mainRoot.transform.localPosition = new Vector3(0f, 1f, 0f);
                 GameObject rootBone = Child(mainRoot, "Root_J");

@@ -81,10 +81,12 @@ namespace Game.Tests
                 && Game.pCurrGamePlayState == GamePlayState.STATE_WAIT_FOR_USER_INPUT, 90f), "the match did not start");
         }
 
-        /// <summary>One ball: the bowl tap; for a shot the stick up lead seconds before the ball reaches the bat.</summary>
-        private void Ball(float lead)
+        /// <summary>
+        /// One ball: the bowl tap; for a shot the stick up lead seconds before the ball reaches the bat, and the run button
+        /// after it when asked.
+        /// </summary>
+        private void Ball(float lead, bool run = false)
         {
-            int balls = Score.pSavedBallList.Count;
             Type("click UIHudHeader.Bowl");
             Transform ball = GameObject.Find("ballPhysicsObj").transform;
             CoreEngineInterfaceScript engine = Object.FindObjectOfType<CoreEngineInterfaceScript>();
@@ -95,9 +97,12 @@ namespace Game.Tests
                 float speed = bowling.getThrowBallParams(bowling.pCurrBallType).Magnitude;
                 RunUntil(() => ball.position.z < -8.5f + lead * speed, 5f);
                 Type("axis Vertical 1", "wait 0.1", "axis Vertical 0");
+                if (run)
+                {
+                    Type("wait 0.5", "press BtnRun");
+                }
             }
-            Assert.True(RunUntil(() => Game.pResult != GameResult.IN_PROGRESS
-                || (Score.pSavedBallList.Count > balls && Game.pCurrGamePlayState == GamePlayState.STATE_WAIT_FOR_USER_INPUT), 40f));
+            Assert.True(RunUntil(() => Game.pResult != GameResult.IN_PROGRESS || Game.pCurrGamePlayState == GamePlayState.STATE_WAIT_FOR_USER_INPUT, 40f));
         }
 
         /// <summary>Balls until the match is over; returns the result screen.</summary>
@@ -240,7 +245,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ALostEventMatchEndsTheWinStreakAndIsForfeitedFromThePause()
+        public void AForfeitedMatchIsLostAndTheNextOneTiedEachOnItsScreen()
         {
             Enter();
             Selection();
@@ -254,6 +259,20 @@ namespace Game.Tests
             Assert.Contains("[_TextGrindCurrency] 0", lost);
             Assert.Equal(new[] { 0, 0 }, new[] { Progression._TrophyCnt, Progression._WinStreakCnt });
             Assert.False(PlayerPrefsPlus.HasKey(EventModeMatchData.KEY_SAVED_MATCH));
+
+            // The next match from the team selection: lofted shots run for, 14 runs against a target of 15.
+            BackHome();
+            Type("press BtnEvents", "wait 1", "press _ButtonPlay", "wait 1");
+            Play(4);
+            Type("press BtnLoft");
+            while (Game.pResult == GameResult.IN_PROGRESS)
+            {
+                Ball(0.25f, true);
+            }
+            string tied = Type("wait 3", "screen");
+            Assert.Contains("[_TextTitle] Draw", tied);
+            Assert.Contains("[_TextInfo] The scores are level!", tied);
+            Assert.Equal(1, Card(1).pCurrentStamina);
         }
 
         [Fact]
@@ -283,6 +302,31 @@ namespace Game.Tests
             Assert.Equal(1, (int)Score.pScore.Ball);
             Assert.Contains("[_TextTarget] Target 15", Type("screen"));
             Assert.Equal(2, Card(1).pCurrentStamina);
+        }
+
+        [Fact]
+        public void TheLastWicketIsRevivedUpToThreeTimesFromTheBallBeforeItThenTheMatchIsLost()
+        {
+            Enter();
+            Selection();
+            PickTeam();
+            Play(4);
+            Type("press BtnLoft");
+            for (int revive = 1; revive <= 4; revive++)
+            {
+                // Nine down: the first ball's catch is the last wicket.
+                Score.pScore.Wicket = 9;
+                Ball(0.4f);
+                if (revive <= 3)
+                {
+                    Assert.Equal(new[] { revive, 0 }, new[] { ProfileManager.Instance.pUserData.pReviveCount, (int)Score.pScore.Ball });
+                    Assert.Equal(GameResult.IN_PROGRESS, Game.pResult);
+                }
+            }
+            Assert.Equal(GameResult.LOST, Game.pResult);
+            Assert.Equal("No revive left", Game.pLoseReason);
+            Assert.Contains("[_TextTitle] You Lost", Type("wait 3", "screen"));
+            Assert.Equal(0, ProfileManager.Instance.pUserData.pReviveCount);
         }
 
         [Fact]
