@@ -66,7 +66,6 @@ public class GamePlayEventMode : GamePlayBase
 		mStateController.RegisterCallBack(StateChangeReceiver);
 		CutSceneManager.OnCutScenesPlayCompletedEvent += cbCutSceneOver;
 		CutSceneManager.OnSingleCutSceneStartedEvent += CbOnSingleIngameCutSceneStarted;
-		InterruptHandler.OnApplicationPauseEvent += OnAppPauseOrResumeByUser;
 	}
 
 	void OnDisable()
@@ -75,18 +74,9 @@ public class GamePlayEventMode : GamePlayBase
 		mStateController.UnRegisterCallBack(StateChangeReceiver);
 		CutSceneManager.OnCutScenesPlayCompletedEvent -= cbCutSceneOver;
 		CutSceneManager.OnSingleCutSceneStartedEvent -= CbOnSingleIngameCutSceneStarted;
-		InterruptHandler.OnApplicationPauseEvent -= OnAppPauseOrResumeByUser;
 
 		// Leaving the scene mid-match keeps the balls played for resuming, as the other modes do.
 		if (null != mScoreCard && GameResult.IN_PROGRESS == mGameResult)
-		{
-			SaveMatch();
-		}
-	}
-
-	void OnAppPauseOrResumeByUser(bool aIsPause)
-	{
-		if (aIsPause && null != mScoreCard && GameResult.IN_PROGRESS == mGameResult)
 		{
 			SaveMatch();
 		}
