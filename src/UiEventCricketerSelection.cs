@@ -16,7 +16,7 @@ using ss;
 /// </summary>
 public class UiEventCricketerSelection : UiOverlayScreen
 {
-    public const int TEAM_SIZE = 11;
+    private const int TEAM_SIZE = 11;
 
     public Text _PfCard;
     public Transform _Content;
