@@ -56,8 +56,10 @@ public class UiEventCricketerSelection : UiOverlayScreen
         {
             Text tile = Instantiate(_PfCard, _Content);
             tile.name = "Card" + card.pProduct._ProductId;
+            // The time to full stamina is empty at full stamina.
+            string lTimeToFull = card.GetFormatedTime();
             tile.text = "[" + card.pProduct._ProductId + "] " + card.pCricketer._Name + "  " + card.GetRarity() + "  Stamina " + card.pCurrentStamina + "/" + card.pCricketer._MaxStamina
-                + (card.pCurrentStamina < card.pCricketer._MaxStamina ? " " + Term(LocalizationKey.KEY_FULL_STAMINA) + " " + card.GetFormatedTime() : string.Empty)
+                + (lTimeToFull.Length > 0 ? " " + Term(LocalizationKey.KEY_FULL_STAMINA) + " " + lTimeToFull : string.Empty)
                 + (mTeam.Contains(card.pCricketer._CricketerId) ? "  " + Term(LocalizationKey.KEY_MY_TEAM) : string.Empty);
             tile.gameObject.AddComponent<Button>().onClick.AddListener(() => OnClickCard(card));
         }
