@@ -145,6 +145,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheUnlockedPopupFollowsTheLevelUpPopupOnceThatHasLeftTheStack()
+        {
+            BootToHome();
+            string unlocked = Type("click ProfileManager.AddXpLocally 260", "click UiHome.OnClickHome", "wait 10", "press btn_ok", "wait 1", "screen");
+            Assert.Contains("[_TextTitle] Events Unlocked", unlocked);
+            Assert.DoesNotContain("Level Up!", unlocked);
+            Assert.DoesNotContain("Events Unlocked", Type("key Escape", "wait 1", "screen"));
+            Assert.Contains("[_TextTitle] Quit Game", Type("key Escape", "wait 1", "screen"));
+        }
+
+        [Fact]
+        public void AfterTheLegendsLastWinTheUnlockedPopupFollowsTheCongratulationOnceThatHasLeftTheStack()
+        {
+            BootToHome();
+            byte[] wins = ProfileManager.Instance.pUserData.pLegendaryModeProgressionDataWin;
+            wins[StaticGameData.Instance.GetLegendaryMatchCount() - 1] = 1;
+            PlayerPrefsPlus.SetObject("KEY_LEGENDARY_DATA_WIN", wins);
+            Assert.Contains("[_TextHeader] Congratulations", Type("click ProfileManager.AddXpLocally 260", "click UiHome.OnClickHome", "wait 10", "press btn_ok", "wait 1", "screen"));
+            string unlocked = Type("press btn_ok", "wait 1", "screen");
+            Assert.Contains("[_TextTitle] Events Unlocked", unlocked);
+            Assert.DoesNotContain("Congratulations", unlocked);
+        }
+
+        [Fact]
         public void AnEventIsEnteredForATicketAndRefusedWithoutOne()
         {
             Home();

@@ -766,24 +766,30 @@ namespace ss
         private void ResultLevelUpPopup(int aResult)
         {
             // -1 is the back key, which is blocked while this pop-up is up; 1 moves on to the
-            // congratulation or event-unlocked pop-up after 0.3 s.
+            // congratulation or event-unlocked pop-up once this one has slid out of the stack.
             if (aResult == -1)
             {
                 ShowToast.Instance.ShowToastOnUiThread(I2Utility.Instance.GetTermValue(LocalizationKey.KEY_BACK_KEY_IS_NOT_WORK.ToString()));
             }
             else if (aResult == 1)
             {
+                UiScreenManager.pInstance.RegisterAnimationCompleteEvent(LevelUpPopupHidden);
                 refLevelUpPopup.Hide();
-                // When CallCongratsPopup returns false, the event pop-up has already been tried
-                // and failed, and it is invoked once more.
-                if (!CallCongratsPopup(0.3f))
-                {
-                    Invoke("CallEventUnlockedPopup", 0.3f);
-                }
-                else
-                {
-                    mIsLevelUpInProgress = false;
-                }
+            }
+            else
+            {
+                mIsLevelUpInProgress = false;
+            }
+        }
+
+        private void LevelUpPopupHidden()
+        {
+            UiScreenManager.pInstance.UnRegisterAnimationCompleteEvent();
+            // When CallCongratsPopup returns false, the event pop-up has already been tried
+            // and failed, and it is invoked once more.
+            if (!CallCongratsPopup(0.3f))
+            {
+                Invoke("CallEventUnlockedPopup", 0.3f);
             }
             else
             {
@@ -864,7 +870,7 @@ namespace ss
             else if (aResult == 1)
             {
                 refCongratulationPopup.Hide();
-                Invoke("CallEventUnlockedPopup", 0);
+                Invoke("CallEventUnlockedPopup", 0.3f);
             }
             else
             {
