@@ -474,12 +474,12 @@ public class BatGrid : MonoBehaviour {
 	
 	/// <summary>
 	/// Calls SetZones first, so markers are classified against the current parameters. The list is
-	/// never cleared: a second call appends duplicates, and WhichBatZone returns the first, older,
-	/// match.
+	/// cleared on each call, so it holds only the markers from the latest call.
 	/// </summary>
 	public void PreCalculate()
 	{
 		SetZones();
+		mMarkerList.Clear();
 		for (int i = 0; i < transform.childCount; ++i)
 		{
 			MarkerData markerData;
