@@ -29,8 +29,8 @@ public class BattingZoneTool : MonoBehaviour
 		float remainingh = _FullRect.rect.height - _Prefect.rect.height;
 		rb.height = rt.height = remainingh / 2f;
 		Debug.Log("rt.height = " + rt.height);
-		_Right.rect.Set(rt.x, rt.y, rt.width, rt.height);
-		_Bottom.rect.Set(rb.x, rb.y, rb.width, rb.height);
+		_Top.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, rt.height);
+		_Bottom.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, rb.height);
 		// Offset is half the perfect height plus half the band, so the band sits flush above the
 		// perfect zone.
 		_Top.position = _Prefect.position + new Vector3(0, _Prefect.rect.height / 2f + rt.height / 2f);
@@ -40,8 +40,8 @@ public class BattingZoneTool : MonoBehaviour
 		Rect rr = _Right.rect;
 		remainingh = _FullRect.rect.width - _Prefect.rect.width;
 		rr.width = rl.width = remainingh / 2f;
-		_Left.rect.Set(rl.x, rl.y, rl.width, rl.height);
-		_Right.rect.Set(rr.x, rr.y, rr.width, rr.height);
+		_Left.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, rl.width);
+		_Right.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, rr.width);
 		_Left.position = _Prefect.position - new Vector3(_Prefect.rect.width / 2f + rl.width / 2f, 0);
 		_Right.position = _Prefect.position + new Vector3(_Prefect.rect.width / 2f + rr.width / 2f, 0);
 
