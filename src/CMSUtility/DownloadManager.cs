@@ -571,7 +571,7 @@ namespace CMSUtility
                     {
                         Debug.Log("<color=blue><b>   >>>>>>>>>>>>>>>>>>>>>" + newClient.error + fd.url);
                     }
-                    else if ((savePath = this.createPath(fd)) == null)
+                    else if ((savePath = this.createPath(fd)) == null || !IsUnderPersistentDataPath(savePath + fd.name))
                     {
                         Debug.Log("Invalid save location for " + fd.name + " " + fd.url);
                     }
