@@ -496,7 +496,8 @@ public class CamerasHandler : MonoBehaviour {
 				// CameraSettingUsingGameMode.
 				if (!doOnce)
 				{
-					// This handler is added each time this branch runs, until doOnce is set.
+					// This handler is re-added each time this branch runs, replacing any earlier copy, until doOnce is set.
+					VRManager.pVRManagerInstance.ballHitBat -= cameraMountObjectInside.GetComponent<HeadRootValue>().CallBack;
 					VRManager.pVRManagerInstance.ballHitBat += cameraMountObjectInside.GetComponent<HeadRootValue>().CallBack;
 					if (ProfileManager.Instance.GetCurrGameMode() == GameMode.LEGEND && VRManager.pVRManagerInstance.pUIpreMatchInfo.gameObject.activeSelf)
 					{
