@@ -99,7 +99,7 @@ public class CharacterVariation : MonoBehaviour {
 
 	/// <summary>
 	/// Order matters: beard, hair and cap each call RemoveExistingProps on the headgear first, so a
-	/// later prop removes an earlier one.
+	/// later prop removes an earlier one; the beard is attached again after hair and cap.
 	/// </summary>
 	public IEnumerator Apply(CricketCharacter character_, string aJerseyId, Cricketer cricketerInfo_, bool dynamicShadow = true, bool isHero_ = false, string aFrontText = "", string aBackText = "", string aBackText2 = "")
 	{
@@ -142,6 +142,9 @@ public class CharacterVariation : MonoBehaviour {
 				break;
 			}
 		}
+		GameObject beardGO;
+		if (character_.pCharacterType != CharacterType.UMPIRE && pCharacterVariationDB != null && pCharacterVariationDB.BeardVariations != null && pCharacterVariationDB.BeardVariations.TryGetValue(cricketerInfo_._BeardStyle, out beardGO))
+			AttachProps(character_.pHeadGearGO, beardGO, cricketerInfo_._Complexion, dynamicShadow);
 		yield return null;
 	}
 
