@@ -49,6 +49,11 @@ public class CoreBallModuleScript : MonoBehaviour
 		if (_cei.CEI_GetGAMESTATE () == CoreEngineInterfaceScript.CEI_GAMESTATE.BALLRELEASE) {
 
             if (_outType == CoreEngineInterfaceScript.CEI_OUTSTATE.STUMPINGOUT) {
+				// Stumping is decided once per delivery, like bowled.
+				if (!checkForOutOnce) {
+					return;
+				}
+				checkForOutOnce = false;
 
                 // The keeper's makeBatsmanOut flag decides between a stumping out and a not-out
                 // appeal; both paths delay 0.7 s so the appeal follows the take.
@@ -82,6 +87,7 @@ public class CoreBallModuleScript : MonoBehaviour
 
 	            }
             
+				return;
 			} else if (_outType == CoreEngineInterfaceScript.CEI_OUTSTATE.OUTBOWLED) {
 				// Bowled is applied once per delivery even if the stumps register several hits.
 				if (checkForOutOnce) {
