@@ -953,7 +953,7 @@ public class CoreBattingScript : MonoBehaviour {
                 if( currBattingShot == BATTINGSHOTS.BATTINGDEFENCE ) {
                     ballObj.GetComponent< ballphysicsScript >().triggerBatHit( prevTimingState, new Vector3( 0.0f, 1.0f, 10.0f ), PrevPowerStatus, ballObj.GetComponent< ballphysicsScript >().getBallSpeed(), batsmanPowerVariance );
                 } else {
-                    ballObj.GetComponent< ballphysicsScript >().triggerBatHit( prevTimingState, new Vector3( prevInputTakenPos.x, ( float )prevRandomNo, prevInputTakenPos.y ), PrevPowerStatus, ballObj.GetComponent< ballphysicsScript >().getBallSpeed(), batsmanPowerVariance );
+                    ballObj.GetComponent< ballphysicsScript >().triggerBatHit( prevTimingState, new Vector3( prevInputTakenPos.x, ( float )prevRandomNo, prevInputTakenPos.z ), PrevPowerStatus, ballObj.GetComponent< ballphysicsScript >().getBallSpeed(), batsmanPowerVariance );
                 }
 
                 coreCameraObj.GetComponent< CoreCameraScript >().setSwipeAngle( prevSwipeAngle, swipeArea );
@@ -1063,6 +1063,7 @@ public class CoreBattingScript : MonoBehaviour {
             inputTakenPos.x *= factor.x;
             inputTakenPos.y *= factor.y;
             inputTakenPos.z *= factor.z;
+            prevInputTakenPos = inputTakenPos;
 
             float ang = -45.0f * Mathf.Deg2Rad;
 
