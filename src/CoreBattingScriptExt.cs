@@ -22,7 +22,7 @@ public static class CoreBattingScriptExt {
         // but does not rebuild the marker list.
         BatGrid[] batGrid = strikerBatsman.GetComponentsInChildren<BatGrid>();
 
-        if (batGrid[0] != null) {
+        if (batGrid.Length > 0 && batGrid[0] != null) {
             batGrid[0].Set (aMiddleZoneHeight, aMiddleWidth, aTopZone, aBottomZone, aLeftZone, aRightZone, aBasePower, aMiddlePower, aTopPower, aBottomPower, aLeftPower, aRightPower);
         }
     }
