@@ -1964,6 +1964,7 @@ public class CoreFieldingScript : MonoBehaviour
 
             _fieldDirNormalized = Vector3.Normalize(_fieldDir);
             bool _allowEntry = false;
+            bool _crossAtBoundary = false;
 
             float _targetYCheck = ballPos.y;
             firstBounce = false;
@@ -2213,11 +2214,11 @@ public class CoreFieldingScript : MonoBehaviour
                     float _minAllow = _headDist > 40 ? 35 : 20;
                     if (_lineDist < 16f && _allowEntryTemp)
                     {
-                        if (_timeExitCtr < 3)
+                        if (timeToReachBoundary < 3)
                         {
                             _timeExitCtr = timeToReachBoundary - 1.5f;
                         }
-                        else if (_timeExitCtr < 4.5f)
+                        else if (timeToReachBoundary < 4.5f)
                         {
                             _timeExitCtr = timeToReachBoundary - 1.2f;
                         }
@@ -2230,6 +2231,7 @@ public class CoreFieldingScript : MonoBehaviour
                             ballEndPos = intersectPoint;
                             fielderEndPos = intersectPoint;
                             fieldCrossAtBoundary = true;
+                            _crossAtBoundary = true;
                             distThresholdWhile = 2;
                         }
                         else
@@ -2320,6 +2322,7 @@ public class CoreFieldingScript : MonoBehaviour
                 timeRequiredToField = minTime;
                 fielderId = i;
                 fielderDirection = _fieldDirNormalized;
+                fieldCrossAtBoundary = _crossAtBoundary;
                 if (!fieldCrossAtBoundary)
                 {
                     ballEndPos = ballPos;
