@@ -87,7 +87,7 @@ public class CostumeLoader : MonoBehaviour
         // change, so the render size and baker resolution are always set once at startup, even
         // when the serialized value is already the same.
         CostumeLoader.eCostumeResolution equalRes = _costumeTextureResolution;
-        _costumeTextureResolution = eCostumeResolution.R_512x512;
+        _costumeTextureResolution = equalRes == eCostumeResolution.R_512x512 ? eCostumeResolution.R_256x256 : eCostumeResolution.R_512x512;
         CostumeTextureResolution = equalRes;
 
         IsProcessing = false;
@@ -128,6 +128,7 @@ public class CostumeLoader : MonoBehaviour
             // half-rendered texture.
             SaveTextureToFile(texture, fileName);
         }
+        Destroy(texture);
         yield return null;
     }
     /// <summary>
@@ -165,6 +166,7 @@ public class CostumeLoader : MonoBehaviour
             SaveTextureToFile(texture, fileName);
             GameObject.Destroy(costumePrefabInstance.gameObject);
         }
+        Destroy(texture);
         yield return null;
     }
     public Texture2D LoadOrGenerateTexture(string aJerseyId, CharacterVariation.CharacterType cType, CostumeConfigurator costumeConfigPrefab, string aFrontText = "", string aBackText = "")
