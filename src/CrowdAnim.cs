@@ -41,8 +41,8 @@ public class CrowdAnim : MonoBehaviour
     {
         while (cellSequence.Length > 0)
         {
-            uvOffSet.x = 1f / col * cellSequence[this.index] % col;
-            uvOffSet.y = 1f / col * cellSequence[this.index] / row;
+            uvOffSet.x = 1f / col * (cellSequence[this.index] % col);
+            uvOffSet.y = 1f / row * (cellSequence[this.index] / col);
 
             mat.mainTextureOffset = uvOffSet;
 
