@@ -42,8 +42,8 @@ public class CrowdTest : MonoBehaviour
         // An empty cell sequence skips the loop, and the coroutine ends at once.
         while (cellSequence.Length > 0)
         {
-            uvOffSet.x = 1f / col * cellSequence[index] % col;
-            uvOffSet.y = 1f / col * cellSequence[index] / row;
+            uvOffSet.x = (float)(cellSequence[index] % col) / col;
+            uvOffSet.y = (float)(cellSequence[index] / col) / row;
 
             renderer.material.mainTextureOffset = uvOffSet;
 
