@@ -81,6 +81,8 @@ public class FieldPresetData : ScriptableObject
     /// </summary>
     public void LoadPosition(BowlerType aBowlerType, Hand aBatsmanhand)
     {
+        _LegSideFielderCount = 0;
+        _OffSideFielderCount = 0;
         for (int i = 0; i < _PresetList.Length; i++)
         {
             if ((_PresetList[i]._BowlerType == aBowlerType) && (_PresetList[i]._BatsmanHand == aBatsmanhand))
