@@ -52,6 +52,7 @@ public class GamePlaySeasonMode : GamePlayBase
     void OnEnable()
     {
         CutSceneManager.OnCutScenesPlayCompletedEvent += cbCutSceneOver;
+        CutSceneManager.OnSingleCutSceneStartedEvent += CbOnSingleIngameCutSceneStarted;
         {
 
             if (!mGameManagerRef)
