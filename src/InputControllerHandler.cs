@@ -28,6 +28,7 @@ public class InputControllerHandler : MonoBehaviour
     Vector2 startPosForRunOrCancel, endPosForRunOrCancel;
 
     float x, y;
+    bool timelineAxisHeld;
 
     public int index = 0;
     // Static singleton instance
@@ -81,20 +82,22 @@ public class InputControllerHandler : MonoBehaviour
 
         if (VRManager.pVRManagerInstance.pUiLegendaryTimeline)
         {
-            if (Input.GetAxis("Horizontal") > 0)
+            if (Input.GetAxis("Horizontal") > 0 && !timelineAxisHeld)
             {
                 Debug.Log("KeyCode down: Right");
-                // The page index changes once per frame for as long as the stick is held sideways.
-                VRManager.pVRManagerInstance.pUiLegendaryTimeline._CurrentItemActiveIndex++;
+                // The page index changes once each time the stick is pushed sideways from centre, and
+                // stays within the pages.
+                VRManager.pVRManagerInstance.pUiLegendaryTimeline._CurrentItemActiveIndex = Mathf.Min(VRManager.pVRManagerInstance.pUiLegendaryTimeline._CurrentItemActiveIndex + 1, VRManager.pVRManagerInstance.pUiLegendaryTimeline._ScrollSnap.TotalPageCount - 1);
                 VRManager.pVRManagerInstance.pUiLegendaryTimeline._ScrollSnap.ScrollToPage(VRManager.pVRManagerInstance.pUiLegendaryTimeline._CurrentItemActiveIndex);
             }
-            else if (Input.GetAxis("Horizontal") < 0)
+            else if (Input.GetAxis("Horizontal") < 0 && !timelineAxisHeld)
             {
                
                 Debug.Log("KeyCode down: Left");
-                VRManager.pVRManagerInstance.pUiLegendaryTimeline._CurrentItemActiveIndex--;
+                VRManager.pVRManagerInstance.pUiLegendaryTimeline._CurrentItemActiveIndex = Mathf.Max(VRManager.pVRManagerInstance.pUiLegendaryTimeline._CurrentItemActiveIndex - 1, 0);
                 VRManager.pVRManagerInstance.pUiLegendaryTimeline._ScrollSnap.ScrollToPage(VRManager.pVRManagerInstance.pUiLegendaryTimeline._CurrentItemActiveIndex);
             }
+            timelineAxisHeld = Input.GetAxis("Horizontal") != 0;
 
             if (Input.GetAxis("Vertical") > 0)
             {
@@ -168,7 +171,7 @@ public class InputControllerHandler : MonoBehaviour
                         Vector2 _vec2 = endPos - startPos;
 
 
-                        float _dist = Vector3.Distance(Vector3.zero, Vector3.zero);
+                        float _dist = _vec2.magnitude * VRManager.pVRManagerInstance.multiplierValue;
                         Debug.LogError(" _dist  " + _dist);
                         if (_dist >= 20 && _dist <= 60)
                         {
