@@ -29,7 +29,8 @@ public class KeyCodeExample : MonoBehaviour
             {
 
                 // Here you get all your keycodes ^^
-                Debug.LogError("ALL KEY CODE :>>>" + kcode);
+                if (Input.GetKeyDown(kcode))
+                    Debug.LogError("ALL KEY CODE :>>>" + kcode);
 
             }
 
