@@ -33,6 +33,7 @@ public class LegendaryModeSetOfMatchData
         mRequiredUserXPToUnlcokSet = aRequiredUserXPToUnlcokSet;
         mRewardItemList = aRewardItemList;
         mRewardItemCntList = aRewardItemCntList;
+        mList_ContentIds = new List<Item>();
     }
 
     /// <summary>
