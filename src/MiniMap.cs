@@ -119,8 +119,8 @@ public class MiniMap : MonoBehaviour
 		}
 	}
 		/// <summary>
-		/// Each ratio is the larger dimension over the smaller, so it is never below 1. Ground 100
-		/// with map 200 gives 2, and ground 200 with map 100 also gives 2. A zero dimension in the
+		/// Each ratio is the map dimension over the ground dimension. Ground 100
+		/// with map 200 gives 2, and ground 200 with map 100 gives 0.5. A zero dimension in the
 		/// divisor yields infinity.
 		/// </summary>
 		void Ratio()
@@ -131,7 +131,7 @@ public class MiniMap : MonoBehaviour
 		}
 		else
 		{
-			ratioX = _GroundHeight / _MiniMapHeight;
+			ratioX = _MiniMapHeight / _GroundHeight;
 		}
 
 		if (_GroundWidth < _MiniMapWidth)
@@ -140,7 +140,7 @@ public class MiniMap : MonoBehaviour
 		}
 		else
 		{
-			ratioY = _GroundWidth / _MiniMapWidth;
+			ratioY = _MiniMapWidth / _GroundWidth;
 		}
 	}
 	public void OnEnable()
