@@ -26,9 +26,8 @@ public class MiniMapIcon : MonoBehaviour
         mAnchorPos.x = mTemp.x * MiniMap.Instance.ratioX;
         mAnchorPos.y = mTemp.z * MiniMap.Instance.ratioY;
         
-        // This compares squared distances from the map origin, not the distance between the two
-        // points. A move along a circle around the origin never triggers an update.
-        float theMagnitude = imageIconRect.anchoredPosition.sqrMagnitude - mAnchorPos.sqrMagnitude;
+        // This compares the squared distance between the current and the target position.
+        float theMagnitude = (imageIconRect.anchoredPosition - mAnchorPos).sqrMagnitude;
         if(theMagnitude < -2 || theMagnitude > 2)
         {
             imageIconRect.anchoredPosition = mAnchorPos;
