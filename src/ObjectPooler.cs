@@ -56,6 +56,10 @@ public class ObjectPooler : MonoBehaviour
             PopulatePool (count);
             go = availableGOStack.Pop();
         }
+        if (autoActive)
+        {
+            go.SetActive (true);
+        }
         return go;
     }
 
