@@ -52,9 +52,9 @@ public class OfflineModeProfileData
             int[] aFixtureTeamIds = SetFixtureTeamIds(aIPLTeamId, aTotalTeamCount);
             int[] aHomeAwayHolder = SetHomeAwayHolder(aFixtureTeamIds);
             OfflineModeFileData mData = new OfflineModeFileData(aFixtureTeamIds, aHomeAwayHolder);
-            // Saving does not refresh mFixtureTeamId. A cached list stays in use until it is
-            // emptied.
+            // Saving also refreshes mFixtureTeamId, so the cached list matches the saved file.
             FileManager.Instance.SaveData("FIXTURE_TEAM_ID_FILE", mData);
+            mFixtureTeamId = mData;
         }
         else
         {
