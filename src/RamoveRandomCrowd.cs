@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Because of ExecuteInEditMode, this also runs in the editor and changes the scene's active flags
-/// there.
+/// Marked ExecuteInEditMode, but the crowd is only thinned in play mode, so the scene's active flags
+/// in the editor stay as they are.
 /// </summary>
 [ExecuteInEditMode()]
 // Class Description
@@ -13,6 +13,9 @@ public class RamoveRandomCrowd : MonoBehaviour {
     // Use this for initialization
     void Start ()
     {
+        if (!Application.isPlaying)
+            return;
+
         // Only children already active are counted, so crowd members hidden beforehand stay
         // hidden.
         List<Transform> tTransformList = new List<Transform>();
