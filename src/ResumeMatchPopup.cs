@@ -43,8 +43,10 @@ public class ResumeMatchPopup : ss.UiDialog {
         TermData lOpponentName = LocalizationManager.GetTermData(lOpponentTeam._DisplayName);
 		// Languages[0] is the first language in the source, not the current language.
 		originalString = lText.Languages[0];
-		// The builders are fields and never cleared, so a second call appends to the old
-		// placeholders and the replacement no longer matches.
+		// The builders are fields, so they are cleared here before the placeholders
+		// are collected again.
+		mTeamName1.Length = 0;
+		mTeamName2.Length = 0;
 		mTeamName1.Append ("[");
 		mTeamName2.Append ("[");
 		foreach (char c in originalString) {
