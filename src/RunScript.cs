@@ -774,6 +774,11 @@ public class RunScript : MonoBehaviour
             towardsNonStriker = true;
             setNextRunAnim();
             reachedAnim = false;
+            if (!coreEngineInterfaceRef.CEI_IsReplayOn())
+            {
+                replaySecondRunTriggerCounter = coreFieldingRef.fieldingTimeCounter;
+                replaySecondRunTrigger = true;
+            }
             
             return;
         }
