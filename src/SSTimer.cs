@@ -423,6 +423,7 @@ public class SSTimer : MonoBehaviour
 				// The save is cleared after the callback, so WasSaved still returns true inside a
 				// listener.
 				this.ClearSave();
+				mStartTimeStamp = 0;
 				mGetStartTimeStamp = false;
 				mRunning = false;
 			}			
