@@ -280,12 +280,12 @@ public class SoundManager : MonoBehaviour
 								idleCount++;
 						}
 				}
-				// Even when some PlayTime is 0, the search picks the first source that is not
-				// playing. It can return null if every source is still playing between two 0.2 s
-				// sweeps.
+				// Even when some PlayTime is 0, the search picks the first source that is neither
+				// playing nor paused. It can return null if every source is still playing or paused
+				// between two 0.2 s sweeps.
 				if (idleCount > 0) {
 						for (int i = 0; i < audioSourceContainerList_.Count; i++) {
-								if (!audioSourceContainerList_ [i].Asr.isPlaying) {
+								if (!audioSourceContainerList_ [i].Asr.isPlaying && audioSourceContainerList_ [i].Asr.time <= 0f) {
 										audioSourceContainer = audioSourceContainerList_ [i];
 										break;
 								}
@@ -463,6 +463,7 @@ public class SoundManager : MonoBehaviour
 				// Any fadetype other than FADE_IN, NONE included, fades from aVolume down to 0.
 				float startVol = fadetype == AUDIOFADETYPE.FADE_IN ? 0.0f : aVolume;
 				float endVol = fadetype == AUDIOFADETYPE.FADE_IN ? aVolume : 0.0f;
+				float origVol = asr.volume;
 
 				asr.volume = startVol;
 
@@ -476,6 +477,10 @@ public class SoundManager : MonoBehaviour
 						// Waits roughly one frame's share of the progress, so the fade spans about
 						// duration seconds of frame time.
 						yield return new WaitForSeconds (step * Time.deltaTime);
+				}
+				if (fadetype != AUDIOFADETYPE.FADE_IN) {
+						asr.Stop ();
+						asr.volume = origVol;
 				}
 		}
 

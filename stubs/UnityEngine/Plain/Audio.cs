@@ -69,6 +69,20 @@ namespace UnityEngine
             }
         }
 
+        // Playback position in seconds: 0 when stopped or when a clip has played to its end.
+        public float time
+        {
+            get
+            {
+                float position = mPaused ? mPausedPosition : Time.unscaledTime - mStartTime;
+                if (!mPlaying || clip == null || position <= 0f || (!loop && position >= clip.length))
+                {
+                    return 0f;
+                }
+                return loop && clip.length > 0f ? position % clip.length : position;
+            }
+        }
+
         public void Play()
         {
             PlayDelayed(0f);
