@@ -65,9 +65,9 @@ public class SoundManagerRuntime : MonoBehaviour
 
     public AudioClip GetUISoundAudioClip(SoundManager.UISOUND soundName_)
     {
-        // List.Find returns null for a missing class entry, which makes this throw. All calls play
+        // List.Find returns null for a missing class entry, in which case null is returned. All calls play
         // at volume 1.
-        return _UISoundSoundContainerList.Find(obj => obj.SoundName == soundName_).AudioClipSound;
+        return _UISoundSoundContainerList.Find(obj => obj.SoundName == soundName_)?.AudioClipSound;
     }
 
     public void PlayUISound(SoundManager.UISOUND soundName)
