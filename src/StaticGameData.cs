@@ -122,8 +122,8 @@ public class StaticGameData : MonoBehaviour
 
     /// <summary>
     /// Keyed by the URL field value, not by the file name. AddDownloadedData ignores a URL that is
-    /// already present, so each table is loaded at most once per instance. Clearing data holders
-    /// does not remove these entries, so a reload after ResetAllDataHolders needs new keys.
+    /// already present, so each table is loaded at most once per instance. ResetAllDataHolders
+    /// also removes these entries, so the tables can be fetched again after it.
     /// </summary>
     Dictionary<string, LoadingData> mLoadingList = new Dictionary<string, LoadingData>();
 
@@ -198,6 +198,7 @@ public class StaticGameData : MonoBehaviour
         mDict_DynamicmatchSummeryData.Clear();
         mList_DynamicMatchSummary.Clear();
         mList_RunRateMatchSummary.Clear();
+        mLoadingList.Clear();
     }
 
     /// <summary>
@@ -1391,6 +1392,17 @@ public class StaticGameData : MonoBehaviour
         if (mLoadingList.ContainsKey(_OfflineFixtureBDURL))
         {
             if (!mLoadingList[_OfflineFixtureBDURL]._Done)
+            {
+                return false;
+            }
+        }
+        else
+        {
+            return false;
+        }
+        if (mLoadingList.ContainsKey(_EventModdeOppTeamDBURL))
+        {
+            if (!mLoadingList[_EventModdeOppTeamDBURL]._Done)
             {
                 return false;
             }
