@@ -100,6 +100,7 @@ public partial class UIBatsmanSelectionTable : MonoBehaviour
             mListRow[i].gameObject.SetActive(false);
             BatsMan _BatsMan = mBattingLineup._ListBatsMan[i];
             mListRow[i].SetRow(i, _BatsMan.AssignedCricketer._PlayingMode, _BatsMan.AssignedCricketer._Name, "" + _BatsMan.AssignedCricketer._BaseBattingPower, false);
+            mListRow[i].GetComponent<Button>().interactable = true;
             if(_BatsMan.IsOut)
                 mListRow[i].GetComponent<Button>().interactable = false;
             // When picking the next batsman, batsmen already at the crease cannot be chosen.
