@@ -73,8 +73,8 @@ public partial class UIBattingScoreTable : MonoBehaviour
             mBatsmanName.Append(_BatsMan.AssignedCricketer._Name);
             mListRow[i].gameObject.SetActive(false);
 
-            // The row is shown only for a batsman still at the crease or the non-striker. Out
-            // batsmen are hidden again below, even though their row data is filled.
+            // The row is shown for a batsman still at the crease or the non-striker. Out
+            // batsmen are shown below, with their row data filled.
             if (_IsOnFeild && _IsStriker)
             {
                 mBatsmanName.Append('*');
@@ -91,7 +91,7 @@ public partial class UIBattingScoreTable : MonoBehaviour
                 mFallOfWicket.Append((int)_BatsMan.pFallOfRun);
                 mFallOfWicket.Append('/');
                 mFallOfWicket.Append((int)_BatsMan.pFallOfWicket);
-                mListRow[i].gameObject.SetActive(false);
+                mListRow[i].gameObject.SetActive(true);
             }
             else
             {

@@ -140,6 +140,20 @@ namespace Game.Tests
             NextBall();
             Assert.NotEqual(striker, Score.pBattingLineup._BatsManOnStrike.AssignedCricketer._Name);
             Assert.True(Score.pBattingLineup._ListBatsMan.Single(b => b.AssignedCricketer._Name == striker).IsOut);
+
+            // At the over's end the scorecard lists him, out, with the fall of his wicket.
+            for (int i = 0; i < 4; i++)
+            {
+                Ball(false);
+                if (i < 3)
+                {
+                    NextBall();
+                }
+            }
+            string board = Type("wait 3", "screen");
+            Assert.Contains("[_Name] " + striker, board);
+            Assert.Contains("[_FallOfWicket] 1/1", board);
+            NextBall();
         }
 
         [Fact]
