@@ -25,8 +25,6 @@ public class UIDisplayNamepopup : ss.UiDialog
     protected override void OnEnable()
     {
         base.OnEnable();
-        _DisplayNameInput.text = "ABC";
-        CheckAndCreatedDisplayName();
     }
 
     protected override void OnDisable()

@@ -61,6 +61,8 @@ namespace Game.Tests
         {
             BootToHome();
             Type("press BtnDisplayName", "wait 1");
+            // Opening the popup names no one.
+            Assert.False(ProfileManager.Instance.pUserData.pIsUserName);
             Assert.Contains("[errorText]  is not a valid name, Invalid character or length!!", Type("set _DisplayNameInput", "screen"));
             Assert.Contains("[errorText] idiot99 is not a valid name !!", Type("set _DisplayNameInput idiot99", "screen"));
             Type("set _DisplayNameInput Ravi", "press BtnClose", "wait 1");
