@@ -38,6 +38,7 @@ public class UIFTUEInCoreLoopFirstBall : MonoBehaviour {
   /// would leave handlers firing on a disabled object.
   /// </summary>
   void OnDisable() {
+    CancelInvoke ("ActivateRunButton");
     mGameManagerRef.pCoreEngineRef.CoreBattingObj.GetComponent<CoreBattingScript> ()._IsFTUE = false;
     _RunButtonGo.GetComponent<UnityEngine.UI.Button> ().onClick.RemoveListener (RunButtonClick); 
     RunScript.OnRunButtonEvent -= RunButtonState;
@@ -79,10 +80,11 @@ public class UIFTUEInCoreLoopFirstBall : MonoBehaviour {
     switch (aRunType) {
     case RunScript.RunButtonType.RUN_BUTTON:
       if (aFlag) {
-        // Activation is delayed by 0.1 seconds; a hide arriving inside that window does not cancel
+        // Activation is delayed by 0.1 seconds; a hide arriving inside that window cancels
         // the pending Invoke.
         Invoke ("ActivateRunButton", 0.1f);
       } else {
+        CancelInvoke ("ActivateRunButton");
         _RunButtonGo.SetActive (aFlag);
       }
       break;
