@@ -36,6 +36,7 @@ public class UIFTUEInCoreLoopSecondBall : MonoBehaviour {
   /// </summary>
   void OnDisable() {
     _LoftButton.GetComponent<UnityEngine.UI.Button> ().onClick.RemoveListener (LoftButtonClick); 
+    CancelInvoke ("ActivateLoftButton");
     mGameManager.pCoreEngineRef.CoreBattingObj.GetComponent<CoreBattingScript> ()._IsFTUE = false;
     GamePlayEventBroadcasting.UnRegisterGamePlayEventCallback (GamePlayEventReceiver);
     StateFtueInCoreLoopSecondBall.UnRegisterSwipeDetectiontutCallBack (OnSwipeDetectionTut);
@@ -58,7 +59,7 @@ public class UIFTUEInCoreLoopSecondBall : MonoBehaviour {
   }
 
   void LoftButtonClick() {
-    // Disabled after the first tap so power and unpause are applied only once; nothing shown here
+    // Disabled after the first tap so power and unpause are applied only once; ActivateLoftButton
     // makes it interactable again.
     _LoftButton.GetComponent<UnityEngine.UI.Button> ().interactable = false;
     // Power is set before unpausing so the resumed play already uses it.
@@ -72,7 +73,7 @@ public class UIFTUEInCoreLoopSecondBall : MonoBehaviour {
   public void GamePlayEventReceiver(GamePlayEventBroadcasting.Event aEvent) {
     switch (aEvent) {
     case GamePlayEventBroadcasting.Event.BOWLER_RUNNING:
-      // Each BOWLER_RUNNING event schedules another activation two seconds later; none is
+      // Each BOWLER_RUNNING event schedules another activation two seconds later; pending ones are
       // cancelled on disable.
       Invoke ("ActivateLoftButton", 2f);
       break;
@@ -84,6 +85,7 @@ public class UIFTUEInCoreLoopSecondBall : MonoBehaviour {
   /// </summary>
   public void ActivateLoftButton() {
     _LoftButton.SetActive (true);
+    _LoftButton.GetComponent<UnityEngine.UI.Button> ().interactable = true;
     mGameManager.pCoreEngineRef.CEI_setPauseStatus (true);
     for (int lIndex = 0; lIndex < _LoftButtonTutGOS.Length; ++lIndex) {
       _LoftButtonTutGOS [lIndex].SetActive (true);
