@@ -11,6 +11,8 @@ public class UIFTUEInGameFinished : MonoBehaviour {
 	
   [SerializeField]private UnityEngine.UI.Text
     _RewardCurrencyText;
+
+  private bool _RewardsGranted;
   #endregion
 
   #region Public Member Functions
@@ -25,8 +27,11 @@ public class UIFTUEInGameFinished : MonoBehaviour {
 }
 
   public void ContinueClicked() {
-    // Rewards are granted on every call; nothing here stops a repeated tap from granting them
-    // again.
+    // Rewards are granted only on the first call; a repeated tap does nothing.
+    if (_RewardsGranted) {
+      return;
+    }
+    _RewardsGranted = true;
     ProfileManager.Instance.AddXp (StaticGameData.Instance.pGlobalDataInstance._FtueRewardXP, null, false, null);
     ProfileManager.Instance.AddReputationPoint (StaticGameData.Instance.pGlobalDataInstance._FtueRewardRP, null, true, "TAG_SYNC_POINT_PROFILE_SCORE_SYNC");
     ProfileManager.Instance.AddPremiumCurrency (StaticGameData.Instance.pGlobalDataInstance._FtueRewardPremiumCurrency, true, false, "TAG_SYNC_POINT_WALLET_UPDATE_SYNC");
