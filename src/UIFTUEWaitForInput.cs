@@ -90,7 +90,7 @@ public class UIFTUEWaitForInput : MonoBehaviour
     }
     public void SetHelpPanelActiveStatus(bool aIsActive)
     {
-        _HelpPanel.SetActive(aIsActive);
+        GetHelpPanelPrefab().SetActive(aIsActive);
     }
     /// <summary>
     /// Prepares and bowls one scripted delivery. aBallIndex indexes pList_FTUE_Delivery, so the
