@@ -14,19 +14,17 @@ public class UIQuickPlayModeFlagSelector : MonoBehaviour
     private void Start()
     {
 
-        // Each pass sets at most one flag and the first match ends the loop, so a batting match
-        // stops the search for the bowling flag.
+        // Each pass checks both flags and the loop runs over the whole list, so both the batting
+        // and the bowling flag are set when their countries are present.
         for (int i = 0; i < _countries.Count; i++)
         {
             if (_BattingTeamFlag && _countries[i].flagName == mUiParent._RefGamePlayAdapter.pBattingTeam._CountryShortName)
             {
                 _BattingTeamFlag.sprite = _countries[i].flagImage;
-                break;
             }
-            else if (_BowlingTeamFlag && _countries[i].flagName == mUiParent._RefGamePlayAdapter.pBowlingTeam._CountryShortName)
+            if (_BowlingTeamFlag && _countries[i].flagName == mUiParent._RefGamePlayAdapter.pBowlingTeam._CountryShortName)
             {
                 _BowlingTeamFlag.sprite = _countries[i].flagImage;
-                break;
             }
         }
     }
