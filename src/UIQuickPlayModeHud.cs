@@ -756,9 +756,8 @@ public class UIQuickPlayModeHud : UiOverlayScreen, IGameHUD
         {
             fourCount += batsMan[i].Fours;
             sixCount += batsMan[i].Sixs;
-            // This sums the runs of every batsman in the lineup, so it is the team total from
-            // batsmen rather than one player's best.
-            highestRun += batsMan[i].Run;
+            // This keeps the best individual run tally in the lineup.
+            highestRun = Math.Max(highestRun, (int)batsMan[i].Run);
         }
         if (state == 0)
         {
