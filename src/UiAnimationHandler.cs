@@ -42,10 +42,10 @@ public partial class UiAnimationHandler : MonoBehaviour {
 
 		Image mImage = GetComponent<Image> ();
 
-		if (mImage != null) 
+		if (mImage != null && mImage.color != _ColorSelectedColor) 
 		{
 			// Captures the current colour each click so the tint restores to it; a click during a
-			// tint captures the tinted colour.
+			// tint keeps the colour captured before the tint.
 			_ColorNonSelectedColor = mImage.color;
 		}
 	
