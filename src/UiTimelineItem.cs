@@ -522,6 +522,7 @@ public partial class UiTimelineItem : MonoBehaviour
 
         _ButtonReward.gameObject.SetActive(false);
         _ButtonTextPlay.gameObject.GetOrAddComponent<Localize>().Term = LocalizationKey.KEY_LOCKED.ToString();
+        _ButtonTextPlay.gameObject.SetActive(true);
         _ButtonTextRequiredNextLevel.gameObject.SetActive(true);
         _ButtonTextContinue.gameObject.SetActive(true);
         
