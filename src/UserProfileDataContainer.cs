@@ -62,6 +62,7 @@ public struct UserProfileDataContainer
         public void Init()
         {
             mMaxSets = StaticGameData.Instance.GetLegendarySetOfMatchesCount();
+            mCurrentSetTotalItemCount = StaticGameData.Instance.GetLegendarySetOfMatchesInfo(_LastUnlockedSet).GetContentIdArray().Count;
         }
 
         /// <summary>
@@ -83,6 +84,7 @@ public struct UserProfileDataContainer
             if (mMaxSets > _LastUnlockedSet + 1)
             {
                 _LastUnlockedSet++;
+                _LastUnlockedSetItem = 0;
 
                 mCurrentSetTotalItemCount = StaticGameData.Instance.GetLegendarySetOfMatchesInfo(_LastUnlockedSet).GetContentIdArray().Count;
             }
