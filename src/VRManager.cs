@@ -282,8 +282,8 @@ public class VRManager : MonoBehaviour
     {
         //Delegates, Events subscribed
         SceneManager.sceneLoaded += OnSceneLoaded;
-        // Only the sceneLoaded handler is removed in OnDisable; the cut-scene and disconnect
-        // handlers stay subscribed.
+        // Only the sceneLoaded and cut-scene handlers are removed in OnDisable; the disconnect
+        // handler stays subscribed.
         UICutScene.OnEventModeCutSceneOverEvent += OnEventCutSceneOver;
         onClientDisconnected += OnClientGetDisConnected;
 
@@ -439,6 +439,7 @@ public class VRManager : MonoBehaviour
     {
         Debug.Log("OnDisable");
         SceneManager.sceneLoaded -= OnSceneLoaded;
+        UICutScene.OnEventModeCutSceneOverEvent -= OnEventCutSceneOver;
     }
 
     #region public variables
