@@ -39,7 +39,7 @@ public class ballrotateScript : MonoBehaviour
         // yields a zero axis.
         ballAxis = origBallPos - prevPos;
         ballAxis.Normalize();
-        ballAngle += Time.deltaTime * ballSpeed;
+        ballAngle = Time.deltaTime * ballSpeed;
         transform.RotateAround(ballAxis, ballAngle);
 
         // Only refreshed while rotating, so after a pause the next axis spans the whole gap.
