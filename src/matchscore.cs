@@ -150,7 +150,7 @@ public class Matchscore
 		}													
 
 		// Total before this ball, passed to ScoreEvent so it can compare the old and new totals.
-		int aOldRun = (int)mRun + (int)mExtra;
+		int aOldRun = (int)mRun;
 
 		// Byes and leg byes are added here as well as to Extra below. Example: a wide with 2 byes
 		// adds 3 to Run and 1 + 2 = 3 to Extra.
