@@ -11,7 +11,7 @@ namespace Player
     public static partial class Scenes
     {
         /// <summary>
-        /// The timeline's pager, every tile kept (the timeline's set buttons and arrows page it only so), its selection events
+        /// The timeline's pager, every tile kept, its selection events
         /// joined to the timeline's handlers, and on the tile prefab the match's play button and the reward button.
         /// </summary>
         private static void BuildLegendTimeline(UiLegendaryTimeline timeline)

@@ -451,7 +451,6 @@ namespace ss
                 {
                     return;
                 }
-                _IsScrollingItem = true;
             }
             Debug.Log("1 current set = " + _SetViewScrollSnap.CurrentPage);
             _SetViewScrollSnap.NextScreen();
@@ -541,7 +540,6 @@ namespace ss
                 {
                     return;
                 }
-                _IsScrollingItem = true;
             }
             _SetViewScrollSnap.PreviousScreen();
 

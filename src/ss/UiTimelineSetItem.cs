@@ -123,8 +123,6 @@ namespace ss {
                 if (mTimelineMenuRef._IsScrollingItem) {
                     return;
                 }
-                // Set ScrollView is shifting items
-                mTimelineMenuRef._IsScrollingItem = true;
             }
 
             // Setup must run before the first click, otherwise mTimelineMenuRef is null and the
