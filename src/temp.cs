@@ -34,6 +34,7 @@ public class temp : MonoBehaviour {
 	private bool doOnce = true;
 
 	private float _lerpTimer;
+	private bool _lerpActive = true;
 
 	void Start () {
 	
@@ -51,15 +52,18 @@ public class temp : MonoBehaviour {
 		if (Input.GetKeyDown ("a"))
 		{	
 			_lerpTimer = 0.0f;
+			_lerpActive = true;
 			transform.position = startPos;
 		
 		}
 
 		// Advancing by deltaTime/2.33 makes the lerp take about 2.33 s. Lerp clamps t at 1, so the
 		// object then rests at endPos.
-		_lerpTimer += (Time.deltaTime /2.33f);
+		if (_lerpActive) {
+			_lerpTimer += (Time.deltaTime /2.33f);
 
-		transform.position = Vector3.Lerp (startPos, endPos, _lerpTimer );
+			transform.position = Vector3.Lerp (startPos, endPos, _lerpTimer );
+		}
 
 		if (Input.GetKeyDown ("space"))
 		{		
@@ -72,6 +76,7 @@ public class temp : MonoBehaviour {
 			GetComponent<Animator> ().Play ("aggressive_run",0,0.26f);
 			GetComponent<Animator> ().speed = 1;
 			startRunAnim = true;
+			_lerpActive = false;
 			transform.LookAt (endPos);
 			_tempObj.transform.position = startPos;
 			_tempObj.transform.LookAt (endPos);
