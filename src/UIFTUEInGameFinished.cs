@@ -12,7 +12,7 @@ public class UIFTUEInGameFinished : MonoBehaviour {
   [SerializeField]private UnityEngine.UI.Text
     _RewardCurrencyText;
 
-  private bool _RewardsGranted;
+  private bool mRewardsGranted;
   #endregion
 
   #region Public Member Functions
@@ -28,10 +28,10 @@ public class UIFTUEInGameFinished : MonoBehaviour {
 
   public void ContinueClicked() {
     // Rewards are granted only on the first call; a repeated tap does nothing.
-    if (_RewardsGranted) {
+    if (mRewardsGranted) {
       return;
     }
-    _RewardsGranted = true;
+    mRewardsGranted = true;
     ProfileManager.Instance.AddXp (StaticGameData.Instance.pGlobalDataInstance._FtueRewardXP, null, false, null);
     ProfileManager.Instance.AddReputationPoint (StaticGameData.Instance.pGlobalDataInstance._FtueRewardRP, null, true, "TAG_SYNC_POINT_PROFILE_SCORE_SYNC");
     ProfileManager.Instance.AddPremiumCurrency (StaticGameData.Instance.pGlobalDataInstance._FtueRewardPremiumCurrency, true, false, "TAG_SYNC_POINT_WALLET_UPDATE_SYNC");
