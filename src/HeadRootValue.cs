@@ -42,17 +42,17 @@ public class HeadRootValue : MonoBehaviour
             VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetUmpireInternalState() != CoreEngineInterfaceScript.CEI_UMPIRE_GAMESTATES.UMPIRE_NOT_OUT)
         {
             // Outside the hit window the mount follows the head only after the game has started
-            // and while no four, six, out or not-out call is shown; during those calls its
-            // position is left as it is.
+            // and while no four, six, out or not-out call is shown; during those calls it stands
+            // at the fixed place below.
             if (VRManager.pVRManagerInstance._isGameStarted)
             {
                 transform.position = new Vector3(VRManager.pVRManagerInstance.pCoreBattingScript.GetStrikerBatsman().GetComponent<CricketCharacter>().pHeadRoot.transform.position.x, VRManager.pVRManagerInstance.pCoreBattingScript.GetStrikerBatsman().GetComponent<CricketCharacter>().pHeadRoot.transform.position.y + diffY, VRManager.pVRManagerInstance.pCoreBattingScript.GetStrikerBatsman().GetComponent<CricketCharacter>().pHeadRoot.transform.position.z + diffZ);
             }
            
         }
-        else if (VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetUmpireInternalState() == CoreEngineInterfaceScript.CEI_UMPIRE_GAMESTATES.UMPIRE_FOUR &
-            VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetUmpireInternalState() == CoreEngineInterfaceScript.CEI_UMPIRE_GAMESTATES.UMPIRE_SIX &
-            VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetUmpireInternalState() == CoreEngineInterfaceScript.CEI_UMPIRE_GAMESTATES.UMPIRE_OUT &
+        else if (VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetUmpireInternalState() == CoreEngineInterfaceScript.CEI_UMPIRE_GAMESTATES.UMPIRE_FOUR ||
+            VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetUmpireInternalState() == CoreEngineInterfaceScript.CEI_UMPIRE_GAMESTATES.UMPIRE_SIX ||
+            VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetUmpireInternalState() == CoreEngineInterfaceScript.CEI_UMPIRE_GAMESTATES.UMPIRE_OUT ||
             VRManager.pVRManagerInstance.pCoreEngineInterfaceScript.CEI_GetUmpireInternalState() == CoreEngineInterfaceScript.CEI_UMPIRE_GAMESTATES.UMPIRE_NOT_OUT)
         {
             transform.position = new Vector3(-12, 3, 0.5f);

@@ -64,7 +64,7 @@ public class SoundManager : MonoBehaviour
 		private List<AudioSourceContainer> mCommentaryAudioSourcePoolList = new List<AudioSourceContainer> ();
 
 		// Volume Min and Max Values
-		public float _MaxVol = 0;
+		public float _MaxVol = 1;
 		/// <summary>
 		/// Stored into the commentary volume by SetCommentaryVolumeMin, which writes it to
 		/// AudioSource.volume; Unity clamps that to 0..1, so -45 ends up as silence.

@@ -114,6 +114,9 @@ namespace Game.Tests
             Assert.Contains("[_TextTeamOver] (0.1", after);
             Assert.Contains("[Text] 4", after);
             Assert.Contains("perfectSprite", mSigns);
+            // During the umpire's four call the head-root camera mount stands at its fixed place.
+            Transform mount = GameObject.FindGameObjectWithTag("HeadRoot_Out_Left").transform;
+            Assert.True(RunUntil(() => mount.position == new Vector3(-12, 3, 0.5f), 5f));
             // The commentator has said a line of the commentary asset.
             CommentaryData.COMMENTARY_EVENT line;
             Assert.Contains(Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && System.Enum.TryParse(s.clip.name, out line));

@@ -139,10 +139,10 @@ namespace AssetBundles
 		{
 			if (!downloadIsDone)
 			{
-				// The message is posted before FinishDownload assigns assetBundle. While the
-				// bundle stays null, each Update posts again and keeps returning true.
-				MessageKit<LoadedAssetBundle>.post(MessageKitMessages.AssetBundleDownloaded,assetBundle);
+				// The message is posted once FinishDownload has assigned assetBundle. While the
+				// bundle stays null, each Update posts null again and keeps returning true.
 				FinishDownload ();
+				MessageKit<LoadedAssetBundle>.post(MessageKitMessages.AssetBundleDownloaded,assetBundle);
 			}
 			return !mLoaded;
 		}

@@ -151,9 +151,8 @@ namespace ss{
                     }
                     aScreen.gameObject.SetActive(false);
                     Debug.Log(" Stack size = " + mScreenStack.Count);
-                    // Requires at least one screen below the popped one, because Peek on an empty
-                    // Stack throws InvalidOperationException.
-                    mCurrentScreen = mScreenStack.Peek();
+                    // An emptied stack leaves no current screen until the next ShowScreen.
+                    mCurrentScreen = mScreenStack.Count != 0 ? mScreenStack.Peek() : null;
                     return true;
                 }
             }
